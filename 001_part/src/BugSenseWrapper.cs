@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class BugSenseWrapper : MonoBehaviour
+{
+	/// <summary>
+	/// Runs once before the class is first used, and only on Android, passing the current activity
+	/// to BugSense setup.
+	/// </summary>
+	static BugSenseWrapper() 
+	{
+		if (Application.platform == RuntimePlatform.Android)
+		{
+			AndroidJavaObject currentActivity;
+			using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+      {
+        currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+      }
+      using(AndroidJavaClass jc1 = new AndroidJavaClass("com.bugsense.trace.BugSenseHandler"))
+      {
+        jc1.CallStatic<bool>("setup", currentActivity,  "YOUR_BUGSENSE_API_KEY");
+      }
+		}
+	}
+	
+	void Start () 
+	{
+		
+	
+	}
+}

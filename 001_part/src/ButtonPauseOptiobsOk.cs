@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ButtonPauseOptiobsOk : ButtonBase
+{
+    protected override void Action()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class ButtonPurchaseNo : ButtonBase
+{
+    protected override void Action()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class ButtonPurchaseYes : ButtonBase
+{
+    protected override void Action()
+    {
+    }
+}

@@ -1,0 +1,110 @@
+using UnityEngine;
+
+/// <summary>
+/// Do not store references of Container objects in your classes
+/// If you want to have controll over one container, store it in and array of containers in ObjectPool, and just leave an index in your class
+/// </summary>
+public class ContainerPool
+{
+    private GameObject obj;
+
+    private FixedStack unusedContainers;
+
+    private Container[] containers;
+
+    private bool canGrow = true;
+
+    private float getInterval;
+    private float lastGetTime;
+
+    private int TotalCreations;
+    private int TotalWakeUps;
+    private int TotalHibernatedBySelf;
+    private int TotalHibernatedByOthers;
+
+    /// <summary>
+    /// Slots start empty; containers are instantiated lazily by Get as they are needed.
+    /// </summary>
+    public ContainerPool(GameObject _obj, int _poolSize, bool _canGrow, float _getInterval)
+    {
+        obj = _obj;
+        canGrow = _canGrow;
+        containers = new Container[_poolSize];
+        unusedContainers = new FixedStack(_poolSize);
+        getInterval = _getInterval;
+    }
+
+    public Container Get()
+    {
+        if (getInterval > 0)
+        {
+            // With a positive interval, calls closer together than getInterval in real time return
+            // null, and only successful passes move lastGetTime.
+            float willBePassed = Time.realtimeSinceStartup - lastGetTime;
+            if (willBePassed < getInterval) { return null; }
+            else { lastGetTime = Time.realtimeSinceStartup; }
+        }
+
+        // A negative index means the free stack is empty.
+        int idx = unusedContainers.getValue();
+
+        if (idx < 0)
+        {
+            int foundEmpty = -1;
+            for (int i = 0; i < containers.Length; i++)
+            {
+                if (containers[i] == null) { foundEmpty = i; break; }
+            }
+            if (foundEmpty >= 0)
+            {
+                containers[foundEmpty] = new Container(obj, this, foundEmpty);
+                TotalCreations++;
+                // A fresh container is pushed as free and then fetched by the recursive Get, so it
+                // takes the same path as reused ones.
+                Store(foundEmpty);
+
+                // The recursive Get re-checks getInterval; lastGetTime was just updated in this
+                // call, so a positive interval makes this return null.
+                return Get();
+            }
+            else if (canGrow)
+            {
+
+                // grow pool
+                int newSize = containers.Length + ObjectPool.BufferStepValue;
+                Container[] newContainers = new Container[newSize];
+                // The free stack is rebuilt empty, so indices stored in the old stack are dropped;
+                // they are all in use here because the stack was empty.
+                unusedContainers = new FixedStack(newSize);
+                for (int i = 0; i < containers.Length; i++)
+                {
+                    newContainers[i] = containers[i];
+                }
+                containers = newContainers;
+                return Get();
+            }
+        }
+        else
+        {
+            return containers[idx];
+        }
+
+        // Reached only when every slot is filled and the pool may not grow.
+        return null;
+    }
+
+    internal void Store(int index)
+    {
+        unusedContainers.addValue(index);
+    }
+
+    internal void IncrementWakeUps() { TotalWakeUps++; }
+    internal void IncrementHibernatesByOthers() { TotalHibernatedByOthers++; }
+    internal void IncrementHibernatesBySelf() { TotalHibernatedBySelf++; }
+
+    public int TotalAlive
+    {
+        set { }
+        get { return 0; }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DummyButton : ButtonBase {
+
+    protected override void Action()
+    {
+    }
+}

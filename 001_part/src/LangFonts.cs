@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+#pragma warning disable 0649
+
+[Serializable]
+public class LangFonts
+{
+    public Lang Language;
+    public GameObject SmallStringPrefab;
+    public GameObject BigFontPrefab;
+}

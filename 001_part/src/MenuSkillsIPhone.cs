@@ -1,0 +1,76 @@
+using UnityEngine;
+using System.Collections;
+
+public class MenuSkillsIPhone:MenuBase
+{
+    [SerializeField]
+    GameObject _menuSkillsContentPrefab;
+    Container _menuSkillsContent;
+    [SerializeField]
+    float _contentFadeTime = 2f;
+    [SerializeField]
+    float _scale = 0.77f;
+
+    protected override void OnMenuShow ()
+    {
+        base.OnMenuShow();
+        _menuSkillsContent = ObjectPool.Get(_menuSkillsContentPrefab);
+        // Content is taken from the pool on every show and returned one second after hide.
+        _menuSkillsContent.WakeUp(myTransform, new Vector3(695f, 525f));
+        FadeableContainerComponent helpFadeComponent = _menuSkillsContent.myGameObject.GetComponent<FadeableContainerComponent>();
+
+        myTransform.localScale = Vector3.one*_scale;
+
+        // Reapplies child scaling after the root scale changes.
+        Const.ScaleChildren(1f, myTransform, myTransform);
+
+        // Fade to zero instantly first so the fade-in always starts invisible.
+        helpFadeComponent.Fade(0f, 0f);
+        helpFadeComponent.Fade(1f, _contentFadeTime);
+
+    }
+
+    protected override void OnMenuHide ()
+    {
+        FadeableContainerComponent helpFadeComponent = _menuSkillsContent.myGameObject.GetComponent<FadeableContainerComponent>();
+        helpFadeComponent.Fade(0f, 1f);
+        // Delay matches the one-second fade-out so content isn't pulled back to the pool mid-fade.
+        StartCoroutine(Hide(1f));
+        base.OnMenuHide();
+    }
+
+    IEnumerator Hide(float delay)
+    {
+        yield return new WaitForSeconds(delay);
+
+        _menuSkillsContent.ReturnToPool();
+        _menuSkillsContent = null;
+
+    }
+
+    public override void Command(Hashtable args)
+    {
+        
+    }
+
+    
+#region Input Implementation
+        
+    void Update()
+    {
+        if(myGUI.IsActiveMenu("MenuSkills"))
+        {
+            Debug.Log("SKILLS UPDATE");
+            if (Input.GetKeyDown(KeyCode.Escape))
+            {
+                myGUI.HideMenu("MenuSkills");
+                if(MenuSkills.Preceeder == MenuSkillsPreceeder.Mission || MenuSkills.Preceeder == MenuSkillsPreceeder.Game)
+                    myGUI.ShowMenu("MenuMissions");
+                else
+                    myGUI.ShowMenu("MenuPlanets");
+            }
+        }
+    }
+    
+#endregion
+}
