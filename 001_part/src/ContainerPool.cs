@@ -8,7 +8,7 @@ public class ContainerPool
 {
     private GameObject obj;
 
-    private FixedStack unusedContainers;
+    private UnsafeFixedStack unusedContainers;
 
     private Container[] containers;
 
@@ -30,7 +30,7 @@ public class ContainerPool
         obj = _obj;
         canGrow = _canGrow;
         containers = new Container[_poolSize];
-        unusedContainers = new FixedStack(_poolSize);
+        unusedContainers = new UnsafeFixedStack(_poolSize);
         getInterval = _getInterval;
     }
 
@@ -75,7 +75,7 @@ public class ContainerPool
                 Container[] newContainers = new Container[newSize];
                 // The free stack is rebuilt empty, so indices stored in the old stack are dropped;
                 // they are all in use here because the stack was empty.
-                unusedContainers = new FixedStack(newSize);
+                unusedContainers = new UnsafeFixedStack(newSize);
                 for (int i = 0; i < containers.Length; i++)
                 {
                     newContainers[i] = containers[i];

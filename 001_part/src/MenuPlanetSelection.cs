@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Linq;
 using DialogsQuests;
-using GamePlay;
+using static GamePlay;
 
 public class MenuPlanetSelection : MainSceneSlidingMenu
 {
@@ -53,11 +53,11 @@ public class MenuPlanetSelection : MainSceneSlidingMenu
 
         // Blinking is stopped first so it runs only while unspent skill points exist and some
         // skill can still be raised.
-        _skillsButtonBlinker.StopBlink();
+        _skillsButtonBlinker.StopBlink(0);
 
-        if (SkillManager.SkillPoints > 0 && !SkillManager.AreAllSkillsMaxed())
+        if (GamePlay.SkillManager.SkillPoints > 0 && !GamePlay.SkillManager.AreAllSkillsMaxed())
         {
-            _skillsButtonBlinker.Blink();
+            _skillsButtonBlinker.Blink(0);
         }
 	}
 

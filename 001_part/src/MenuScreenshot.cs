@@ -1,4 +1,4 @@
-using GamePlay;
+using static GamePlay;
 using UnityEngine;
 
 public class MenuScreenshot : MenuBase

@@ -121,7 +121,7 @@ public class OptionsBlock : ContainerComponent
     {
         // Settings are saved on hide, so volume changes made in the panel persist only after the
         // panel closes.
-        Persist.Save();
+        Persist.Save(false);
         // Volumes are formatted with the invariant culture so the logged value always uses a dot
         // as the decimal separator.
         GlobalStats.Log(FlurryEvents.MenuOptions_SetSoundVolume, new string[] { "Volume", SoundManager.instance.background.GetVolume().ToString(CultureInfo.InvariantCulture) });

@@ -1,4 +1,4 @@
-using GamePlay;
+using static GamePlay;
 using UnityEngine;
 using System.Linq;
 
@@ -31,14 +31,14 @@ public class PlanetLocker : MonoBehaviour
         }
 
         // The unlock check waits until progress is loaded, then runs once.
-        var gameProgress = GamePlay.GameManager.GameProgress;
+        var gameProgress = GamePlay.GameProgress;
         if (gameProgress == null)
         {
             return;
         }
 
         // Bought hammers count toward the star total used to unlock a planet.
-        var currentStarsCount = gameProgress.GetTotalStars() + GamePlay.GameManager.BoughtHammers;
+        var currentStarsCount = gameProgress.GetTotalStars() + GamePlay.BoughtHammers;
         var planetType = transform.parent.GetComponent<ButtonSelectPlanet>().PlanetType;
 
 	    // The lowest star requirement among this planet's missions decides the unlock; with no
@@ -63,7 +63,7 @@ public class PlanetLocker : MonoBehaviour
 			var levelZeroMission = GameSettings.settings.system.mission_list.FirstOrDefault(x => x.planet == planetType);
 			// The planet also unlocks when its first listed mission is available, checked with
 			// that mission's code minus one.
-			if (levelZeroMission != null && GameManager.GameProgress.IsMissionAvailable(planetType, levelZeroMission.code - 1))
+			if (levelZeroMission != null && GamePlay.GameProgress.IsMissionAvailable(planetType, levelZeroMission.code - 1))
 			{
 				_lockExists = false;
 				transform.position = new Vector3(-1000, 0, 0);

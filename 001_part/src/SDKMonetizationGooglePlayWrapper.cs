@@ -4,7 +4,7 @@ public class SDKMonetizationGooglePlayWrapper : SDKMonetizationWrapper
 {
     public SDKMonetizationGooglePlayWrapper(MonoBehaviour parent) : base(parent)
     {
-        var paymentMethodAvailable = MonetizationPlugin.IsPaymentMethodAvailable(PaymentMethod.Play);
+        var paymentMethodAvailable = MonetizationPlugin.IsPaymentMethodAvailable(PaymentMethod.GOOGLE_APP_IN);
     }
 
     private void CheckTransactionByMeta(string meta)

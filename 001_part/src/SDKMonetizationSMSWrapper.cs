@@ -6,7 +6,7 @@ public class SDKMonetizationSMSWrapper: SDKMonetizationWrapper
     
     public SDKMonetizationSMSWrapper(MonoBehaviour parent) : base(parent)
     {
-		var paymentMethodsAvailable = MonetizationPlugin.IsPaymentMethodAvailable(PaymentMethod.Sms);
+		var paymentMethodsAvailable = MonetizationPlugin.IsPaymentMethodAvailable(PaymentMethod.SMS);
     }
     
     #region implemented abstract members of PurchaseWrapper
@@ -56,7 +56,7 @@ public class SDKMonetizationSMSWrapper: SDKMonetizationWrapper
     {
         get
         {
-			return MonetizationPlugin.IsPaymentMethodAvailable(PaymentMethod.Sms);
+			return MonetizationPlugin.IsPaymentMethodAvailable(PaymentMethod.SMS);
         }
     }
 

@@ -6,7 +6,11 @@ using System;
 // SponsorPay offerwall unlock items. These items are to be configured in the SponsorPay adminpanel.
 public enum OfferwallUnlockItems
 {
-    CallReaper
+    CallReaper,
+    GATE_RESTORATION_PACK,
+    RED_PLANET,
+    BROWN_PLANET,
+    BLACK_PLANET
 };
 
 /// <summary>

@@ -306,7 +306,7 @@ public class XmlUnit {
     [XmlArray, XmlArrayItem(typeof(XmlEffect))]
     public XmlEffect[] effect_list;
 
-    [XmlArray, XmlArrayItem(typeof(XmlUnitKit))]
+    [XmlArray, XmlArrayItem("kit", typeof(XmlUnitKit))]
     public XmlUnitKit[] kit_list;
 
     [XmlIgnore]
@@ -350,7 +350,7 @@ public class XmlUnit {
     }
 }
 
-[XmlType("kit")]
+[XmlType("unit_kit")]
 public class XmlUnitKit {
     [XmlElement]
     public int level;
@@ -416,7 +416,7 @@ public class XmlSkill {
     [XmlElement]
     public int desc_string_id;
 
-    [XmlArray, XmlArrayItem(typeof(XmlSkillKit))]
+    [XmlArray, XmlArrayItem("kit", typeof(XmlSkillKit))]
     public XmlSkillKit[] kit_list;
 
     /// <summary>
@@ -428,7 +428,7 @@ public class XmlSkill {
     public XmlSkill() { }
 }
 
-[XmlType("kit")]
+[XmlType("skill_kit")]
 public class XmlSkillKit {
     [XmlElement]
     public int level;

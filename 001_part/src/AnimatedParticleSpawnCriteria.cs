@@ -1,0 +1,7 @@
+/// <summary>
+/// When AnimatedParticles spawns its particles.
+/// </summary>
+public enum AnimatedParticleSpawnCriteria
+{
+    BASED_ON_SPAWN_INTERVAL
+}

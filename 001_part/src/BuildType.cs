@@ -1,0 +1,7 @@
+/// <summary>
+/// Device family the build targets (Const.Build).
+/// </summary>
+public enum BuildType
+{
+    IPad
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The menu that opened the credits.
+/// </summary>
+public enum CreditsPreceeder
+{
+    MenuCongratulations
+}

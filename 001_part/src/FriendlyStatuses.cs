@@ -1,0 +1,7 @@
+/// <summary>
+/// Side a pooled object belongs to.
+/// </summary>
+public enum FriendlyStatuses
+{
+    Player
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Horizontal alignment of a text.
+/// </summary>
+public enum HorizontalAlign
+{
+    Left,
+    Center
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Something that can blink through its Blinker.
+/// </summary>
+public interface IBlinkable
+{
+    Blinker Blinker { get; }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Something that can fade through its Fader.
+/// </summary>
+public interface IFadeable
+{
+    Fader Fader { get; }
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Leaderboards (keys of Const.IOSLeaderboards).
+/// </summary>
+public enum LeaderBoardType
+{
+    green,
+    red,
+    brown,
+    black,
+    total
+}

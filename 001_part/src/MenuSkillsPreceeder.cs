@@ -1,0 +1,9 @@
+/// <summary>
+/// What opened the skills menu, and so where it returns.
+/// </summary>
+public enum MenuSkillsPreceeder
+{
+    Mission,
+    Game,
+    Planet
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Build-menu state.
+/// </summary>
+public enum MenuState
+{
+    TurretSelect,
+    TurretDrag
+}

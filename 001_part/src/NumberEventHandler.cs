@@ -1,0 +1,4 @@
+/// <summary>
+/// Handler of an event that carries a number (EventManager.onGameTick).
+/// </summary>
+public delegate void NumberEventHandler(float value);

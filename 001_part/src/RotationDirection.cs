@@ -1,0 +1,7 @@
+/// <summary>
+/// Rotation direction of a RotationAnimator.
+/// </summary>
+public enum RotationDirection
+{
+    left
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// Kind of map terrain a unit moves over.
+/// </summary>
+public enum TerrainType
+{
+    Road,
+    Spawn,
+    Shore,
+    Bridge,
+    Plato,
+    Water
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// What a unit is doing.
+/// </summary>
+public enum UnitBehave
+{
+    Idle,
+    Move
+}

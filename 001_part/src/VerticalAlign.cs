@@ -1,0 +1,7 @@
+/// <summary>
+/// Vertical alignment of a text.
+/// </summary>
+public enum VerticalAlign
+{
+    Center
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Handler of an event without arguments (EventManager).
+/// </summary>
+public delegate void VoidEventHandler();

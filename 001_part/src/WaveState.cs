@@ -1,0 +1,8 @@
+/// <summary>
+/// State of the next-wave countdown.
+/// </summary>
+public enum WaveState
+{
+    CountDownToNextWave,
+    Start
+}

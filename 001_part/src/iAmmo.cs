@@ -1,0 +1,6 @@
+/// <summary>
+/// A pooled projectile (Container.Ammo).
+/// </summary>
+public abstract class iAmmo : ContainerComponent
+{
+}
