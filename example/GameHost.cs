@@ -15,7 +15,8 @@ public static class GameHost
     /// <summary>Frames a tap runs: the touch, then about a second for what it starts.</summary>
     public const int TapFrames = 32;
 
-    public static void Start(string dataPath, RuntimePlatform platform)
+    /// <summary>Starts the device with scene 0, or with the named scene.</summary>
+    public static void Start(string dataPath, RuntimePlatform platform, string scene = null)
     {
         Host.Reset();
         // A desktop build keeps its save under the working folder's Temp (Persist.cs): the data
@@ -26,7 +27,14 @@ public static class GameHost
         Host.Platform = platform;
         Host.SetScreen(1024, 768);
         Scenes.Register();
-        Application.LoadLevel(0);
+        if (scene == null)
+        {
+            Application.LoadLevel(0);
+        }
+        else
+        {
+            Application.LoadLevel(scene);
+        }
     }
 
     /// <summary>Runs one typed command; false once the program should end.</summary>

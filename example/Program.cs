@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// The start: `dotnet run --project example [-- --data DIR] [--platform Android|IPhonePlayer|WindowsPlayer]`,
+/// The start: `dotnet run --project example [-- --data DIR] [--platform Android|IPhonePlayer|WindowsPlayer] [--scene NAME]`,
 /// then typed commands on standard input, one a line (see README).
 /// </summary>
 public static class Program
@@ -12,11 +12,16 @@ public static class Program
     {
         string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".towerdefense");
         RuntimePlatform platform = RuntimePlatform.Android;
+        string scene = null;
         for (int i = 0; i + 1 < args.Length; i += 2)
         {
             if (args[i] == "--data")
             {
                 dataPath = args[i + 1];
+            }
+            else if (args[i] == "--scene")
+            {
+                scene = args[i + 1];
             }
             else if (args[i] == "--platform")
             {
@@ -24,7 +29,7 @@ public static class Program
             }
         }
 
-        GameHost.Start(dataPath, platform);
+        GameHost.Start(dataPath, platform, scene);
         string line;
         while ((line = Console.ReadLine()) != null)
         {

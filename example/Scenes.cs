@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The build's scenes, in the order the code assumes: 0 the main menu, 1 the loader, then the
-/// mission scenes of Const.PlanetMissionDict in planet order.
+/// mission scenes of Const.PlanetMissionDict in planet order; last the payment plug-in's debug scene.
 /// </summary>
 public static class Scenes
 {
@@ -19,6 +19,7 @@ public static class Scenes
                 Host.RegisterScene(mission.SceneName, BuildGameScene);
             }
         }
+        Host.RegisterScene("MonetizationTest", BuildMonetizationTest);
     }
 
     /// <summary>The main menu and every mission scene hold Main, with its prefabs, and Strings.</summary>
@@ -40,6 +41,16 @@ public static class Scenes
             "UtilityContainerPrefab", Prefabs.UtilityContainer,
             "PurchaseManagerPrefab", Prefabs.PurchaseManager);
         Prefabs.StringsObject();
+    }
+
+    /// <summary>
+    /// A debug scene of the payment plug-in: its test screen (MonetizationTestUI) and the listener
+    /// object that the plug-in answers.
+    /// </summary>
+    private static void BuildMonetizationTest()
+    {
+        Build.Add<MonetizationListener>(new GameObject("MonetizationListener"));
+        Build.Add<MonetizationTestUI>(new GameObject("MonetizationTestUI"));
     }
 
     /// <summary>The loader scene: the loading screen, which loads Main.LevelToLoad.</summary>

@@ -290,11 +290,15 @@ public class GamePlay : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Reset stops the trigger from firing again while the win coroutine is still waiting.
+	/// The victory moment is captured as the screenshot that the end menu shares. Reset stops the
+	/// trigger from firing again while the win coroutine is still waiting.
 	/// </summary>
 	private static void OnVictoryTrigger(VictoryTrigger.VictoryTriggerTypes trigger)
 	{
 		GamePlay.IsScreenshotDelayTriggered = true;
+		string screenshotPath = Application.persistentDataPath + "/" + Const.ScreenshotName;
+		GamePlay.DeleteScreenshotFile(screenshotPath);
+		GamePlay._instance.StartCoroutine(GamePlay._instance.TakeScreenshot(screenshotPath));
 		GamePlay.VictoryTrigger.Reset();
 		GamePlay._instance.StartCoroutine(GamePlay._instance.WinCorutine());
 	}

@@ -112,6 +112,12 @@ public class RobotHand : MonoBehaviour
 
     private IEnumerator ShowCoroutine()
     {
+        // The frame stretches from where it is: one that a cut-short hide left open is drawn in
+        // first, while the arm slides out.
+        if (_contentHolder != null)
+        {
+            _contentHolder.SlideIn(0f);
+        }
         if (_movingPart != null)
         {
             _movingPart.SlideOut(SlideTime, SlideOffset);

@@ -1,12 +1,11 @@
-// Stand-in for UnityEngine.WWW: a real HTTP GET (HttpClient), started when the object is made and
-// finished in the background; isDone turns true when it ends, with error null on success and the
-// failure's message otherwise (no retries, no cache). A coroutine that yields it resumes once it is
-// done. For a test or a run, the environment variable WWW_HOST_OVERRIDE ("from=to[;from2=to2]")
+// Stand-in for UnityEngine.WWW: a real HTTP GET (HttpClient), made when the object is made; it has
+// ended (isDone) before the constructor returns, so a download takes no game time and runs repeat
+// exactly. error is null on success and the failure's message otherwise (no retries, no cache). A
+// coroutine that yields it resumes in the next frame. For a test or a run, the environment variable WWW_HOST_OVERRIDE ("from=to[;from2=to2]")
 // rewrites the scheme, host and port at the start of a URL, e.g.
 // "http://promo.example.com=http://127.0.0.1:8085".
 using System;
 using System.Net.Http;
-using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -15,19 +14,18 @@ namespace UnityEngine
     {
         private const string HostOverrideVariable = "WWW_HOST_OVERRIDE";
 
-        private static readonly HttpClient Client = new HttpClient();
+        private static readonly HttpClient Client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
         private readonly string _url;
-        private readonly CancellationTokenSource _cancellation = new CancellationTokenSource();
         private byte[] _bytes = new byte[0];
         private string _error;
-        private volatile bool _isDone;
+        private bool _isDone;
 
-        /// <summary>Starts downloading the URL.</summary>
+        /// <summary>Downloads the URL.</summary>
         public WWW(string url)
         {
             _url = RewriteHost(url);
-            Task.Run(Download);
+            Task.Run(Download).Wait();
         }
 
         /// <summary>The URL fetched (after WWW_HOST_OVERRIDE).</summary>
@@ -70,13 +68,9 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Stops a download that is still running.</summary>
+        /// <summary>Nothing to stop: the download has ended.</summary>
         public void Dispose()
         {
-            if (!_isDone)
-            {
-                _cancellation.Cancel();
-            }
         }
 
         bool IAsyncYield.IsDone
@@ -88,11 +82,11 @@ namespace UnityEngine
         {
             try
             {
-                using (HttpResponseMessage response = await Client.GetAsync(_url, _cancellation.Token))
+                using (HttpResponseMessage response = await Client.GetAsync(_url))
                 {
                     if (response.IsSuccessStatusCode)
                     {
-                        _bytes = await response.Content.ReadAsByteArrayAsync(_cancellation.Token);
+                        _bytes = await response.Content.ReadAsByteArrayAsync();
                     }
                     else
                     {
