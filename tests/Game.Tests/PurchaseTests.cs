@@ -6,6 +6,7 @@ public class PurchaseTests
 {
     [Theory]
     [InlineData("--platform Android", "alert \"Error\" \"Something goes wrong...\" buttons: Ok")]
+    [InlineData("--platform IPhonePlayer", "alert \"Error\" \"Cannot connect to the store: no payment was made\" buttons: Ok")]
     [InlineData("--platform WindowsPlayer", "alert \"Error\" \"Sorry, but you can't make payments from this device at the moment\" buttons: Ok")]
     public void BuyingALockedPlanetIsRefusedAndTheGameGoesOn(string platform, string refusal)
     {
@@ -22,6 +23,25 @@ public class PurchaseTests
             Assert.Contains("timeScale 1", after);
             Assert.Contains("button PlanetStatusBuy at (200, 340) size 200x50 Up \"Buy\"", after);
             Assert.DoesNotContain("RedPlanet", File.ReadAllText(Path.Combine(player.DataPath, "PlayerPrefs.xml")));
+        }
+    }
+
+    [Fact]
+    public void FreeUnlockThroughTheOfferwallFailsAndThePlanetStaysLocked()
+    {
+        using (var server = new LocalServer())
+        using (var player = new Player())
+        {
+            // The game checks its connection on a fixed host: a local server answers for it.
+            player.Environment["WWW_HOST_OVERRIDE"] = "http://google.com=" + server.Address;
+
+            // Buy all planets on the main menu, then Free on the red planet's card.
+            string output = player.Play("frames 40", "tap 172 420", "tap 200 275", "screen", "alert Ok", "screen");
+
+            Assert.Contains("SPUnlock: offer wall for RED_PLANET (): no offers", output);
+            Assert.Contains("alert \"Free offer\"", output);
+            Assert.Contains("alert \"Offer not completed\" \"The offer was not completed. Try again later.\" buttons: Ok", Player.LastScreen(output));
+            Assert.Contains("button PlanetStatusFree at (200, 275) size 200x50 Up", Player.LastScreen(output));
         }
     }
 }
