@@ -15,8 +15,8 @@ public static class GameHost
     /// <summary>Frames a tap runs: the touch, then about a second for what it starts.</summary>
     public const int TapFrames = 32;
 
-    /// <summary>Starts the device with scene 0, or with the named scene.</summary>
-    public static void Start(string dataPath, RuntimePlatform platform, string scene = null)
+    /// <summary>Starts the device, with a screen of the given size, in scene 0 or in the named scene.</summary>
+    public static void Start(string dataPath, RuntimePlatform platform, string scene = null, int screenWidth = 1024, int screenHeight = 768)
     {
         Host.Reset();
         // A desktop build keeps its save under the working folder's Temp (Persist.cs): the data
@@ -25,7 +25,7 @@ public static class GameHost
         Directory.SetCurrentDirectory(dataPath);
         Host.PersistentDataPath = dataPath;
         Host.Platform = platform;
-        Host.SetScreen(1024, 768);
+        Host.SetScreen(screenWidth, screenHeight);
         Scenes.Register();
         if (scene == null)
         {

@@ -83,8 +83,16 @@ public static partial class Prefabs
         Menus.Add(CreateMenuLoadGame());
         Menus.Add(CreateLoadingMenu());
 
-        Gui = CreateGui();
-        GuiIphone = CreateGui();
+        Gui = CreateGui(Menus);
+        GuiIphone = CreateGui(IphoneMenus());
+    }
+
+    /// <summary>The menus of the iPhone layout: those of Menus, with the iPhone "MenuSkills".</summary>
+    private static List<GameObject> IphoneMenus()
+    {
+        var menus = new List<GameObject>(Menus);
+        menus[menus.FindIndex(menu => menu.name == "MenuSkills")] = _menuSkillsIPhone;
+        return menus;
     }
 
     /// <summary>The Strings scene object: language fonts and string prefabs.</summary>
@@ -162,17 +170,17 @@ public static partial class Prefabs
     }
 
     /// <summary>
-    /// The GUI: myGUI with the menus and the fading background, the FingerManager, and a child
+    /// The GUI: myGUI with its menus and the fading background, the FingerManager, and a child
     /// "CameraGUI" whose orthographic camera shows GUI space (x 0..1024, y 0..768) one unit a pixel.
     /// </summary>
-    private static GameObject CreateGui()
+    private static GameObject CreateGui(List<GameObject> menus)
     {
         GameObject background = Image("FadingBackground", 4, 4);
         background.GetComponent<ImageObject>().ImageLayer = SpriteLayer.l21_MenuBackgrounds;
         background.GetComponent<ImageObject>().ImageColor = new Color(0f, 0f, 0f, 1f);
 
         GameObject prefab = Build.Prefab("GUI");
-        Build.Add<myGUI>(prefab, "MenuPrefabs", Menus, "_fadingBackgroundPrefab", background);
+        Build.Add<myGUI>(prefab, "MenuPrefabs", menus, "_fadingBackgroundPrefab", background);
         Build.Add<FingerManager>(prefab);
         GameObject cameraObject = Build.Child(prefab, "CameraGUI", Const.ScreenWidth / 2f, Const.ScreenHeight / 2f, -GuiCameraDepth);
         Camera camera = Build.Add<Camera>(cameraObject);
@@ -185,7 +193,8 @@ public static partial class Prefabs
     /// The planets of the main menu: SpaceScene holds them in front of the game camera; the orbit
     /// turns each planet to the front at its OrbitRotator angle. Each planet takes taps
     /// (ButtonSelectPlanet, a sphere of its scale) and carries its lock (PlanetLocker). A sun light,
-    /// a star field and two salute rockets make the background.
+    /// a star field, a nebula turning about the view axis (RotationAnimator1) and two salute rockets
+    /// make the background.
     /// </summary>
     private static GameObject CreateMainMenuScene()
     {
@@ -224,6 +233,7 @@ public static partial class Prefabs
         Build.Add<Light>(sun);
         Build.Add<PreserveGlobalRotation>(sun);
         Build.Add<RotationAnimator>(Build.Child(prefab, "StarField", 0f, 0f, 40f), "_frequency", 0.005f);
+        Build.Add<RotationAnimator1>(Build.Child(prefab, "Nebula", 0f, 0f, 45f), "_frequency", 0.002f);
 
         for (int i = 0; i < 2; i++)
         {
@@ -454,7 +464,8 @@ public static partial class Prefabs
 
     /// <summary>
     /// The mission card template MenuMissionSelection configures and pools once per mission: the
-    /// background, the preview (its sheet and place are set per mission), the lock, the description
+    /// background, the preview (its sheet and place are set per mission) with the button over it on
+    /// an open mission (a DummyButton: it does nothing), the lock, the description
     /// (MenuMissionDescription), the best score and difficulty (MenuMissionTTX) and the locker box.
     /// </summary>
     private static GameObject MissionCard()
@@ -485,7 +496,8 @@ public static partial class Prefabs
 
         GameObject card = Build.Prefab("PlanetMission");
         Build.Add<MenuMissionDetails>(card, "Background", background, "PreviewImage", preview,
-            "LockerImage", Image("MissionLock", 128, 128), "InfoBox", info, "MissionDescriptionBox", description, "LockerBox", lockerBox);
+            "LockerImage", Image("MissionLock", 128, 128), "InfoBox", info, "MissionDescriptionBox", description, "LockerBox", lockerBox,
+            "PreviewButton", Button<DummyButton>("MissionPreviewButton", -1, 300f, 300f));
         return card;
     }
 

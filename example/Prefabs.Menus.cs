@@ -33,6 +33,9 @@ public static partial class Prefabs
     private static GameObject _menusHandFar;
     private static GameObject _menusHandBackground;
 
+    /// <summary>The iPhone layout's "MenuSkills", which the iPhone GUI lists instead of Menus' one.</summary>
+    private static GameObject _menuSkillsIPhone;
+
     private static void CreateMenus()
     {
         _menusHandArm = MenusImage("HandArm", MenusHandArmWidth, 60f);
@@ -53,6 +56,7 @@ public static partial class Prefabs
         Menus.Add(MenuCreditsPrefab());
         Menus.Add(MenuSkillsPrefab());
         Menus.Add(MenuSkillsHelpPrefab());
+        _menuSkillsIPhone = MenuSkillsIPhonePrefab();
     }
 
     #region Purchase
@@ -124,7 +128,8 @@ public static partial class Prefabs
 
     /// <summary>
     /// The one-planet offer (MenuPurchasePopup): the planet's picture and the buy, free and back
-    /// trigger buttons, made under its "Container" child at the positions of their prefabs.
+    /// trigger buttons, made under its "Container" child at the positions of their prefabs, and the
+    /// menu's own yes and no buttons below them.
     /// </summary>
     private static GameObject MenuPurchasePopupPrefab()
     {
@@ -139,7 +144,9 @@ public static partial class Prefabs
             "Planet01ImagePrefab", MenusPlaced<ImageObject>(MenusImage("PopupAllPlanets", 300f, 200f), 0f, 60f),
             "Planet02ImagePrefab", MenusPlaced<ImageObject>(MenusImage("PopupRedPlanet", 200f, 200f), 0f, 60f),
             "Planet03ImagePrefab", MenusPlaced<ImageObject>(MenusImage("PopupBrownPlanet", 200f, 200f), 0f, 60f),
-            "Planet04ImagePrefab", MenusPlaced<ImageObject>(MenusImage("PopupBlackPlanet", 200f, 200f), 0f, 60f));
+            "Planet04ImagePrefab", MenusPlaced<ImageObject>(MenusImage("PopupBlackPlanet", 200f, 200f), 0f, 60f),
+            "ButtonPrefabs", new[] { MenusButton<ButtonPurchaseYes>("PopupYes", -1, 120f, 50f), MenusButton<ButtonPurchaseNo>("PopupNo", -1, 120f, 50f) },
+            "ButtonPositions", new[] { new Vector2(412f, 160f), new Vector2(612f, 160f) });
         return menu;
     }
 
@@ -240,15 +247,17 @@ public static partial class Prefabs
     }
 
     /// <summary>
-    /// The credits (MenuCredits): the scrolling credits texts and logos, the screen noise and frame,
-    /// the scanline child "Line" and a back button (ButtonBackToMainMenu).
+    /// The credits (MenuCredits): the scrolling credits texts and logos, the screen noise (which
+    /// RandomPositionOffset puts at a random offset of up to 12 units each time it shows) and frame,
+    /// the scanline child "Line", a back button (ButtonBackToMainMenu, first: the menu wakes it
+    /// itself) and above it the link to the developer's site (ButtonOpenUrl).
     /// </summary>
     private static GameObject MenuCreditsPrefab()
     {
         GameObject menu = Build.Prefab("MenuCredits");
         Build.Add<MenuCredits>(menu,
             "animateAppear", false,
-            "screenNoisePrefab", MenusImage("CreditsNoise", 1024f, 768f),
+            "screenNoisePrefab", CreditsNoise(),
             "screenFramePrefab", MenusImage("CreditsFrame", 1024f, 768f),
             "creditsPrefab", MenusText("CreditsText", 7122, FontType.Small),
             "creditsTitlePrefab", MenusText("CreditsTitle", 7123, FontType.Big),
@@ -256,11 +265,19 @@ public static partial class Prefabs
             "totalDefenceImagePrefab", MenusImage("CreditsLogoGame", 400f, 150f),
             "lansaRixImagePrefab", MenusImage("CreditsLogoDeveloper", 200f, 100f),
             "renbeMexImagePrefab", MenusImage("CreditsLogoPartner", 200f, 100f),
-            "ButtonPrefabs", new[] { MenusButton<ButtonBackToMainMenu>("CreditsBack", 106, 160f, 50f) },
+            "ButtonPrefabs", new[] { MenusButton<ButtonBackToMainMenu>("CreditsBack", 106, 160f, 50f), MenusButton<ButtonOpenUrl>("CreditsLink", -1, 200f, 50f) },
             // Relative to the menu, which centres itself on the screen when shown.
-            "ButtonPositions", new[] { new Vector2(0f, -330f) });
+            "ButtonPositions", new[] { new Vector2(0f, -330f), new Vector2(0f, -270f) });
         Build.Add<Renderer>(Build.Child(menu, "Line"));
         return menu;
+    }
+
+    /// <summary>The credits' screen noise, put at a random offset (RandomPositionOffset) each time it wakes.</summary>
+    private static GameObject CreditsNoise()
+    {
+        GameObject noise = MenusImage("CreditsNoise", 1024f, 768f);
+        Build.Add<RandomPositionOffset>(noise, "translateScale", new Vector3(12f, 12f, 0f));
+        return noise;
     }
 
     #endregion
@@ -268,10 +285,42 @@ public static partial class Prefabs
     #region Skills
 
     /// <summary>
-    /// The skills (MenuSkills): a robot hand holding the skills grid (SkillsBlock: a SkillBlock tile
-    /// per priority and target), the skill-points caption and counter, and Done, Cancel and Help.
+    /// The skills (MenuSkills): a robot hand holding the skills content (MenusSkillsContent), Done
+    /// being ButtonSkillsDone.
     /// </summary>
     private static GameObject MenuSkillsPrefab()
+    {
+        GameObject content;
+        GameObject hand = MenusHand<FadeableContainerComponent>("MenuSkillsHand", new Vector2(700f, 720f), out content);
+        MenusSkillsContent<ButtonSkillsDone>(content);
+        return MenusHandMenu<MenuSkills>("MenuSkills", hand);
+    }
+
+    /// <summary>
+    /// The skills of the iPhone layout (MenuSkillsIPhone, also named "MenuSkills"): no hand; the
+    /// menu wakes the same content, Done being ButtonSkillsIPhone, at (695, 525) and shrinks itself
+    /// to 0.77. Like a hand menu it stands still but its hide lasts past the content's one-second
+    /// fade, after which the menu gives the content back.
+    /// </summary>
+    private static GameObject MenuSkillsIPhonePrefab()
+    {
+        GameObject content = Build.Prefab("MenuSkillsIPhoneContent");
+        Build.Add<FadeableContainerComponent>(content);
+        MenusSkillsContent<ButtonSkillsIPhone>(content);
+        GameObject menu = Build.Prefab("MenuSkills");
+        Build.Add<MenuSkillsIPhone>(menu,
+            "_menuSkillsContentPrefab", content,
+            "InitialPosition", new Vector3(0f, 0f, 1f),
+            "FinalOnscreenPosition", Vector3.zero,
+            "AnimationTime", MenusHandRetractTime);
+        return menu;
+    }
+
+    /// <summary>
+    /// The skills content: the skills grid (SkillsBlock: a SkillBlock tile per priority and target),
+    /// the skill-points caption and counter, and Done (a TDone), Cancel and Help.
+    /// </summary>
+    private static void MenusSkillsContent<TDone>(GameObject content) where TDone : ButtonBase
     {
         GameObject lamp = MenusButton<ButtonLampSkill>("SkillLamp", -1, 20f, 16f);
         GameObject tile = Build.Prefab("SkillBlock");
@@ -296,8 +345,6 @@ public static partial class Prefabs
             "FramesChangeInterval", 0.05f,
             "AnimationCycles", 6);
 
-        GameObject content;
-        GameObject hand = MenusHand<FadeableContainerComponent>("MenuSkillsHand", new Vector2(700f, 720f), out content);
         GameObject caption = Build.Child(content, "SkillPointsCaption", -80f, 300f);
         Build.Add<SkillDescrTextBox>(caption, "StringID", 7140, "TextFont", FontType.Big, "AnchorOffset", Vector2.zero);
         Build.Add<MenuSkillsCounter>(Build.Child(content, "SkillPointsCounter", 80f, 300f),
@@ -308,10 +355,9 @@ public static partial class Prefabs
             "_skillBlockSpacing", new Vector3(MenusSkillTileGap, MenusSkillTileGap, 0f),
             "_initialXoffset", -2f * (MenusSkillTileSize + MenusSkillTileGap) - MenusSkillTileGap,
             "_initialYoffset", 183f + MenusSkillTileGap);
-        MenusChildButton<ButtonSkillsDone>(content, "SkillsDone", -160f, -325f, 7141, 140f, 44f);
+        MenusChildButton<TDone>(content, "SkillsDone", -160f, -325f, 7141, 140f, 44f);
         MenusChildButton<ButtonSkillsCancel>(content, "SkillsCancel", 0f, -325f, 58, 140f, 44f);
         MenusChildButton<ButtonOk>(content, "SkillsHelp", 160f, -325f, 7142, 140f, 44f);
-        return MenusHandMenu<MenuSkills>("MenuSkills", hand);
     }
 
     /// <summary>

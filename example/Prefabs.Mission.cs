@@ -92,11 +92,13 @@ public static partial class Prefabs
 
     #region Map
 
+    /// <summary>A tower: its Shooter and controller, and its side (ContainerFlagsSetter: the player's, no flags).</summary>
     private static GameObject MissionTower(string name, XmlTagsUnitType type)
     {
         GameObject tower = Build.Prefab(name);
         Build.Add<Shooter>(tower, "UnitType", type);
         Build.Add<TowerController>(tower);
+        Build.Add<ContainerFlagsSetter>(tower, "Flags", new ContainerFlags[0], "FriendStatus", FriendlyStatuses.Player);
         return tower;
     }
 
@@ -166,8 +168,9 @@ public static partial class Prefabs
     #region Build menu and HUD
 
     /// <summary>
-    /// The build menu: one item per tower down the left edge, the empty slot below them, and Ok and
-    /// Cancel beside the last item while a turret is being placed.
+    /// The build menu: one item per tower down the left edge (each with its led, a BlinkingLed that
+    /// stays dark until blinked), the empty slot below them, and Ok and Cancel beside the last item
+    /// while a turret is being placed.
     /// </summary>
     private static GameObject MissionBuildMenu()
     {
@@ -180,6 +183,9 @@ public static partial class Prefabs
                 "turretToSpawn", Towers[i],
                 "StringFont", FontType.Small,
                 "IconImageObject", MissionImage("TowerIcon_" + type, 64f, 64f));
+            GameObject led = Build.Child(buttons[i], "Led", 35f, 35f);
+            Build.Add<ImageObjectAnimated>(led, "UvCoordinates", new Rect(0f, 16f, 16f, 16f), "FramesCount", 2);
+            Build.Add<BlinkingLed>(led);
             positions[i] = new Vector2(55f, 580f - 100f * i);
         }
         buttons[Towers.Length] = MissionButton<BuildMenuButtonZero>("BuildMenuButtonZero", -1, 90f, 90f);
@@ -219,9 +225,11 @@ public static partial class Prefabs
         };
         GameObject hud = Build.Prefab("HUD");
 
-        // The pause bar stands below the screen until BuildMenuButtonPause moves it to y = 39.
+        // The pause bar stands below the screen until BuildMenuButtonPause moves it to y = 39
+        // (ShowInTimePause: what is shown while the time is paused).
         GameObject bar = Build.Child(hud, "MenuPause", 0f, -78f);
         bar.tag = "MenuPause";
+        Build.Add<ShowInTimePause>(bar);
         MissionChildButton<BuildImagePaused>(bar, "BuildImagePaused", 90f, 0f, 7337, 140f, 60f);
         MissionChildButton<BuildMenuButtonSetting>(bar, "BuildMenuButtonSetting", 220f, 0f, 7338, 76f, 60f);
         MissionChildButton<BuildMenuButtonQuit>(bar, "BuildMenuButtonQuit", 300f, 0f, 7339, 76f, 60f);
@@ -306,7 +314,10 @@ public static partial class Prefabs
             new[] { new Vector2(0f, 60f) });
     }
 
-    /// <summary>The sound options of a paused mission: the music volume block, Ok, iPod and Back.</summary>
+    /// <summary>
+    /// The sound options of a paused mission: the music volume block, Ok, iPod and Back, and above
+    /// the block the button that lets the mission's tutorial messages show again.
+    /// </summary>
     private static GameObject MissionSoundMenu()
     {
         GameObject block = Build.Prefab("OptionsBlockPause");
@@ -319,8 +330,9 @@ public static partial class Prefabs
                 MissionButton<ButtonPauseOptiobsOk>("ButtonPauseOptiobsOk", 27, 120f, 60f),
                 MissionButton<ButtonIPOD>("ButtonIPOD", 7306, 120f, 60f),
                 MissionButton<ButtonBackToMainMenu>("ButtonBackToMainMenu", 7307, 120f, 60f),
+                MissionButton<ButtonResetTutorial>("ButtonResetTutorial", -1, 200f, 50f),
             },
-            new[] { new Vector2(0f, -140f), new Vector2(-200f, -140f), new Vector2(200f, -140f) },
+            new[] { new Vector2(0f, -140f), new Vector2(-200f, -140f), new Vector2(200f, -140f), new Vector2(0f, 130f) },
             new[] { block },
             new[] { Vector2.zero });
     }
@@ -353,9 +365,10 @@ public static partial class Prefabs
     #region End of mission
 
     /// <summary>
-    /// The end-of-mission menu: a caption, the statistics and score blocks and a row of buttons
+    /// The end-of-mission menu: a caption, the statistics and score blocks, a row of buttons
     /// (continue only after a win; the retry button's name holds "Retry", which a three-star win
-    /// takes away).
+    /// takes away) and last, without a position, the sound of the outcome (SoundEffectController:
+    /// it plays when woken and goes back to the pool when it ends).
     /// </summary>
     private static GameObject MissionEndMenu()
     {
@@ -366,13 +379,16 @@ public static partial class Prefabs
         GameObject screenshot = MissionButton<ButtonMenuEndMissionScreenshot>("ButtonScreenshot", 7316, 110f, 60f);
         GameObject donate = MissionButton<ButtonMenuEndMissionDonate>("ButtonDonate", 7317, 110f, 60f);
         GameObject moreGames = MissionButton<MoreGamesButton>("MoreGamesButton", 7318, 110f, 60f);
+        GameObject sound = Build.Prefab("EndMissionSound");
+        Build.Add<AudioSource>(sound).playOnAwake = false;
+        Build.Add<SoundEffectController>(sound, "Type", SoundType.FX);
 
         GameObject menu = MissionMenu<MenuEndMission>("MenuEndMission", MissionScreenCentre, null, null, null, null,
             "winPrefabs", new[]
             {
                 MissionText("EndMissionVictory", 7308, FontType.Big), statistics, scores,
                 MissionButton<ButtonMenuEndMissionContinue>("ButtonContinue", 7313, 110f, 60f),
-                retry, escape, screenshot, donate, moreGames,
+                retry, escape, screenshot, donate, moreGames, sound,
             },
             "winPositions", new[]
             {
@@ -383,7 +399,7 @@ public static partial class Prefabs
             "loosePrefabs", new[]
             {
                 MissionText("EndMissionDefeat", 7309, FontType.Big), statistics, scores,
-                retry, escape, screenshot, donate, moreGames,
+                retry, escape, screenshot, donate, moreGames, sound,
             },
             "loosePositions", new[]
             {

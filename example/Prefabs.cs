@@ -7,7 +7,10 @@ using UnityEngine;
 /// </summary>
 public static partial class Prefabs
 {
-    /// <summary>The menu prefabs of myGUI.MenuPrefabs, each named as myGUI.ShowMenu asks for it.</summary>
+    /// <summary>
+    /// The menu prefabs of myGUI.MenuPrefabs, each named as myGUI.ShowMenu asks for it (the iPhone
+    /// GUI lists its own "MenuSkills" instead of this list's one).
+    /// </summary>
     public static readonly List<GameObject> Menus = new List<GameObject>();
 
     // The prefab fields of Main.

@@ -1,9 +1,11 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// The start: `dotnet run --project example [-- --data DIR] [--platform Android|IPhonePlayer|WindowsPlayer] [--scene NAME]`,
+/// The start: `dotnet run --project example [-- --data DIR] [--platform Android|IPhonePlayer|WindowsPlayer] [--scene NAME]
+/// [--device WIDTHxHEIGHT@DPI]`,
 /// then typed commands on standard input, one a line (see README).
 /// </summary>
 public static class Program
@@ -13,6 +15,8 @@ public static class Program
         string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".towerdefense");
         RuntimePlatform platform = RuntimePlatform.Android;
         string scene = null;
+        int screenWidth = 1024;
+        int screenHeight = 768;
         for (int i = 0; i + 1 < args.Length; i += 2)
         {
             if (args[i] == "--data")
@@ -27,9 +31,21 @@ public static class Program
             {
                 platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), args[i + 1]);
             }
+            else if (args[i] == "--device")
+            {
+                // The display Main.Initialize measures at the first start (e.g. 960x640@326: an
+                // iPhone-sized screen), and the screen the game draws on.
+                string[] parts = args[i + 1].Split('x', '@');
+                screenWidth = int.Parse(parts[0], CultureInfo.InvariantCulture);
+                screenHeight = int.Parse(parts[1], CultureInfo.InvariantCulture);
+                android.util.Device.WidthPixels = screenWidth;
+                android.util.Device.HeightPixels = screenHeight;
+                android.util.Device.XDpi = float.Parse(parts[2], CultureInfo.InvariantCulture);
+                android.util.Device.YDpi = android.util.Device.XDpi;
+            }
         }
 
-        GameHost.Start(dataPath, platform, scene);
+        GameHost.Start(dataPath, platform, scene, screenWidth, screenHeight);
         string line;
         while ((line = Console.ReadLine()) != null)
         {

@@ -383,7 +383,7 @@ public class GamePlay : MonoBehaviour
 			"restarts",
 			num.ToString(),
 			"time",
-			((int)(GamePlay.GameTime / 60000f)).ToString(),
+			((int)(GamePlay.GameTime / 60f)).ToString(),
 			"difficulty",
 			GamePlay.SelectedDifficult.ToString()
 		});

@@ -44,4 +44,16 @@ public class PurchaseTests
             Assert.Contains("button PlanetStatusFree at (200, 275) size 200x50 Up", Player.LastScreen(output));
         }
     }
+
+    [Fact]
+    public void PaymentPluginsTestScreenCallsThePlugin()
+    {
+        using (var player = new Player())
+        {
+            string output = player.PlayWith("--scene MonetizationTest", "frames 2", "gui 1a. FindNearestTariff", "screen");
+
+            Assert.Contains("gui Button: 2a. GoogleAppInPay", Player.LastScreen(output));
+            Assert.Contains("gui Label: FindNearestTariff result: 99, USD, 0000", Player.LastScreen(output));
+        }
+    }
 }
