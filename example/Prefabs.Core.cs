@@ -74,7 +74,7 @@ public static partial class Prefabs
         Build.Add<PurchaseManager>(PurchaseManager);
 
         CreateRobotHandImages();
-        _iconStar = Image("IconStar", 40, 40);
+        _iconStar = Build.Image("IconStar", 40, 40);
 
         Menus.Add(CreateMenuMain());
         Menus.Add(CreateMenuPlanets());
@@ -175,7 +175,7 @@ public static partial class Prefabs
     /// </summary>
     private static GameObject CreateGui(List<GameObject> menus)
     {
-        GameObject background = Image("FadingBackground", 4, 4);
+        GameObject background = Build.Image("FadingBackground", 4, 4);
         background.GetComponent<ImageObject>().ImageLayer = SpriteLayer.l21_MenuBackgrounds;
         background.GetComponent<ImageObject>().ImageColor = new Color(0f, 0f, 0f, 1f);
 
@@ -277,30 +277,6 @@ public static partial class Prefabs
 
     #region Small pieces
 
-    /// <summary>An image of the GUI sheet, width x height pixels of it shown at that size.</summary>
-    private static GameObject Image(string name, float width, float height)
-    {
-        GameObject prefab = Build.Prefab(name);
-        Build.Add<ImageObject>(prefab, "UvCoordinates", new Rect(0f, height, width, height));
-        return prefab;
-    }
-
-    /// <summary>A text box with a text of Strings (stringId) or a literal text (stringId -1).</summary>
-    private static GameObject Label(string name, int stringId, string text = null)
-    {
-        GameObject prefab = Build.Prefab(name);
-        Build.Add<TextBox>(prefab, "StringID", stringId, "Text", text, "AnchorOffset", Vector2.zero);
-        return prefab;
-    }
-
-    /// <summary>A button of the given class with a text of Strings and its touch size.</summary>
-    private static GameObject Button<T>(string name, int stringId, float width = 180f, float height = 64f) where T : ButtonBase
-    {
-        GameObject prefab = Build.Prefab(name);
-        Build.Add<T>(prefab, "StringID", stringId, "ButtonSize", new Vector2(width, height));
-        return prefab;
-    }
-
     private static Vector2[] Positions(params float[] xy)
     {
         var positions = new Vector2[xy.Length / 2];
@@ -320,13 +296,13 @@ public static partial class Prefabs
 
     private static void CreateRobotHandImages()
     {
-        _handArmImage = Image("RobotHandArm", 160, 60);
-        _handGearImage = Image("RobotHandGear", 40, 40);
-        _handVerticalImage = Image("RobotHandVertical", 30, 30);
-        _handHorizontalImage = Image("RobotHandHorizontal", 30, 30);
-        _handNearImage = Image("RobotHandNear", 40, 40);
-        _handFarImage = Image("RobotHandFar", 40, 40);
-        _handBackgroundImage = Image("RobotHandBackground", 51, 51);
+        _handArmImage = Build.Image("RobotHandArm", 160, 60);
+        _handGearImage = Build.Image("RobotHandGear", 40, 40);
+        _handVerticalImage = Build.Image("RobotHandVertical", 30, 30);
+        _handHorizontalImage = Build.Image("RobotHandHorizontal", 30, 30);
+        _handNearImage = Build.Image("RobotHandNear", 40, 40);
+        _handFarImage = Build.Image("RobotHandFar", 40, 40);
+        _handBackgroundImage = Build.Image("RobotHandBackground", 51, 51);
     }
 
     /// <summary>
@@ -352,7 +328,7 @@ public static partial class Prefabs
     {
         GameObject content;
         GameObject hand = RobotHandPrefab("StarsRobotHand", 700f, new Vector2(150f, 50f), out content);
-        Build.Add<StarsLabelContent>(content, "_textBoxPrefab", Label("StarsText", -1), "_iconStarsPrefab", _iconStar,
+        Build.Add<StarsLabelContent>(content, "_textBoxPrefab", Build.Text("StarsText", -1), "_iconStarsPrefab", _iconStar,
             "_textBoxOffset", new Vector2(25f, 0f), "_iconOffset", new Vector2(-45f, 0f));
         return hand;
     }
@@ -389,17 +365,17 @@ public static partial class Prefabs
 
         GameObject bunnyContent;
         GameObject bunnyHand = RobotHandPrefab("BunnyRobotHand", 260f, Vector2.zero, out bunnyContent);
-        Build.Add<BunnyContainerComponent>(bunnyContent, "_bunnyImagePrefab", Image("BunnyImage", 128, 64),
-            "_bunnyMaterial", new Material(), "_dummyButtonPrefab", Button<ButtonBunny>("ButtonBunny", -1));
+        Build.Add<BunnyContainerComponent>(bunnyContent, "_bunnyImagePrefab", Build.Image("BunnyImage", 128, 64),
+            "_bunnyMaterial", new Material(), "_dummyButtonPrefab", Build.Button<ButtonBunny>("ButtonBunny", -1));
 
         GameObject prefab = Build.Prefab("MenuMain");
         MenuMain menu = Build.Add<MenuMain>(prefab, "_gameLogoPrefab", logo, "_purchaseRobotHandPrefab", purchaseHand, "_bunnyHandPrefab", bunnyHand);
         menu.BottomSlider.ButtonPrefabs = new[]
         {
-            Button<ButtonPlay>("ButtonPlay", Const.StringIdPlay),
-            Button<ButtonOptions>("ButtonOptions", TextOptions),
-            Button<ButtonProfiles>("ButtonProfiles", TextProfiles),
-            Button<MoreGamesButton>("MoreGamesButton", TextMoreGames),
+            Build.Button<ButtonPlay>("ButtonPlay", Const.StringIdPlay),
+            Build.Button<ButtonOptions>("ButtonOptions", TextOptions),
+            Build.Button<ButtonProfiles>("ButtonProfiles", TextProfiles),
+            Build.Button<MoreGamesButton>("MoreGamesButton", TextMoreGames),
             LeaderBoardsButton()
         };
         menu.BottomSlider.ButtonPositions = Positions(112, 60, 312, 60, 512, 60, 712, 60, 912, 60);
@@ -408,8 +384,8 @@ public static partial class Prefabs
 
     private static GameObject LeaderBoardsButton()
     {
-        GameObject button = Button<ButtonLeaderBoards>("ButtonLeaderBoards", TextLeaderBoards);
-        Build.Set(button.GetComponent<ButtonLeaderBoards>(), "IconImageObject", Image("IconLeaderBoards", 48, 48));
+        GameObject button = Build.Button<ButtonLeaderBoards>("ButtonLeaderBoards", TextLeaderBoards);
+        Build.Set(button.GetComponent<ButtonLeaderBoards>(), "IconImageObject", Build.Image("IconLeaderBoards", 48, 48));
         Build.Set(button.GetComponent<ButtonLeaderBoards>(), "IconLocalPoition", new Vector3(-60f, 0f, 0f));
         return button;
     }
@@ -421,15 +397,15 @@ public static partial class Prefabs
     private static GameObject CreateMenuPlanets()
     {
         GameObject prefab = Menu<MenuPlanetSelection>("MenuPlanets", null, null,
-            new[] { Label("TTXLabel", Const.StringIdSelectPlanet) }, Positions(512, 720));
+            new[] { Build.Text("TTXLabel", Const.StringIdSelectPlanet) }, Positions(512, 720));
         MenuPlanetSelection menu = prefab.GetComponent<MenuPlanetSelection>();
         Build.Set(menu, "_starsHandPrefab", StarsHand());
         Build.Set(menu, "_purchaseStarsHandPrefab", PurchaseStarsHand());
         menu.BottomSlider.ButtonPrefabs = new[]
         {
-            Button<ButtonBackToMainMenu>("ButtonBack", TextBack),
-            Button<ButtonSkillsMenu>("ButtonSkillsMenu", TextSkills),
-            Button<ButtonSelect>("ButtonSelect", Const.StringIdSelect)
+            Build.Button<ButtonBackToMainMenu>("ButtonBack", TextBack),
+            Build.Button<ButtonSkillsMenu>("ButtonSkillsMenu", TextSkills),
+            Build.Button<ButtonSelect>("ButtonSelect", Const.StringIdSelect)
         };
         menu.BottomSlider.ButtonPositions = Positions(112, 60, 312, 60, 912, 60);
         return prefab;
@@ -441,8 +417,8 @@ public static partial class Prefabs
     /// </summary>
     private static GameObject CreateMenuMissions()
     {
-        GameObject previous = Button<ButtonPrevNextMission>("ButtonPrevMission", -1, 100f, 100f);
-        GameObject next = Button<ButtonPrevNextMission>("ButtonNextMission", -1, 100f, 100f);
+        GameObject previous = Build.Button<ButtonPrevNextMission>("ButtonPrevMission", -1, 100f, 100f);
+        GameObject next = Build.Button<ButtonPrevNextMission>("ButtonNextMission", -1, 100f, 100f);
         next.GetComponent<ButtonPrevNextMission>().IsNextMode = true;
 
         float middleY = Const.ScreenHeight / 2f;
@@ -454,9 +430,9 @@ public static partial class Prefabs
         Build.Set(menu, "_purchaseStarsHandPrefab", PurchaseStarsHand());
         menu.BottomSlider.ButtonPrefabs = new[]
         {
-            Button<ButtonBackToMainMenu>("ButtonBack", TextBack),
-            Button<ButtonSkillsMenu>("ButtonSkillsMenu", TextSkills),
-            Button<ButtonStartMission>("ButtonStartMission", Const.StringIdSelect)
+            Build.Button<ButtonBackToMainMenu>("ButtonBack", TextBack),
+            Build.Button<ButtonSkillsMenu>("ButtonSkillsMenu", TextSkills),
+            Build.Button<ButtonStartMission>("ButtonStartMission", Const.StringIdSelect)
         };
         menu.BottomSlider.ButtonPositions = Positions(112, 60, 312, 60, 912, 60);
         return prefab;
@@ -470,17 +446,17 @@ public static partial class Prefabs
     /// </summary>
     private static GameObject MissionCard()
     {
-        GameObject description = Label("MissionDescription", -1);
+        GameObject description = Build.Text("MissionDescription", -1);
         Build.Add<MenuMissionDescription>(description);
 
         GameObject info = Build.Prefab("MissionTTX");
         Build.Add<MenuMissionTTX>(info, "animateAppear", false,
-            "TTXInfoKeyTextBox", Label("TTXKeys", TextMissionInfoKeys),
-            "TTXInfoValueTextBox", Label("TTXValues", -1, "{0}\n{1}"),
-            "IconStars", _iconStar, "IconFadedStars", Image("IconStarFaded", 40, 40));
+            "TTXInfoKeyTextBox", Build.Text("TTXKeys", TextMissionInfoKeys),
+            "TTXInfoValueTextBox", Build.Text("TTXValues", -1, text: "{0}\n{1}"),
+            "IconStars", _iconStar, "IconFadedStars", Build.Image("IconStarFaded", 40, 40));
 
         GameObject lockerBox = Build.Prefab("MissionLockerBox");
-        Build.Add<MenuMissionLockerBox>(lockerBox, "animateAppear", false, "AdditionalText", Label("MissionLockedText", TextMissionLocked));
+        Build.Add<MenuMissionLockerBox>(lockerBox, "animateAppear", false, "AdditionalText", Build.Text("MissionLockedText", TextMissionLocked));
 
         GameObject preview = Build.Prefab("MissionPreview");
         Build.Add<ImageObject>(preview, "UvCoordinates", new Rect(0f, 320f, 300f, 300f), "TextureToUse", SpriteMaterials.Planet1_Missions);
@@ -496,8 +472,8 @@ public static partial class Prefabs
 
         GameObject card = Build.Prefab("PlanetMission");
         Build.Add<MenuMissionDetails>(card, "Background", background, "PreviewImage", preview,
-            "LockerImage", Image("MissionLock", 128, 128), "InfoBox", info, "MissionDescriptionBox", description, "LockerBox", lockerBox,
-            "PreviewButton", Button<DummyButton>("MissionPreviewButton", -1, 300f, 300f));
+            "LockerImage", Build.Image("MissionLock", 128, 128), "InfoBox", info, "MissionDescriptionBox", description, "LockerBox", lockerBox,
+            "PreviewButton", Build.Button<DummyButton>("MissionPreviewButton", -1, 300f, 300f));
         return card;
     }
 
@@ -507,29 +483,29 @@ public static partial class Prefabs
         return Menu<MenuBase>("MenuGameSlots",
             new[]
             {
-                Button<ButtonPlay>("ButtonPlay", Const.StringIdPlay),
-                Button<ButtonNewGame>("ButtonNewGame", TextNewGame),
-                Button<ButtonBackToMainMenu>("ButtonBack", TextBack)
+                Build.Button<ButtonPlay>("ButtonPlay", Const.StringIdPlay),
+                Build.Button<ButtonNewGame>("ButtonNewGame", TextNewGame),
+                Build.Button<ButtonBackToMainMenu>("ButtonBack", TextBack)
             },
             Positions(512, 440, 512, 340, 512, 160),
-            new[] { Label("GameSlotsTitle", TextGameSlots) }, Positions(512, 600));
+            new[] { Build.Text("GameSlotsTitle", TextGameSlots) }, Positions(512, 600));
     }
 
     /// <summary>Shown by ButtonPlay when a game is saved: continue it or start a new one.</summary>
     private static GameObject CreateMenuLoadGame()
     {
-        GameObject continueButton = Button<ButtonShowMenu>("ButtonContinue", TextContinue);
+        GameObject continueButton = Build.Button<ButtonShowMenu>("ButtonContinue", TextContinue);
         continueButton.GetComponent<ButtonShowMenu>().menu = "MenuPlanets";
         return Menu<MenuBase>("MenuLoadGame",
-            new[] { continueButton, Button<ButtonNewGame>("ButtonNewGame", TextNewGame) },
+            new[] { continueButton, Build.Button<ButtonNewGame>("ButtonNewGame", TextNewGame) },
             Positions(512, 400, 512, 300),
-            new[] { Label("LoadGameTitle", TextSavedGame) }, Positions(512, 560));
+            new[] { Build.Text("LoadGameTitle", TextSavedGame) }, Positions(512, 560));
     }
 
     /// <summary>Shown by Main.LoadLevel while the next scene loads; it blocks the menus under it.</summary>
     private static GameObject CreateLoadingMenu()
     {
-        GameObject prefab = Menu<MenuBase>("LoadingMenu", null, null, new[] { Label("LoadingText", TextLoading) }, Positions(512, 384));
+        GameObject prefab = Menu<MenuBase>("LoadingMenu", null, null, new[] { Build.Text("LoadingText", TextLoading) }, Positions(512, 384));
         prefab.GetComponent<MenuBase>().IsBlockingMenu = true;
         return prefab;
     }

@@ -38,13 +38,13 @@ public static partial class Prefabs
 
     private static void CreateMenus()
     {
-        _menusHandArm = MenusImage("HandArm", MenusHandArmWidth, 60f);
-        _menusHandGear = MenusImage("HandGear", 32f, 32f);
-        _menusHandVertical = MenusImage("HandBarVertical", 30f, 30f);
-        _menusHandHorizontal = MenusImage("HandBarHorizontal", 30f, 30f);
-        _menusHandNear = MenusImage("HandJointNear", 40f, 40f);
-        _menusHandFar = MenusImage("HandJointFar", 40f, 40f);
-        _menusHandBackground = MenusImage("HandContentBackground", 51f, 51f);
+        _menusHandArm = Build.Image("HandArm", MenusHandArmWidth, 60f);
+        _menusHandGear = Build.Image("HandGear", 32f, 32f);
+        _menusHandVertical = Build.Image("HandBarVertical", 30f, 30f);
+        _menusHandHorizontal = Build.Image("HandBarHorizontal", 30f, 30f);
+        _menusHandNear = Build.Image("HandJointNear", 40f, 40f);
+        _menusHandFar = Build.Image("HandJointFar", 40f, 40f);
+        _menusHandBackground = Build.Image("HandContentBackground", 51f, 51f);
 
         Menus.Add(MenuPurchasePrefab());
         Menus.Add(MenuPurchasePopupPrefab());
@@ -69,11 +69,11 @@ public static partial class Prefabs
     {
         GameObject menu = Build.Prefab("MenuPurchase");
         Build.Add<MenuPurchase>(menu,
-            "HeaderTextPrefab", MenusText("PurchaseHeader", 7100, FontType.Big),
+            "HeaderTextPrefab", Build.Text("PurchaseHeader", 7100, FontType.Big),
             "HeaderPosition", new Vector3(512f, 700f, 0f),
-            "BackButtonPrefab", MenusButton<MenupurchaseButtonBack>("PurchaseBack", 106, 160f, 50f),
+            "BackButtonPrefab", Build.Button<MenupurchaseButtonBack>("PurchaseBack", 106, 160f, 50f),
             "BackButtonPosition", new Vector3(120f, 60f, 0f),
-            "UnlockAllButtonPrefab", MenusButton<MenuPurchaseButtonUnlockAll>("PurchaseUnlockAll", 7102, 260f, 60f),
+            "UnlockAllButtonPrefab", Build.Button<MenuPurchaseButtonUnlockAll>("PurchaseUnlockAll", 7102, 260f, 60f),
             "UnlockAllButtonPosition", new Vector2(512f, 130f),
             "PlanetStatuses", new List<PlanetStatusObject>
             {
@@ -106,18 +106,18 @@ public static partial class Prefabs
         Build.Add<MenuPurchasePlanetStatus>(card,
             "PlanetToBuy", planet,
             "ProductToBuy", product,
-            "PlanetSpritePrefab", MenusImage(name + "Planet", 160f, 160f),
+            "PlanetSpritePrefab", Build.Image(name + "Planet", 160f, 160f),
             "LockedPlanetSpritePosition", new Vector3(0f, 70f, 0f),
             "UnlockedPlanetSpritePosition", new Vector3(0f, 40f, 0f),
-            "HeaderTextPrefab", MenusText(name + "Name", nameStringId, FontType.Big),
+            "HeaderTextPrefab", Build.Text(name + "Name", nameStringId, FontType.Big),
             "HeaderTextPosition", new Vector3(0f, 190f, 0f),
-            "UnlockedTextPrefab", MenusText("PlanetStatusUnlocked", 7106, FontType.Big),
+            "UnlockedTextPrefab", Build.Text("PlanetStatusUnlocked", 7106, FontType.Big),
             "UnlockedTextPosition", new Vector3(0f, -100f, 0f),
-            "UnlockedTextBackgroundPrefab", MenusImage("PlanetStatusUnlockedBackground", 200f, 50f),
+            "UnlockedTextBackgroundPrefab", Build.Image("PlanetStatusUnlockedBackground", 200f, 50f),
             "UnlockedTextBackgroundPosition", new Vector3(0f, -100f, 0f),
-            "BuyButtonPrefab", MenusButton<PlanetStatusBuyButton>("PlanetStatusBuy", 7107, 200f, 50f),
+            "BuyButtonPrefab", Build.Button<PlanetStatusBuyButton>("PlanetStatusBuy", 7107, 200f, 50f),
             "BuyButtonPosition", new Vector3(0f, -80f, 0f),
-            "OfferButtonPrefab", MenusButton<PlanetStatusUnlockButton>("PlanetStatusFree", 7108, 200f, 50f),
+            "OfferButtonPrefab", Build.Button<PlanetStatusUnlockButton>("PlanetStatusFree", 7108, 200f, 50f),
             "OfferButtonPosition", new Vector3(0f, -145f, 0f));
 
         PlanetStatusObject status = new PlanetStatusObject();
@@ -138,14 +138,14 @@ public static partial class Prefabs
         Build.Add<MenuPurchasePopup>(menu,
             "IsBlockingMenu", true,
             "Container", container,
-            "PurchaseButtonPrefab", MenusPlaced<TriggerButton>(MenusButton<TriggerButton>("PopupBuy", 7107, 200f, 50f), -220f, -150f),
-            "FreeButtonPrefab", MenusPlaced<TriggerButton>(MenusButton<TriggerButton>("PopupFree", 7108, 200f, 50f), 0f, -150f),
-            "BackButtonPrefab", MenusPlaced<TriggerButton>(MenusButton<TriggerButton>("PopupBack", 106, 200f, 50f), 220f, -150f),
-            "Planet01ImagePrefab", MenusPlaced<ImageObject>(MenusImage("PopupAllPlanets", 300f, 200f), 0f, 60f),
-            "Planet02ImagePrefab", MenusPlaced<ImageObject>(MenusImage("PopupRedPlanet", 200f, 200f), 0f, 60f),
-            "Planet03ImagePrefab", MenusPlaced<ImageObject>(MenusImage("PopupBrownPlanet", 200f, 200f), 0f, 60f),
-            "Planet04ImagePrefab", MenusPlaced<ImageObject>(MenusImage("PopupBlackPlanet", 200f, 200f), 0f, 60f),
-            "ButtonPrefabs", new[] { MenusButton<ButtonPurchaseYes>("PopupYes", -1, 120f, 50f), MenusButton<ButtonPurchaseNo>("PopupNo", -1, 120f, 50f) },
+            "PurchaseButtonPrefab", MenusPlaced<TriggerButton>(Build.Button<TriggerButton>("PopupBuy", 7107, 200f, 50f), -220f, -150f),
+            "FreeButtonPrefab", MenusPlaced<TriggerButton>(Build.Button<TriggerButton>("PopupFree", 7108, 200f, 50f), 0f, -150f),
+            "BackButtonPrefab", MenusPlaced<TriggerButton>(Build.Button<TriggerButton>("PopupBack", 106, 200f, 50f), 220f, -150f),
+            "Planet01ImagePrefab", MenusPlaced<ImageObject>(Build.Image("PopupAllPlanets", 300f, 200f), 0f, 60f),
+            "Planet02ImagePrefab", MenusPlaced<ImageObject>(Build.Image("PopupRedPlanet", 200f, 200f), 0f, 60f),
+            "Planet03ImagePrefab", MenusPlaced<ImageObject>(Build.Image("PopupBrownPlanet", 200f, 200f), 0f, 60f),
+            "Planet04ImagePrefab", MenusPlaced<ImageObject>(Build.Image("PopupBlackPlanet", 200f, 200f), 0f, 60f),
+            "ButtonPrefabs", new[] { Build.Button<ButtonPurchaseYes>("PopupYes", -1, 120f, 50f), Build.Button<ButtonPurchaseNo>("PopupNo", -1, 120f, 50f) },
             "ButtonPositions", new[] { new Vector2(412f, 160f), new Vector2(612f, 160f) });
         return menu;
     }
@@ -159,9 +159,9 @@ public static partial class Prefabs
         GameObject menu = Build.Prefab("MenuContentUnlocked");
         Build.Add<MenuBase>(menu,
             "IsBlockingMenu", true,
-            "LabelPrefabs", new[] { MenusText("ContentUnlockedText", 7125, FontType.Big) },
+            "LabelPrefabs", new[] { Build.Text("ContentUnlockedText", 7125, FontType.Big) },
             "LabelPositions", new[] { new Vector2(512f, 430f) },
-            "ButtonPrefabs", new[] { MenusButton<ButtonContentOk>("ContentUnlockedOk", 27, 160f, 50f) },
+            "ButtonPrefabs", new[] { Build.Button<ButtonContentOk>("ContentUnlockedOk", 27, 160f, 50f) },
             "ButtonPositions", new[] { new Vector2(512f, 320f) });
         return menu;
     }
@@ -178,13 +178,13 @@ public static partial class Prefabs
     {
         GameObject content;
         GameObject hand = MenusHand<FadeableContainerComponent>("OptionsMainHand", new Vector2(400f, 440f), out content);
-        MenusChildText(content, "OptionsHeader", 0f, 185f, 101, FontType.Big);
-        MenusChildButton<ButtonSounds>(content, "OptionsSound", 0f, 125f, 7112, 260f, 46f);
-        MenusChildButton<ButtonGraphics>(content, "OptionsGraphics", 0f, 70f, 7113, 260f, 46f);
-        MenusChildButton<ButtonLanguage>(content, "OptionsLanguage", 0f, 15f, 7114, 260f, 46f);
-        MenusChildButton<ButtonSlots>(content, "OptionsGameSlots", 0f, -40f, 115, 260f, 46f);
-        MenusChildButton<ButtonShowMenu>(content, "OptionsCredits", 0f, -95f, 7115, 260f, 46f, "menu", "MenuCredits");
-        MenusChildButton<OptionsMainButtonOk>(content, "OptionsOk", 0f, -165f, 27, 160f, 46f);
+        Build.ChildText(content, "OptionsHeader", 0f, 185f, 101, FontType.Big);
+        Build.ChildButton<ButtonSounds>(content, "OptionsSound", 0f, 125f, 7112, 260f, 46f);
+        Build.ChildButton<ButtonGraphics>(content, "OptionsGraphics", 0f, 70f, 7113, 260f, 46f);
+        Build.ChildButton<ButtonLanguage>(content, "OptionsLanguage", 0f, 15f, 7114, 260f, 46f);
+        Build.ChildButton<ButtonSlots>(content, "OptionsGameSlots", 0f, -40f, 115, 260f, 46f);
+        Build.ChildButton<ButtonShowMenu>(content, "OptionsCredits", 0f, -95f, 7115, 260f, 46f, "menu", "MenuCredits");
+        Build.ChildButton<OptionsMainButtonOk>(content, "OptionsOk", 0f, -165f, 27, 160f, 46f);
         return MenusHandMenu<MainMenuOptions>("OptionsMain", hand);
     }
 
@@ -197,14 +197,14 @@ public static partial class Prefabs
         GameObject soundBlock = Build.Prefab("SoundBlock");
         Build.Add<SoundBlock>(soundBlock,
             "ShowPercentage", true,
-            "ButtonMute", MenusButton<ButtonSound>("SoundMute", -1, 60f, 50f, "ButtonType", ButtonSound.ButtonSoundType.Mute),
-            "ButtonReduce", MenusButton<ButtonSound>("SoundReduce", -1, 60f, 50f, "ButtonType", ButtonSound.ButtonSoundType.Reduce),
-            "ButtonIncrese", MenusButton<ButtonSound>("SoundIncrease", -1, 60f, 50f, "ButtonType", ButtonSound.ButtonSoundType.Increse),
-            "ButtonLampMute", MenusButton<ButtonLampSound>("SoundLampMute", -1, 26f, 40f, "Index", 0),
-            "ButtonLampSound", MenusButton<ButtonLampSound>("SoundLamp", -1, 26f, 40f),
-            "TextBoxSoundBlockName", MenusText("TextBoxSoundBlockName", -1, FontType.Big),
+            "ButtonMute", Build.Button<ButtonSound>("SoundMute", -1, 60f, 50f, "ButtonType", ButtonSound.ButtonSoundType.Mute),
+            "ButtonReduce", Build.Button<ButtonSound>("SoundReduce", -1, 60f, 50f, "ButtonType", ButtonSound.ButtonSoundType.Reduce),
+            "ButtonIncrese", Build.Button<ButtonSound>("SoundIncrease", -1, 60f, 50f, "ButtonType", ButtonSound.ButtonSoundType.Increse),
+            "ButtonLampMute", Build.Button<ButtonLampSound>("SoundLampMute", -1, 26f, 40f, "Index", 0),
+            "ButtonLampSound", Build.Button<ButtonLampSound>("SoundLamp", -1, 26f, 40f),
+            "TextBoxSoundBlockName", Build.Text("TextBoxSoundBlockName", -1, FontType.Big),
             // ButtonLampSound finds this text box by its name.
-            "TextBoxCurrentSoundValue", MenusText("TextBoxCurrentSoundValue", -1, FontType.Small),
+            "TextBoxCurrentSoundValue", Build.Text("TextBoxCurrentSoundValue", -1, FontType.Small),
             "BackgroundSoundWindow", MenusImageBlock("SoundBlockBackground"));
 
         GameObject optionsBlock = Build.Prefab("OptionsBlock");
@@ -214,7 +214,7 @@ public static partial class Prefabs
         GameObject hand = MenusHand<SoundHandContent>("OptionsSoundHand", new Vector2(660f, 440f), out content,
             "_soundBlockPrefab", optionsBlock,
             "_soundOffset", new Vector2(0f, 20f));
-        MenusChildButton<ButtonOptionsOk>(content, "SoundOk", 0f, -190f, 27, 160f, 40f);
+        Build.ChildButton<ButtonOptionsOk>(content, "SoundOk", 0f, -190f, 27, 160f, 40f);
         return MenusHandMenu<MenuOptions>("OptionsSound", hand);
     }
 
@@ -226,11 +226,11 @@ public static partial class Prefabs
     {
         GameObject content;
         GameObject hand = MenusHand<FadeableContainerComponent>("OptionsGraphicsHand", new Vector2(400f, 330f), out content);
-        MenusChildText(content, "GraphicsHeader", 0f, 130f, 7113, FontType.Big);
-        MenusChildButton<OptionsGraphicsAuto>(content, "GraphicsAuto", 0f, 70f, 7116, 260f, 46f);
-        MenusChildButton<OptionsGraphicsHigh>(content, "GraphicsHigh", 0f, 15f, 7117, 260f, 46f);
-        MenusChildButton<OptionsGraphicsNormal>(content, "GraphicsNormal", 0f, -40f, 7118, 260f, 46f);
-        MenusChildButton<OptionsGraphicsBack>(content, "GraphicsBack", 0f, -110f, 106, 160f, 46f);
+        Build.ChildText(content, "GraphicsHeader", 0f, 130f, 7113, FontType.Big);
+        Build.ChildButton<OptionsGraphicsAuto>(content, "GraphicsAuto", 0f, 70f, 7116, 260f, 46f);
+        Build.ChildButton<OptionsGraphicsHigh>(content, "GraphicsHigh", 0f, 15f, 7117, 260f, 46f);
+        Build.ChildButton<OptionsGraphicsNormal>(content, "GraphicsNormal", 0f, -40f, 7118, 260f, 46f);
+        Build.ChildButton<OptionsGraphicsBack>(content, "GraphicsBack", 0f, -110f, 106, 160f, 46f);
         return MenusHandMenu<MenuCleanRobotHand>("OptionsGraphics", hand);
     }
 
@@ -239,10 +239,10 @@ public static partial class Prefabs
     {
         GameObject content;
         GameObject hand = MenusHand<FadeableContainerComponent>("OptionsLanguageHand", new Vector2(400f, 280f), out content);
-        MenusChildText(content, "LanguageHeader", 0f, 105f, 7114, FontType.Big);
-        MenusChildButton<ButtonLang>(content, "LanguageEnglish", 0f, 45f, 7119, 260f, 46f, "_language", Lang.EN);
-        MenusChildButton<ButtonLang>(content, "LanguageRussian", 0f, -10f, 7120, 260f, 46f, "_language", Lang.RU);
-        MenusChildButton<ButtonLanguageOk>(content, "LanguageOk", 0f, -85f, 27, 160f, 46f);
+        Build.ChildText(content, "LanguageHeader", 0f, 105f, 7114, FontType.Big);
+        Build.ChildButton<ButtonLang>(content, "LanguageEnglish", 0f, 45f, 7119, 260f, 46f, "_language", Lang.EN);
+        Build.ChildButton<ButtonLang>(content, "LanguageRussian", 0f, -10f, 7120, 260f, 46f, "_language", Lang.RU);
+        Build.ChildButton<ButtonLanguageOk>(content, "LanguageOk", 0f, -85f, 27, 160f, 46f);
         return MenusHandMenu<OptionsLanguage>("OptionsLanguage", hand);
     }
 
@@ -258,14 +258,14 @@ public static partial class Prefabs
         Build.Add<MenuCredits>(menu,
             "animateAppear", false,
             "screenNoisePrefab", CreditsNoise(),
-            "screenFramePrefab", MenusImage("CreditsFrame", 1024f, 768f),
-            "creditsPrefab", MenusText("CreditsText", 7122, FontType.Small),
-            "creditsTitlePrefab", MenusText("CreditsTitle", 7123, FontType.Big),
-            "publisherTitlePrefab", MenusText("CreditsThanks", 7124, FontType.Big),
-            "totalDefenceImagePrefab", MenusImage("CreditsLogoGame", 400f, 150f),
-            "lansaRixImagePrefab", MenusImage("CreditsLogoDeveloper", 200f, 100f),
-            "renbeMexImagePrefab", MenusImage("CreditsLogoPartner", 200f, 100f),
-            "ButtonPrefabs", new[] { MenusButton<ButtonBackToMainMenu>("CreditsBack", 106, 160f, 50f), MenusButton<ButtonOpenUrl>("CreditsLink", -1, 200f, 50f) },
+            "screenFramePrefab", Build.Image("CreditsFrame", 1024f, 768f),
+            "creditsPrefab", Build.Text("CreditsText", 7122, FontType.Small),
+            "creditsTitlePrefab", Build.Text("CreditsTitle", 7123, FontType.Big),
+            "publisherTitlePrefab", Build.Text("CreditsThanks", 7124, FontType.Big),
+            "totalDefenceImagePrefab", Build.Image("CreditsLogoGame", 400f, 150f),
+            "lansaRixImagePrefab", Build.Image("CreditsLogoDeveloper", 200f, 100f),
+            "renbeMexImagePrefab", Build.Image("CreditsLogoPartner", 200f, 100f),
+            "ButtonPrefabs", new[] { Build.Button<ButtonBackToMainMenu>("CreditsBack", 106, 160f, 50f), Build.Button<ButtonOpenUrl>("CreditsLink", -1, 200f, 50f) },
             // Relative to the menu, which centres itself on the screen when shown.
             "ButtonPositions", new[] { new Vector2(0f, -330f), new Vector2(0f, -270f) });
         Build.Add<Renderer>(Build.Child(menu, "Line"));
@@ -275,7 +275,7 @@ public static partial class Prefabs
     /// <summary>The credits' screen noise, put at a random offset (RandomPositionOffset) each time it wakes.</summary>
     private static GameObject CreditsNoise()
     {
-        GameObject noise = MenusImage("CreditsNoise", 1024f, 768f);
+        GameObject noise = Build.Image("CreditsNoise", 1024f, 768f);
         Build.Add<RandomPositionOffset>(noise, "translateScale", new Vector3(12f, 12f, 0f));
         return noise;
     }
@@ -322,20 +322,20 @@ public static partial class Prefabs
     /// </summary>
     private static void MenusSkillsContent<TDone>(GameObject content) where TDone : ButtonBase
     {
-        GameObject lamp = MenusButton<ButtonLampSkill>("SkillLamp", -1, 20f, 16f);
+        GameObject lamp = Build.Button<ButtonLampSkill>("SkillLamp", -1, 20f, 16f);
         GameObject tile = Build.Prefab("SkillBlock");
         Build.Add<SkillBlock>(tile,
-            "ArrowText", MenusImage("SkillComboArrow", 24f, 24f),
+            "ArrowText", Build.Image("SkillComboArrow", 24f, 24f),
             "ArrowPosition", new Vector3(MenusSkillTileSize / 2f + MenusSkillTileGap / 2f, 0f, 0f),
-            "ImagePrefab", MenusImage("SkillImage", 96f, 96f),
-            "BackgroundPrefab", MenusImage("SkillBackground", MenusSkillTileSize, MenusSkillTileSize),
+            "ImagePrefab", Build.Image("SkillImage", 96f, 96f),
+            "BackgroundPrefab", Build.Image("SkillBackground", MenusSkillTileSize, MenusSkillTileSize),
             "BackgroundSize", new Vector3(MenusSkillTileSize, MenusSkillTileSize, 0f),
             // The combo tile is the last of its three: its background spans them, centred on the middle one.
             "SkillOffset", new Vector2(-(MenusSkillTileSize + MenusSkillTileGap), 0f),
-            "ButtonSkillUp", MenusButton<ButtonSkills>("SkillUp", -1, 40f, 40f, "buttonSkillType", ButtonSkillType.Up),
-            "ButtonSkillDown", MenusButton<ButtonSkills>("SkillDown", -1, 40f, 40f, "buttonSkillType", ButtonSkillType.Down),
+            "ButtonSkillUp", Build.Button<ButtonSkills>("SkillUp", -1, 40f, 40f, "buttonSkillType", ButtonSkillType.Up),
+            "ButtonSkillDown", Build.Button<ButtonSkills>("SkillDown", -1, 40f, 40f, "buttonSkillType", ButtonSkillType.Down),
             "ButtonLampSkills", new[] { lamp, lamp, lamp },
-            "ButtonShowDescr", MenusButton<ShowDescr>("SkillDescription", -1, 72f, 72f));
+            "ButtonShowDescr", Build.Button<ShowDescr>("SkillDescription", -1, 72f, 72f));
 
         GameObject digit = Build.Prefab("SkillPointsDigit");
         Build.Add<AnimatedDigit>(digit,
@@ -355,9 +355,9 @@ public static partial class Prefabs
             "_skillBlockSpacing", new Vector3(MenusSkillTileGap, MenusSkillTileGap, 0f),
             "_initialXoffset", -2f * (MenusSkillTileSize + MenusSkillTileGap) - MenusSkillTileGap,
             "_initialYoffset", 183f + MenusSkillTileGap);
-        MenusChildButton<TDone>(content, "SkillsDone", -160f, -325f, 7141, 140f, 44f);
-        MenusChildButton<ButtonSkillsCancel>(content, "SkillsCancel", 0f, -325f, 58, 140f, 44f);
-        MenusChildButton<ButtonOk>(content, "SkillsHelp", 160f, -325f, 7142, 140f, 44f);
+        Build.ChildButton<TDone>(content, "SkillsDone", -160f, -325f, 7141, 140f, 44f);
+        Build.ChildButton<ButtonSkillsCancel>(content, "SkillsCancel", 0f, -325f, 58, 140f, 44f);
+        Build.ChildButton<ButtonOk>(content, "SkillsHelp", 160f, -325f, 7142, 140f, 44f);
     }
 
     /// <summary>
@@ -371,10 +371,10 @@ public static partial class Prefabs
             "IsBlockingMenu", true,
             "commonPrefabs", new[]
             {
-                MenusImage("SkillsHelpBackground", 600f, 360f),
-                MenusText("SkillsHelpTitle", Const.StringIdSkillsHelp, FontType.Big),
-                MenusText("SkillsHelpText", 7143, FontType.Small),
-                MenusButton<ButtonContentOk>("SkillsHelpOk", 27, 160f, 50f)
+                Build.Image("SkillsHelpBackground", 600f, 360f),
+                Build.Text("SkillsHelpTitle", Const.StringIdSkillsHelp, FontType.Big),
+                Build.Text("SkillsHelpText", 7143, FontType.Small),
+                Build.Button<ButtonContentOk>("SkillsHelpOk", 27, 160f, 50f)
             },
             "commonPositions", new[] { new Vector2(512f, 400f), new Vector2(512f, 530f), new Vector2(512f, 420f), new Vector2(512f, 270f) });
         return menu;
@@ -384,52 +384,12 @@ public static partial class Prefabs
 
     #region Small factories
 
-    /// <summary>An image prefab (ImageObject) of the size given, cut from the GUI sheet.</summary>
-    private static GameObject MenusImage(string name, float width, float height)
-    {
-        GameObject prefab = Build.Prefab(name);
-        Build.Add<ImageObject>(prefab, "UvCoordinates", new Rect(0f, 0f, width, height));
-        return prefab;
-    }
-
     /// <summary>A nine-part image prefab (ImageBlock); its user sets its size before waking it.</summary>
     private static GameObject MenusImageBlock(string name)
     {
         GameObject prefab = Build.Prefab(name);
         Build.Add<ImageBlock>(prefab);
         return prefab;
-    }
-
-    /// <summary>A text prefab (TextBox) showing a string of the GameText files, centred on it.</summary>
-    private static GameObject MenusText(string name, int stringId, FontType font)
-    {
-        GameObject prefab = Build.Prefab(name);
-        Build.Add<TextBox>(prefab, "StringID", stringId, "TextFont", font, "AnchorOffset", Vector2.zero);
-        return prefab;
-    }
-
-    /// <summary>A text box child of a prefab.</summary>
-    private static void MenusChildText(GameObject parent, string name, float x, float y, int stringId, FontType font)
-    {
-        Build.Add<TextBox>(Build.Child(parent, name, x, y), "StringID", stringId, "TextFont", font, "AnchorOffset", Vector2.zero);
-    }
-
-    /// <summary>A button prefab: its text (-1 for none), its touch size and other inspector fields.</summary>
-    private static GameObject MenusButton<T>(string name, int stringId, float width, float height, params object[] fields) where T : ButtonBase
-    {
-        GameObject prefab = Build.Prefab(name);
-        T button = Build.Add<T>(prefab, fields);
-        button.StringID = stringId;
-        button.ButtonSize = new Vector2(width, height);
-        return prefab;
-    }
-
-    /// <summary>A button child of a prefab.</summary>
-    private static void MenusChildButton<T>(GameObject parent, string name, float x, float y, int stringId, float width, float height, params object[] fields) where T : ButtonBase
-    {
-        T button = Build.Add<T>(Build.Child(parent, name, x, y), fields);
-        button.StringID = stringId;
-        button.ButtonSize = new Vector2(width, height);
     }
 
     /// <summary>Places a prefab's root (for code that wakes it at its prefab's position) and gives its component.</summary>

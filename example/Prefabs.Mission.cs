@@ -148,7 +148,7 @@ public static partial class Prefabs
                 Build.Prefab("GateStage0"), Build.Prefab("GateStage1"),
                 Build.Prefab("GateStage2"), Build.Prefab("GateStage3"),
             },
-            "HpBarPrefab", MissionImage("GateHpBar", 40f, 4f));
+            "HpBarPrefab", Build.Image("GateHpBar", 40f, 4f));
         return gate;
     }
 
@@ -158,7 +158,7 @@ public static partial class Prefabs
         GameObject tutorial = Build.Prefab("Tutorial");
         GameObject help = Build.Child(tutorial, "HelpScreen");
         Build.Add<TextBox>(Build.Child(help, "HelpText", 512f, 420f), "StringID", 7351, "TextFont", FontType.Small, "AnchorOffset", Vector2.zero);
-        MissionChildButton<ButtonHideHelpScreen>(help, "ButtonHideHelpScreen", 512f, 330f, 7352, 140f, 60f);
+        Build.ChildButton<ButtonHideHelpScreen>(help, "ButtonHideHelpScreen", 512f, 330f, 7352, 140f, 60f);
         Build.Add<TutorialController>(tutorial, "HelpScreen", help);
         return tutorial;
     }
@@ -179,20 +179,20 @@ public static partial class Prefabs
         for (int i = 0; i < Towers.Length; i++)
         {
             XmlTagsUnitType type = Towers[i].GetComponent<Shooter>().UnitType;
-            buttons[i] = MissionButton<BuildMenuButtonItem>("BuildMenuButtonItem_" + type, MissionTowerTitles[i], 90f, 90f,
+            buttons[i] = Build.Button<BuildMenuButtonItem>("BuildMenuButtonItem_" + type, MissionTowerTitles[i], 90f, 90f,
                 "turretToSpawn", Towers[i],
                 "StringFont", FontType.Small,
-                "IconImageObject", MissionImage("TowerIcon_" + type, 64f, 64f));
+                "IconImageObject", Build.Image("TowerIcon_" + type, 64f, 64f));
             GameObject led = Build.Child(buttons[i], "Led", 35f, 35f);
             Build.Add<ImageObjectAnimated>(led, "UvCoordinates", new Rect(0f, 16f, 16f, 16f), "FramesCount", 2);
             Build.Add<BlinkingLed>(led);
             positions[i] = new Vector2(55f, 580f - 100f * i);
         }
-        buttons[Towers.Length] = MissionButton<BuildMenuButtonZero>("BuildMenuButtonZero", -1, 90f, 90f);
+        buttons[Towers.Length] = Build.Button<BuildMenuButtonZero>("BuildMenuButtonZero", -1, 90f, 90f);
         positions[Towers.Length] = new Vector2(55f, 180f);
-        buttons[Towers.Length + 1] = MissionButton<BuildMenuButtonOk>("BuildMenuButtonOk", 27, 90f, 60f);
+        buttons[Towers.Length + 1] = Build.Button<BuildMenuButtonOk>("BuildMenuButtonOk", 27, 90f, 60f);
         positions[Towers.Length + 1] = new Vector2(160f, 280f);
-        buttons[Towers.Length + 2] = MissionButton<BuildMenuButtonCancel>("BuildMenuButtonCancel", 7353, 90f, 60f);
+        buttons[Towers.Length + 2] = Build.Button<BuildMenuButtonCancel>("BuildMenuButtonCancel", 7353, 90f, 60f);
         positions[Towers.Length + 2] = new Vector2(260f, 280f);
         return MissionMenu<MenuBuildTurret>("MenuBuildTurret", Vector3.zero, buttons, positions, null, null);
     }
@@ -207,16 +207,16 @@ public static partial class Prefabs
     {
         GameObject[] buttons =
         {
-            MissionButton<BuildMenuButtonTime>("BuildMenuButtonTime", 7343, 70f, 60f),
-            MissionButton<BuildMenuButtonPause>("BuildMenuButtonPause", 7344, 70f, 60f),
-            MissionButton<ButtonMenuBuildTurret>("ButtonMenuBuildTurret", -1, 80f, 80f,
-                "_fullColorIcon", MissionImage("BuildTurretIcon", 64f, 64f),
-                "_fadedIcon", MissionImage("BuildTurretIconFaded", 64f, 64f),
+            Build.Button<BuildMenuButtonTime>("BuildMenuButtonTime", 7343, 70f, 60f),
+            Build.Button<BuildMenuButtonPause>("BuildMenuButtonPause", 7344, 70f, 60f),
+            Build.Button<ButtonMenuBuildTurret>("ButtonMenuBuildTurret", -1, 80f, 80f,
+                "_fullColorIcon", Build.Image("BuildTurretIcon", 64f, 64f),
+                "_fadedIcon", Build.Image("BuildTurretIconFaded", 64f, 64f),
                 "_localOnScreenPosition", new Vector3(55f, 60f, 0f),
                 "_localOutOfScreenPosition", new Vector3(55f, -200f, 0f),
                 "_iconSize", new Vector2(64f, 64f)),
-            MissionButton<ButtonFrenzy>("ButtonFrenzy", -1, 70f, 70f),
-            MissionButton<HUD_DummyButton>("HUD_DummyButton", -1, 300f, 50f),
+            Build.Button<ButtonFrenzy>("ButtonFrenzy", -1, 70f, 70f),
+            Build.Button<HUD_DummyButton>("HUD_DummyButton", -1, 300f, 50f),
         };
         Vector2[] positions =
         {
@@ -230,31 +230,31 @@ public static partial class Prefabs
         GameObject bar = Build.Child(hud, "MenuPause", 0f, -78f);
         bar.tag = "MenuPause";
         Build.Add<ShowInTimePause>(bar);
-        MissionChildButton<BuildImagePaused>(bar, "BuildImagePaused", 90f, 0f, 7337, 140f, 60f);
-        MissionChildButton<BuildMenuButtonSetting>(bar, "BuildMenuButtonSetting", 220f, 0f, 7338, 76f, 60f);
-        MissionChildButton<BuildMenuButtonQuit>(bar, "BuildMenuButtonQuit", 300f, 0f, 7339, 76f, 60f);
-        MissionChildButton<ButtonMenuEndMissionRetry>(bar, "ButtonMenuEndMissionRetry", 380f, 0f, 7314, 76f, 60f);
-        MissionChildButton<BuildMenuButtonScreen>(bar, "BuildMenuButtonScreen", 460f, 0f, 7340, 76f, 60f,
+        Build.ChildButton<BuildImagePaused>(bar, "BuildImagePaused", 90f, 0f, 7337, 140f, 60f);
+        Build.ChildButton<BuildMenuButtonSetting>(bar, "BuildMenuButtonSetting", 220f, 0f, 7338, 76f, 60f);
+        Build.ChildButton<BuildMenuButtonQuit>(bar, "BuildMenuButtonQuit", 300f, 0f, 7339, 76f, 60f);
+        Build.ChildButton<ButtonMenuEndMissionRetry>(bar, "ButtonMenuEndMissionRetry", 380f, 0f, 7314, 76f, 60f);
+        Build.ChildButton<BuildMenuButtonScreen>(bar, "BuildMenuButtonScreen", 460f, 0f, 7340, 76f, 60f,
             "imageScreen", new Material(),
-            "LoadingTextbox", MissionText("ScreenshotLoadingText", 7330, FontType.Big),
+            "LoadingTextbox", Build.Text("ScreenshotLoadingText", 7330, FontType.Big),
             "fileName", Const.ScreenshotName);
-        MissionChildButton<BuildMenuButtonFacebook>(bar, "BuildMenuButtonFacebook", 540f, 0f, 7324, 76f, 60f);
-        MissionChildButton<BuildMenuButtonTwitter>(bar, "BuildMenuButtonTwitter", 620f, 0f, 7325, 76f, 60f);
-        MissionChildButton<BuildMenuButtonMail>(bar, "BuildMenuButtonMail", 700f, 0f, 7341, 76f, 60f,
+        Build.ChildButton<BuildMenuButtonFacebook>(bar, "BuildMenuButtonFacebook", 540f, 0f, 7324, 76f, 60f);
+        Build.ChildButton<BuildMenuButtonTwitter>(bar, "BuildMenuButtonTwitter", 620f, 0f, 7325, 76f, 60f);
+        Build.ChildButton<BuildMenuButtonMail>(bar, "BuildMenuButtonMail", 700f, 0f, 7341, 76f, 60f,
             "ThankYouTextId", 7320,
             "ThankYouTextIdMailCaptionId", 7321,
             "MailTextId", 7322,
             "_bubblePosition", new Vector3(0f, 70f, 0f),
             "_bubbleTextPosition", new Vector3(0f, 70f, 0f),
-            "BubbleSpritePrefab", MissionImage("MailBubble", 160f, 50f),
-            "BubbleTextPrefab", MissionText("MailBubbleText", 7323, FontType.Small));
-        MissionChildButton<ButtonHelp>(bar, "ButtonHelp", 780f, 0f, 7342, 76f, 60f);
+            "BubbleSpritePrefab", Build.Image("MailBubble", 160f, 50f),
+            "BubbleTextPrefab", Build.Text("MailBubbleText", 7323, FontType.Small));
+        Build.ChildButton<ButtonHelp>(bar, "ButtonHelp", 780f, 0f, 7342, 76f, 60f);
 
         Build.Add<Hud>(hud,
             "animateAppear", false,
             "ButtonPrefabs", buttons,
             "ButtonPositions", positions,
-            "CounterPrefab", MissionText("HudCounter", -1, FontType.Big),
+            "CounterPrefab", Build.Text("HudCounter", -1, FontType.Big),
             "LivesPosition", new Vector2(80f, 670f),
             "MoneyPosition", new Vector2(220f, 670f),
             "TechPosition", new Vector2(360f, 670f),
@@ -269,7 +269,7 @@ public static partial class Prefabs
     private static GameObject MissionLevelInfo()
     {
         return MissionMenu<LevelInfoMenu>("LevelInfoMenu", new Vector3(512f, 470f, 0f), null, null,
-            new[] { MissionText("LevelInfoCaption", 7335, FontType.Big), MissionText("LevelInfoText", 7336, FontType.Small) },
+            new[] { Build.Text("LevelInfoCaption", 7335, FontType.Big), Build.Text("LevelInfoText", 7336, FontType.Small) },
             new[] { new Vector2(0f, 30f), new Vector2(0f, -20f) });
     }
 
@@ -277,8 +277,8 @@ public static partial class Prefabs
     {
         GameObject box = Build.Prefab("RestorationGateBox");
         Build.Add<TextBox>(Build.Child(box, "RestorationGateText", 0f, 40f), "StringID", 7346, "TextFont", FontType.Small, "AnchorOffset", Vector2.zero);
-        MissionChildButton<ButtonRestoreGate>(box, "ButtonRestoreGate", -80f, -30f, 7347, 120f, 60f);
-        MissionChildButton<HideGateRestorationBox>(box, "HideGateRestorationBox", 80f, -30f, 7348, 120f, 60f);
+        Build.ChildButton<ButtonRestoreGate>(box, "ButtonRestoreGate", -80f, -30f, 7347, 120f, 60f);
+        Build.ChildButton<HideGateRestorationBox>(box, "HideGateRestorationBox", 80f, -30f, 7348, 120f, 60f);
         return box;
     }
 
@@ -286,7 +286,7 @@ public static partial class Prefabs
     {
         GameObject box = Build.Prefab("RestorationPurchaseBox");
         Build.Add<TextBox>(Build.Child(box, "RestorationPurchaseText", 0f, 40f), "StringID", 7349, "TextFont", FontType.Small, "AnchorOffset", Vector2.zero);
-        MissionChildButton<ButtonRestoreGate>(box, "ButtonRestoreGate", 0f, -30f, 7350, 120f, 60f);
+        Build.ChildButton<ButtonRestoreGate>(box, "ButtonRestoreGate", 0f, -30f, 7350, 120f, 60f);
         return box;
     }
 
@@ -298,9 +298,9 @@ public static partial class Prefabs
     private static GameObject MissionQuitMenu()
     {
         return MissionMenu<MenuBase>("MenuQuit", MissionScreenCentre,
-            new[] { MissionButton<ButtonMenuEndMissionEscape>("ButtonQuitMission", 7303, 140f, 60f) },
+            new[] { Build.Button<ButtonMenuEndMissionEscape>("ButtonQuitMission", 7303, 140f, 60f) },
             new[] { new Vector2(0f, -40f) },
-            new[] { MissionText("MenuQuitCaption", 7302, FontType.Big) },
+            new[] { Build.Text("MenuQuitCaption", 7302, FontType.Big) },
             new[] { new Vector2(0f, 60f) });
     }
 
@@ -308,9 +308,9 @@ public static partial class Prefabs
     private static GameObject MissionRestartMenu()
     {
         return MissionMenu<MenuBase>("MenuRestart", MissionScreenCentre,
-            new[] { MissionButton<ButtonMenuEndMissionRetry>("ButtonRestartRetry", 7305, 140f, 60f) },
+            new[] { Build.Button<ButtonMenuEndMissionRetry>("ButtonRestartRetry", 7305, 140f, 60f) },
             new[] { new Vector2(0f, -40f) },
-            new[] { MissionText("MenuRestartCaption", 7304, FontType.Big) },
+            new[] { Build.Text("MenuRestartCaption", 7304, FontType.Big) },
             new[] { new Vector2(0f, 60f) });
     }
 
@@ -322,15 +322,15 @@ public static partial class Prefabs
     {
         GameObject block = Build.Prefab("OptionsBlockPause");
         Build.Add<OptionsBlockPause>(block,
-            "Background", MissionImage("OptionsPauseBackground", 681f, 180f),
+            "Background", Build.Image("OptionsPauseBackground", 681f, 180f),
             "SoundBlockObject", MissionSoundBlock());
         return MissionMenu<MenuBase>("MenuSoundGame", MissionScreenCentre,
             new[]
             {
-                MissionButton<ButtonPauseOptiobsOk>("ButtonPauseOptiobsOk", 27, 120f, 60f),
-                MissionButton<ButtonIPOD>("ButtonIPOD", 7306, 120f, 60f),
-                MissionButton<ButtonBackToMainMenu>("ButtonBackToMainMenu", 7307, 120f, 60f),
-                MissionButton<ButtonResetTutorial>("ButtonResetTutorial", -1, 200f, 50f),
+                Build.Button<ButtonPauseOptiobsOk>("ButtonPauseOptiobsOk", 27, 120f, 60f),
+                Build.Button<ButtonIPOD>("ButtonIPOD", 7306, 120f, 60f),
+                Build.Button<ButtonBackToMainMenu>("ButtonBackToMainMenu", 7307, 120f, 60f),
+                Build.Button<ButtonResetTutorial>("ButtonResetTutorial", -1, 200f, 50f),
             },
             new[] { new Vector2(0f, -140f), new Vector2(-200f, -140f), new Vector2(200f, -140f), new Vector2(0f, 130f) },
             new[] { block },
@@ -349,13 +349,13 @@ public static partial class Prefabs
         Build.Add<SoundBlock>(block,
             "BlockType", SoundType.Music,
             "ShowPercentage", true,
-            "ButtonMute", MissionButton<ButtonSound>("ButtonSoundMute", -1, 60f, 50f, "ButtonType", ButtonSound.ButtonSoundType.Mute),
-            "ButtonReduce", MissionButton<ButtonSound>("ButtonSoundReduce", -1, 60f, 50f, "ButtonType", ButtonSound.ButtonSoundType.Reduce),
-            "ButtonIncrese", MissionButton<ButtonSound>("ButtonSoundIncrese", -1, 60f, 50f, "ButtonType", ButtonSound.ButtonSoundType.Increse),
-            "ButtonLampMute", MissionButton<ButtonLampSound>("ButtonLampMute", -1, 28f, 40f, "Index", 0),
-            "ButtonLampSound", MissionButton<ButtonLampSound>("ButtonLampSound", -1, 28f, 40f),
-            "TextBoxSoundBlockName", MissionText("TextBoxSoundBlockName", -1, FontType.Small),
-            "TextBoxCurrentSoundValue", MissionText("TextBoxCurrentSoundValue", -1, FontType.Small),
+            "ButtonMute", Build.Button<ButtonSound>("ButtonSoundMute", -1, 60f, 50f, "ButtonType", ButtonSound.ButtonSoundType.Mute),
+            "ButtonReduce", Build.Button<ButtonSound>("ButtonSoundReduce", -1, 60f, 50f, "ButtonType", ButtonSound.ButtonSoundType.Reduce),
+            "ButtonIncrese", Build.Button<ButtonSound>("ButtonSoundIncrese", -1, 60f, 50f, "ButtonType", ButtonSound.ButtonSoundType.Increse),
+            "ButtonLampMute", Build.Button<ButtonLampSound>("ButtonLampMute", -1, 28f, 40f, "Index", 0),
+            "ButtonLampSound", Build.Button<ButtonLampSound>("ButtonLampSound", -1, 28f, 40f),
+            "TextBoxSoundBlockName", Build.Text("TextBoxSoundBlockName", -1, FontType.Small),
+            "TextBoxCurrentSoundValue", Build.Text("TextBoxCurrentSoundValue", -1, FontType.Small),
             "BackgroundSoundWindow", background);
         return block;
     }
@@ -374,11 +374,11 @@ public static partial class Prefabs
     {
         GameObject statistics = MissionStatisticsBlock();
         GameObject scores = MissionScoresBlock();
-        GameObject retry = MissionButton<ButtonMenuEndMissionRetry>("ButtonRetry", 7314, 110f, 60f);
-        GameObject escape = MissionButton<ButtonMenuEndMissionEscape>("ButtonEndMissionMenu", 7315, 110f, 60f);
-        GameObject screenshot = MissionButton<ButtonMenuEndMissionScreenshot>("ButtonScreenshot", 7316, 110f, 60f);
-        GameObject donate = MissionButton<ButtonMenuEndMissionDonate>("ButtonDonate", 7317, 110f, 60f);
-        GameObject moreGames = MissionButton<MoreGamesButton>("MoreGamesButton", 7318, 110f, 60f);
+        GameObject retry = Build.Button<ButtonMenuEndMissionRetry>("ButtonRetry", 7314, 110f, 60f);
+        GameObject escape = Build.Button<ButtonMenuEndMissionEscape>("ButtonEndMissionMenu", 7315, 110f, 60f);
+        GameObject screenshot = Build.Button<ButtonMenuEndMissionScreenshot>("ButtonScreenshot", 7316, 110f, 60f);
+        GameObject donate = Build.Button<ButtonMenuEndMissionDonate>("ButtonDonate", 7317, 110f, 60f);
+        GameObject moreGames = Build.Button<MoreGamesButton>("MoreGamesButton", 7318, 110f, 60f);
         GameObject sound = Build.Prefab("EndMissionSound");
         Build.Add<AudioSource>(sound).playOnAwake = false;
         Build.Add<SoundEffectController>(sound, "Type", SoundType.FX);
@@ -386,8 +386,8 @@ public static partial class Prefabs
         GameObject menu = MissionMenu<MenuEndMission>("MenuEndMission", MissionScreenCentre, null, null, null, null,
             "winPrefabs", new[]
             {
-                MissionText("EndMissionVictory", 7308, FontType.Big), statistics, scores,
-                MissionButton<ButtonMenuEndMissionContinue>("ButtonContinue", 7313, 110f, 60f),
+                Build.Text("EndMissionVictory", 7308, FontType.Big), statistics, scores,
+                Build.Button<ButtonMenuEndMissionContinue>("ButtonContinue", 7313, 110f, 60f),
                 retry, escape, screenshot, donate, moreGames, sound,
             },
             "winPositions", new[]
@@ -398,7 +398,7 @@ public static partial class Prefabs
             },
             "loosePrefabs", new[]
             {
-                MissionText("EndMissionDefeat", 7309, FontType.Big), statistics, scores,
+                Build.Text("EndMissionDefeat", 7309, FontType.Big), statistics, scores,
                 retry, escape, screenshot, donate, moreGames, sound,
             },
             "loosePositions", new[]
@@ -414,11 +414,11 @@ public static partial class Prefabs
     {
         GameObject block = Build.Prefab("StatisticsBlock");
         Build.Add<StatisticsBlock>(block,
-            "captionPrefab", MissionText("StatisticsCaption", 7312, FontType.Big),
-            "keyPrefab", MissionText("StatisticsKey", -1, FontType.Small, HorizontalAlign.Left),
-            "valuePrefab", MissionText("StatisticsValue", -1, FontType.Small),
-            "starsIconPrefab", MissionImage("StarIcon", 40f, 40f),
-            "starsFadedIconPrefab", MissionImage("StarIconFaded", 40f, 40f),
+            "captionPrefab", Build.Text("StatisticsCaption", 7312, FontType.Big),
+            "keyPrefab", Build.Text("StatisticsKey", -1, FontType.Small, HorizontalAlign.Left),
+            "valuePrefab", Build.Text("StatisticsValue", -1, FontType.Small),
+            "starsIconPrefab", Build.Image("StarIcon", 40f, 40f),
+            "starsFadedIconPrefab", Build.Image("StarIconFaded", 40f, 40f),
             "captionPosition", new Vector2(0f, 130f),
             "keyPosition", new Vector2(-170f, 80f),
             "valuePosition", new Vector2(120f, 80f),
@@ -431,10 +431,10 @@ public static partial class Prefabs
     {
         GameObject block = Build.Prefab("ScoresBlock");
         Build.Add<ScoresBlock>(block,
-            "backgroundPrefab", MissionImage("ScoresBackground", 320f, 280f),
-            "captionPrefab", MissionText("ScoresCaption", 7311, FontType.Big),
-            "keyPrefab", MissionText("ScoresKeys", 7310, FontType.Small, HorizontalAlign.Left),
-            "valuePrefab", MissionText("ScoresValues", -1, FontType.Small),
+            "backgroundPrefab", Build.Image("ScoresBackground", 320f, 280f),
+            "captionPrefab", Build.Text("ScoresCaption", 7311, FontType.Big),
+            "keyPrefab", Build.Text("ScoresKeys", 7310, FontType.Small, HorizontalAlign.Left),
+            "valuePrefab", Build.Text("ScoresValues", -1, FontType.Small),
             "captionPosition", new Vector2(0f, 130f),
             "keyPosition", new Vector2(-130f, 0f),
             "valuePosition", new Vector2(90f, 0f));
@@ -451,9 +451,9 @@ public static partial class Prefabs
         Build.Add<ImageBlock>(background);
         GameObject mail = Build.Prefab("MailBlock");
         Build.Add<MailBlock>(mail,
-            "ButtonSend", MissionButton<MailButtonSend>("MailButtonSend", 7327, 110f, 60f),
-            "TextBoxMail", MissionText("MailTextBoxMail", -1, FontType.Small),
-            "TextBoxTheme", MissionText("MailTextBoxTheme", -1, FontType.Small),
+            "ButtonSend", Build.Button<MailButtonSend>("MailButtonSend", 7327, 110f, 60f),
+            "TextBoxMail", Build.Text("MailTextBoxMail", -1, FontType.Small),
+            "TextBoxTheme", Build.Text("MailTextBoxTheme", -1, FontType.Small),
             "BackgroundMessageBlock", background,
             "backgroundMessageBlockSize", new Vector2(300f, 220f),
             "buttonSendPosition", new Vector2(0f, -60f),
@@ -465,10 +465,10 @@ public static partial class Prefabs
         return MissionMenu<MenuScreenshot>("ScreenMenu", MissionScreenCentre, null, null, null, null,
             "commonPrefabs", new[]
             {
-                MissionButton<ScreenMenuButtonBack>("ScreenMenuButtonBack", 7319, 110f, 60f),
-                MissionButton<ScreenshotMenuFacebookButton>("ScreenshotMenuFacebookButton", 7324, 110f, 60f),
-                MissionButton<ScreenshotMenuTwitterButton>("ScreenshotMenuTwitterButton", 7325, 110f, 60f),
-                MissionButton<ButtonInviteChinaFriend>("ButtonInviteChinaFriend", 7326, 110f, 60f),
+                Build.Button<ScreenMenuButtonBack>("ScreenMenuButtonBack", 7319, 110f, 60f),
+                Build.Button<ScreenshotMenuFacebookButton>("ScreenshotMenuFacebookButton", 7324, 110f, 60f),
+                Build.Button<ScreenshotMenuTwitterButton>("ScreenshotMenuTwitterButton", 7325, 110f, 60f),
+                Build.Button<ButtonInviteChinaFriend>("ButtonInviteChinaFriend", 7326, 110f, 60f),
                 mail,
             },
             "commonPositions", new[]
@@ -482,7 +482,7 @@ public static partial class Prefabs
     private static GameObject MissionDonateMenu()
     {
         return MissionMenu<MenuDonate>("MenuDonate", MissionScreenCentre, null, null,
-            new[] { MissionText("MenuDonateCaption", 7331, FontType.Big), MissionText("MenuDonateText", 7332, FontType.Small) },
+            new[] { Build.Text("MenuDonateCaption", 7331, FontType.Big), Build.Text("MenuDonateText", 7332, FontType.Small) },
             new[] { new Vector2(0f, 60f), new Vector2(0f, 0f) });
     }
 
@@ -494,11 +494,11 @@ public static partial class Prefabs
         salute.AddComponent<ParticleAnimator>();
         salute.AddComponent<SaluteObject>();
         return MissionMenu<MenuCongratulations>("MenuCongratulations", MissionScreenCentre,
-            new[] { MissionButton<ButtonCongratulationsOk>("ButtonCongratulationsOk", 27, 120f, 60f) },
+            new[] { Build.Button<ButtonCongratulationsOk>("ButtonCongratulationsOk", 27, 120f, 60f) },
             new[] { new Vector2(0f, -230f) },
             null, null,
-            "TitleBoxPrefab", MissionText("CongratulationsTitle", 7333, FontType.Big),
-            "TextBoxPrefab", MissionText("CongratulationsText", 7334, FontType.Small),
+            "TitleBoxPrefab", Build.Text("CongratulationsTitle", 7333, FontType.Big),
+            "TextBoxPrefab", Build.Text("CongratulationsText", 7334, FontType.Small),
             "SalutePrefab", salute);
     }
 
@@ -523,45 +523,6 @@ public static partial class Prefabs
         Build.Set(component, "LabelPrefabs", labels ?? new GameObject[0]);
         Build.Set(component, "LabelPositions", labelPositions ?? new Vector2[0]);
         return menu;
-    }
-
-    /// <summary>A button prefab with its text (-1 for none) and touch size.</summary>
-    private static GameObject MissionButton<T>(string name, int stringId, float width, float height, params object[] fields) where T : ButtonBase
-    {
-        GameObject button = Build.Prefab(name);
-        MissionButtonFields(Build.Add<T>(button, fields), stringId, width, height);
-        return button;
-    }
-
-    /// <summary>A button made as a child of a prefab (part of its container).</summary>
-    private static GameObject MissionChildButton<T>(GameObject parent, string name, float x, float y, int stringId, float width, float height,
-        params object[] fields) where T : ButtonBase
-    {
-        GameObject button = Build.Child(parent, name, x, y);
-        MissionButtonFields(Build.Add<T>(button, fields), stringId, width, height);
-        return button;
-    }
-
-    private static void MissionButtonFields(ButtonBase button, int stringId, float width, float height)
-    {
-        button.StringID = stringId;
-        button.ButtonSize = new Vector2(width, height);
-    }
-
-    /// <summary>A text box prefab showing a string (-1: the text its user sets), centred on its position.</summary>
-    private static GameObject MissionText(string name, int stringId, FontType font, HorizontalAlign align = HorizontalAlign.Center)
-    {
-        GameObject text = Build.Prefab(name);
-        Build.Add<TextBox>(text, "StringID", stringId, "TextFont", font, "HorizontalAlign", align, "AnchorOffset", Vector2.zero);
-        return text;
-    }
-
-    /// <summary>A blank image prefab of the GUI sprite sheet, of the size given.</summary>
-    private static GameObject MissionImage(string name, float width, float height)
-    {
-        GameObject image = Build.Prefab(name);
-        Build.Add<ImageObject>(image, "UvCoordinates", new Rect(0f, 0f, width, height));
-        return image;
     }
 
     #endregion
