@@ -4,19 +4,7 @@ namespace UnityEngine
 {
     public sealed class ParticleAnimator : Component
     {
-        private Vector3 _force;
-        private float _sizeGrow;
-
-        public Vector3 force
-        {
-            get { return _force; }
-            set { _force = value; }
-        }
-
-        public float sizeGrow
-        {
-            get { return _sizeGrow; }
-            set { _sizeGrow = value; }
-        }
+        public Vector3 force { get; set; }
+        public float sizeGrow { get; set; }
     }
 }
