@@ -479,11 +479,19 @@ public static partial class Prefabs
             "inputTextboxPosition", new Rect(112f, 240f, 400f, 120f));
     }
 
+    /// <summary>The donate menu: caption, text, a trigger button for each product it sells, and back.</summary>
     private static GameObject MissionDonateMenu()
     {
-        return MissionMenu<MenuDonate>("MenuDonate", MissionScreenCentre, null, null,
+        return MissionMenu<MenuDonate>("MenuDonate", MissionScreenCentre,
+            new[]
+            {
+                Build.Button<TriggerButton>("DonateSmall", 7354, 200f, 50f), Build.Button<TriggerButton>("DonateBig", 7355, 200f, 50f),
+                Build.Button<TriggerButton>("DonateAllPlanets", 7102, 200f, 50f), Build.Button<TriggerButton>("DonateBack", 7319, 200f, 50f),
+            },
+            new[] { new Vector2(-330f, -100f), new Vector2(-110f, -100f), new Vector2(110f, -100f), new Vector2(330f, -100f) },
             new[] { Build.Text("MenuDonateCaption", 7331, FontType.Big), Build.Text("MenuDonateText", 7332, FontType.Small) },
-            new[] { new Vector2(0f, 60f), new Vector2(0f, 0f) });
+            new[] { new Vector2(0f, 60f), new Vector2(0f, 0f) },
+            "Products", new[] { StoreProducts.Donate1, StoreProducts.Donate2, StoreProducts.AllPlanets });
     }
 
     /// <summary>The congratulations after the last mission: title, text, Ok and four fireworks.</summary>

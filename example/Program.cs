@@ -4,7 +4,7 @@ using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// The start: `dotnet run --project example [-- --data DIR] [--platform Android|IPhonePlayer|WindowsPlayer] [--scene NAME]
+/// The start: `dotnet run --project example [-- --data DIR] [--platform Android|IPhonePlayer|WindowsPlayer] [--scene MonetizationTest]
 /// [--device WIDTHxHEIGHT@DPI]`,
 /// then typed commands on standard input, one a line (see README).
 /// </summary>
@@ -25,6 +25,13 @@ public static class Program
             }
             else if (args[i] == "--scene")
             {
+                // Only the payment plug-in's debug scene: a mission loads through the game's own
+                // Main.LoadLevel, which checks that its planet is bought.
+                if (args[i + 1] != "MonetizationTest")
+                {
+                    Console.Error.WriteLine("--scene: only MonetizationTest can be started; missions are chosen in the game");
+                    return 1;
+                }
                 scene = args[i + 1];
             }
             else if (args[i] == "--platform")

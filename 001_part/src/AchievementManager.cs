@@ -6,7 +6,8 @@ using UnityEngine;
 /// <summary>
 /// Achievements of the current save slot. Check decides whether an achievement is earned now and
 /// reports each one once; earned achievements are kept in Persist as "Achievement_&lt;type&gt;".
-/// Game Center has no report call here, so an earned achievement is logged with its Game Center id.
+/// An earned achievement is logged and, for a player signed in to Game Center, reported there under
+/// its Game Center id (Const.IOSAchievements).
 /// </summary>
 public class AchievementManager
 {
@@ -34,9 +35,12 @@ public class AchievementManager
         _earned.Add(achievement);
         Persist.SetValue<bool>(KeyPrefix + achievement, true);
 
-        string id;
-        Const.IOSAchievements.TryGetValue(achievement, out id);
+        string id = Const.IOSAchievements[achievement];
         Debug.Log(string.Format("Achievement earned: {0} ({1})", achievement, id));
+        if (GameCenterBinding.isPlayerAuthenticated())
+        {
+            GameCenterBinding.reportAchievement(id, 100f);
+        }
     }
 
     /// <summary>

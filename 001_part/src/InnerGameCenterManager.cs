@@ -17,5 +17,9 @@ public static class InnerGameCenterManager
         {
             GameCenterBinding.authenticateLocalPlayer();
         }
+        if (GameCenterBinding.isPlayerAuthenticated())
+        {
+            GameCenterBinding.showLeaderboard();
+        }
     }
 }

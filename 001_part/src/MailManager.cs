@@ -1,9 +1,12 @@
+using System;
 using UnityEngine;
 
 /// <summary>
-/// Stands in for the mail service. The service is not here, so each mail is written to the log
-/// instead of being sent, and counts as sent: the caller's thank-you text is then shown, as after a
-/// real send. Callers use it through MailManagerWrapper (UtilityContainer).
+/// Hands the game's mails to the device's mail program (a mailto: URL, values escaped): the
+/// subscription to the game's news goes to Const.AndroidEmailToSend and is thanked for; the
+/// invitation has no recipient and carries the game's download link. Its texts come from Strings,
+/// which hold the language that the callers pass. Callers use it through MailManagerWrapper
+/// (UtilityContainer).
 /// </summary>
 public sealed class MailManager : MonoBehaviour
 {
@@ -21,16 +24,18 @@ public sealed class MailManager : MonoBehaviour
     /// </summary>
     private void SubscribeOnMailListing(string lang, string thanksMessage, string mailCaption, string mailText)
     {
-        Debug.Log(string.Format("MailManager (mail service stand-in): mailing list mail for game '{0}', language '{1}', caption '{2}', text '{3}'",
-            _gameId, lang, mailCaption, mailText));
-
+        OpenMail(Const.AndroidEmailToSend, mailCaption, mailText);
         EtceteraBinding.showAlertWithTitleMessageAndButton(string.Empty, thanksMessage, "Ok");
     }
 
     private void InviteChinaFriend(string lang)
     {
-        Debug.Log(string.Format("MailManager (mail service stand-in): friend invitation mail for game '{0}', language '{1}'",
-            _gameId, lang));
+        OpenMail(string.Empty, Strings.Get(7326), string.Format(Strings.Get(7356), Const.MainDownloadLink));
+    }
+
+    private static void OpenMail(string to, string subject, string body)
+    {
+        Application.OpenURL(string.Format("mailto:{0}?subject={1}&body={2}", to, Uri.EscapeDataString(subject), Uri.EscapeDataString(body)));
     }
 
     #endregion

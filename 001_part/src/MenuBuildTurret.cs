@@ -6,8 +6,9 @@ using UnityEngine;
 /// per tower, and BuildMenuButtonOk and BuildMenuButtonCancel, which only show while a turret is
 /// being placed. Picking an item (MenuState TurretDrag) puts that turret on the first free
 /// BuildPlace; touching another free place moves it there; Ok (SpawnTurret) pays the tower's cost
-/// and leaves the tower standing there, so the next tower costs more; Cancel (MenuState
-/// TurretSelect) takes the turret away. Camera scrolling is locked while a turret is placed.
+/// and leaves the tower standing there, counted in the mission statistics, so the next tower costs
+/// more; Cancel (MenuState TurretSelect) takes the turret away. Camera scrolling is locked while a
+/// turret is placed.
 /// </summary>
 public class MenuBuildTurret : MenuBase
 {
@@ -107,6 +108,7 @@ public class MenuBuildTurret : MenuBase
             // next tower's price.
             TowerCost.CountTower();
             GamePlay.WithdrawCash(cost);
+            GamePlay.GameStatistics.TowerBuilt(_turret.Shoot.UnitType);
             _place.Tower = _turret;
             if (_turret.Tower != null)
             {

@@ -1,10 +1,12 @@
+using System;
 using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The donate menu. Precursor records where it was opened from; Escape goes back there: to the
-/// planets menu, or into the mission (its end screen once the mission is over, else the build
-/// menu).
+/// The donate menu: its buttons (TriggerButtons) buy the Products through PurchaseManager.Donate,
+/// one product per button in order; the button after them, and Escape, go back: to the planets
+/// menu in the main menu scene, else into the mission (its end screen once the mission is over,
+/// else the build menu). Precursor records which menu opened it.
 /// </summary>
 public class MenuDonate : MenuBase
 {
@@ -16,6 +18,8 @@ public class MenuDonate : MenuBase
 
     public static PrecursorType Precursor;
 
+    public StoreProducts[] Products;
+
     private void Update()
     {
         if (IsActive && Input.GetKeyDown(KeyCode.Escape))
@@ -24,10 +28,41 @@ public class MenuDonate : MenuBase
         }
     }
 
+    protected override void PostWakeUp()
+    {
+        base.PostWakeUp();
+        foreach (Container button in buttons)
+        {
+            button.myGameObject.GetComponent<TriggerButton>().Trigger += OnButtonTrigger;
+        }
+    }
+
+    protected override void PostHibernate()
+    {
+        foreach (Container button in buttons)
+        {
+            button.myGameObject.GetComponent<TriggerButton>().Trigger -= OnButtonTrigger;
+        }
+        base.PostHibernate();
+    }
+
+    private void OnButtonTrigger(object sender, EventArgs e)
+    {
+        int index = Array.FindIndex(buttons, x => x.myGameObject == ((TriggerButton)sender).gameObject);
+        if (index < Products.Length)
+        {
+            PurchaseManager.Donate(Products[index]);
+        }
+        else
+        {
+            Back();
+        }
+    }
+
     private static void Back()
     {
         myGUI.HideMenu("MenuDonate");
-        if (Precursor == PrecursorType.Planets)
+        if (Application.loadedLevel == 0)
         {
             myGUI.ShowMenu("MenuPlanets");
         }

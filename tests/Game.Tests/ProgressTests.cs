@@ -11,6 +11,8 @@ public class ProgressTests
         {
             string won = player.Play(Player.Steps(Player.ToFirstMission, Player.BuildTwoMiniguns, "frames 2700", "screen"));
             Assert.Contains("text \"Victory!\"", Player.LastScreen(won));
+            Assert.Contains("text \"Favorite tower\" at (112, 439)", Player.LastScreen(won));
+            Assert.Contains("text \"Minigun\" at (402, 439)", Player.LastScreen(won));
             string save = File.ReadAllText(Path.Combine(player.DataPath, "Persist_1.dat"));
             Assert.Contains("Progress_Planet1Green_1_Stars : 3 : System.Int32", save);
             Assert.Contains("SkillPoints : 3 : System.Int32", save);

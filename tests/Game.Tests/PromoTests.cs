@@ -1,7 +1,7 @@
 using System.Text;
 using Xunit;
 
-/// <summary>Job 11: the cross-promotion banner from the promo server.</summary>
+/// <summary>Job 11: the cross-promotion banner from the promo server, and Game Center.</summary>
 public class PromoTests
 {
     [Fact]
@@ -21,6 +21,21 @@ public class PromoTests
 
             Assert.Contains("button ButtonBunny at (184, 260) size 200x80 Up", Player.LastScreen(output));
             Assert.Contains("OpenURL: http://promo.example/game", output);
+        }
+    }
+
+    [Fact]
+    public void GameCenterOnIPhoneShowsTheLeaderboardAndTakesAnEarnedAchievement()
+    {
+        using (var player = new Player())
+        {
+            // Leaderboards on the main menu, then the first mission won well within the MissionTime achievement's 300 s.
+            string output = player.PlayWith("--platform IPhonePlayer", Player.Steps("frames 40", "tap 912 60", "tap 112 60", "tap 512 384", "tap 912 60",
+                "frames 30", Player.BuildTwoMiniguns, "frames 2700"));
+
+            Assert.Contains("GameCenterBinding.authenticateLocalPlayer: signed in", output);
+            Assert.Contains("GameCenterBinding.showLeaderboard", output);
+            Assert.Contains("GameCenterBinding.reportAchievement: grp.MissionTime 100%", output);
         }
     }
 }

@@ -1,7 +1,7 @@
 using System.IO;
 using Xunit;
 
-/// <summary>Job 4: buying planets, always refused here.</summary>
+/// <summary>Job 4: buying planets and donations, always refused here.</summary>
 public class PurchaseTests
 {
     [Theory]
@@ -42,6 +42,33 @@ public class PurchaseTests
             Assert.Contains("alert \"Free offer\"", output);
             Assert.Contains("alert \"Offer not completed\" \"The offer was not completed. Try again later.\" buttons: Ok", Player.LastScreen(output));
             Assert.Contains("button PlanetStatusFree at (200, 275) size 200x50 Up", Player.LastScreen(output));
+        }
+    }
+
+    [Fact]
+    public void DonationIsRefusedAndBackLeadsIntoTheMission()
+    {
+        using (var player = new Player())
+        {
+            // Buy stars on the planets menu and Back; win the first mission, Donate on the end menu, Small donation.
+            string output = player.Play(Player.Steps("frames 40", "tap 112 60", "tap 5 590", "tap 842 284", "tap 512 384", "tap 912 60", "frames 30",
+                Player.BuildTwoMiniguns, "frames 2700", "tap 692 134", "tap 182 284", "frames 100", "screen", "alert Ok", "tap 842 284", "screen"));
+
+            Assert.Contains("(td.donate_2) refused", output);
+            string[] screens = output.Split(new[] { "\nscene Map01Green (level 2), " }, System.StringSplitOptions.None);
+            Assert.Contains("alert \"Error\" \"Something goes wrong...\" buttons: Ok", screens[screens.Length - 2]);
+            Assert.Contains("menu MenuEndMission", screens[screens.Length - 1]);
+            Assert.DoesNotContain("menu MenuDonate", screens[screens.Length - 1]);
+            Assert.Contains("SkillPoints : 3 : System.Int32", File.ReadAllText(Path.Combine(player.DataPath, "Persist_1.dat")));
+        }
+    }
+
+    [Fact]
+    public void StartOptionOpensNoMission()
+    {
+        using (var player = new Player())
+        {
+            Assert.DoesNotContain("scene Map01Red", player.PlayWith("--scene Map01Red", "frames 2", "screen"));
         }
     }
 
