@@ -61,8 +61,10 @@ public static class GameHost
                 Host.Frames(2, FrameTime);
                 break;
             case "alert":
-                EtceteraManager.AnswerAlert(line.Trim().Substring(words[0].Length).Trim());
-                Host.Frames(2, FrameTime);
+                if (EtceteraManager.AnswerAlert(line.Trim().Substring(words[0].Length).Trim()))
+                {
+                    Host.Frames(2, FrameTime);
+                }
                 break;
             case "gui":
                 Host.ClickGui(line.Trim().Substring(words[0].Length).Trim());

@@ -1,14 +1,12 @@
 using System;
 
 /// <summary>
-/// One effect of a building kit (damage kind, duration and value range), converted from the
+/// One effect of a building kit (damage kind and value range), converted from the
 /// settings' XmlEffect.
 /// </summary>
 public class CastableEffect
 {
     public CastableEffectType type;
-
-    public float duration;
 
     public float min;
 
@@ -31,7 +29,6 @@ public class CastableEffect
             result[i] = new CastableEffect
             {
                 type = (CastableEffectType)Enum.Parse(typeof(CastableEffectType), effects[i].type),
-                duration = effects[i].duration,
                 min = effects[i].min,
                 max = effects[i].max
             };

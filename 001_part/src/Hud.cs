@@ -228,10 +228,6 @@ public class Hud : MenuBase
         text.ScaleJump = true;
     }
 
-    public override void Command(Hashtable args)
-    {
-    }
-
     private Container WakeUpElement(GameObject prefab, Vector2 position)
     {
         if (prefab == null)

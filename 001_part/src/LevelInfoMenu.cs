@@ -1,5 +1,3 @@
-using System.Collections;
-
 /// <summary>
 /// The level info box the HUD shows while the game is paused (its texts and images are its
 /// ButtonPrefabs and LabelPrefabs). IsLevelLoaded is true once the mission's start stages have run;
@@ -8,8 +6,4 @@ using System.Collections;
 public class LevelInfoMenu : MenuBase
 {
     public static bool IsLevelLoaded;
-
-    public override void Command(Hashtable args)
-    {
-    }
 }

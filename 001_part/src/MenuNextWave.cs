@@ -86,10 +86,6 @@ public class MenuNextWave : MenuBase
         base.PostHibernate();
     }
 
-    public override void Command(Hashtable args)
-    {
-    }
-
     private void Update()
     {
         if (State == WaveState.Start)

@@ -25,8 +25,6 @@ public class ToolkitTextComponent : ContainerComponent, IAlphaChangable
     private string _format = string.Empty;
     private object[] _textParams;
     private string _text = string.Empty;
-    private HorizontalAlign _horizontalAlign = HorizontalAlign.Center;
-    private VerticalAlign _verticalAlign = VerticalAlign.Center;
     private float _scale = 1f;
     private float _height;
     private float _age;
@@ -51,21 +49,6 @@ public class ToolkitTextComponent : ContainerComponent, IAlphaChangable
     public float Height
     {
         get { return _height; }
-    }
-
-    public HorizontalAlign HorizontalAlign
-    {
-        get { return _horizontalAlign; }
-    }
-
-    public VerticalAlign VerticalAlign
-    {
-        get { return _verticalAlign; }
-    }
-
-    public float Scale
-    {
-        get { return _scale; }
     }
 
     #region Container calls
@@ -122,8 +105,6 @@ public class ToolkitTextComponent : ContainerComponent, IAlphaChangable
     {
         _format = text;
         _textParams = textParams;
-        _horizontalAlign = horizontalAlign;
-        _verticalAlign = verticalAlign;
         _scale = scale;
 
         if (anchor != null && myTransform.parent != anchor)

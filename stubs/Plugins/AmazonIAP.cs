@@ -1,6 +1,6 @@
 // Stand-in for AmazonIAP, AmazonIAPManager, AmazonItem and AmazonReceipt of the Prime31 Amazon
-// In-App Purchasing plug-in. The store is reachable but takes no payment: item data comes from
-// the store's price list (ItemPrices), every purchase fails. Nothing here can report a purchase
+// In-App Purchasing plug-in. The store is reachable but takes no payment: item data reports
+// every SKU unavailable, every purchase fails. Nothing here can report a purchase
 // as successful.
 using System;
 using System.Collections.Generic;
@@ -20,35 +20,13 @@ public class AmazonReceipt
 public class AmazonIAP
 {
     /// <summary>
-    /// The store's items: SKU to price text ("$0.99"), filled by the host. A SKU that is not
-    /// listed is reported unavailable.
-    /// </summary>
-    public static readonly Dictionary<string, string> ItemPrices = new Dictionary<string, string>();
-
-    /// <summary>
-    /// itemDataRequestFinishedEvent follows in the next Update: the unavailable SKUs and the
-    /// listed items.
+    /// itemDataRequestFinishedEvent follows in the next Update: every SKU unavailable, no item.
     /// </summary>
     public static void initiateItemDataRequest(string[] items)
     {
         Debug.Log("AmazonIAP.initiateItemDataRequest: " + string.Join(", ", items));
-        List<string> unavailableSkus = new List<string>();
+        List<string> unavailableSkus = new List<string>(items);
         List<AmazonItem> availableItems = new List<AmazonItem>();
-        foreach (string sku in items)
-        {
-            string price;
-            if (ItemPrices.TryGetValue(sku, out price))
-            {
-                AmazonItem item = new AmazonItem();
-                item.sku = sku;
-                item.price = price;
-                availableItems.Add(item);
-            }
-            else
-            {
-                unavailableSkus.Add(sku);
-            }
-        }
         PluginCallbacks.Post(delegate { AmazonIAPManager.RaiseItemDataRequestFinished(unavailableSkus, availableItems); });
     }
 

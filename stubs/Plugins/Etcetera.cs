@@ -75,16 +75,23 @@ public class EtceteraManager : MonoBehaviour
 
     /// <summary>
     /// Host hook: the user presses the alert button with this text. Closes the open alert and
-    /// raises alertButtonClicked with the text, as the plug-in does.
+    /// raises alertButtonClicked with the text, as the plug-in does; false, and nothing changes,
+    /// when no open alert has that button.
     /// </summary>
-    public static void AnswerAlert(string buttonText)
+    public static bool AnswerAlert(string buttonText)
     {
+        if (EtceteraBinding.AlertButtons == null || Array.IndexOf(EtceteraBinding.AlertButtons, buttonText) < 0)
+        {
+            Debug.Log("No open alert has the button " + buttonText);
+            return false;
+        }
         Debug.Log("Alert answered: " + buttonText);
         EtceteraBinding.CloseAlert();
         if (alertButtonClicked != null)
         {
             alertButtonClicked(buttonText);
         }
+        return true;
     }
 
     /// <summary>

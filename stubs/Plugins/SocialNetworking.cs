@@ -1,7 +1,7 @@
 // Stand-in for FacebookBinding, TwitterBinding and SocialNetworkingManager of the Prime31
 // SocialNetworking plug-in. Nothing reaches a network: a login always succeeds, every post and
-// request is printed and kept in the binding's public list, and the matching success event is
-// raised in the next Update, as the plug-in's answer would arrive.
+// request is printed, and the matching success event is raised in the next Update, as the
+// plug-in's answer would arrive.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -21,18 +21,10 @@ public class FacebookBinding
         public string Caption;
     }
 
-    /// <summary>
-    /// Every post sent, oldest first.
-    /// </summary>
-    public static readonly List<Post> Posts = new List<Post>();
-
     private static bool _loggedIn;
-
-    public static string AppId { get; private set; }
 
     public static void init(string appId)
     {
-        AppId = appId;
         Debug.Log("FacebookBinding.init: " + appId);
     }
 
@@ -84,7 +76,6 @@ public class FacebookBinding
 
     private static void Send(Post post)
     {
-        Posts.Add(post);
         Debug.Log(string.Format("Facebook post: message \"{0}\", image {1}, link {2} ({3}), caption \"{4}\"",
             post.Message, post.ImagePath, post.Link, post.LinkName, post.Caption));
         PluginCallbacks.Post(SocialNetworkingManager.RaiseFacebookPost);
@@ -93,45 +84,10 @@ public class FacebookBinding
 
 public class TwitterBinding
 {
-    /// <summary>
-    /// One status update; ImagePath is null for a text-only tweet.
-    /// </summary>
-    public class Post
-    {
-        public string Status;
-        public string ImagePath;
-    }
-
-    /// <summary>
-    /// One call of the Twitter API made with performRequest.
-    /// </summary>
-    public class Request
-    {
-        public string Method;
-        public string Path;
-        public Dictionary<string, string> Parameters;
-    }
-
-    /// <summary>
-    /// Every status update sent, oldest first.
-    /// </summary>
-    public static readonly List<Post> Posts = new List<Post>();
-
-    /// <summary>
-    /// Every API request sent, oldest first.
-    /// </summary>
-    public static readonly List<Request> Requests = new List<Request>();
-
     private static bool _loggedIn;
-
-    public static string ConsumerKey { get; private set; }
-
-    public static string ConsumerSecret { get; private set; }
 
     public static void init(string consumerKey, string consumerSecret)
     {
-        ConsumerKey = consumerKey;
-        ConsumerSecret = consumerSecret;
         Debug.Log("TwitterBinding.init: " + consumerKey);
     }
 
@@ -169,12 +125,6 @@ public class TwitterBinding
     /// </summary>
     public static void performRequest(string methodType, string path, Dictionary<string, string> parameters)
     {
-        Request request = new Request();
-        request.Method = methodType;
-        request.Path = path;
-        request.Parameters = parameters;
-        Requests.Add(request);
-
         Hashtable answer = new Hashtable();
         string text = string.Empty;
         if (parameters != null)
@@ -191,10 +141,6 @@ public class TwitterBinding
 
     private static void Send(string status, string pathToImage)
     {
-        Post post = new Post();
-        post.Status = status;
-        post.ImagePath = pathToImage;
-        Posts.Add(post);
         Debug.Log(string.Format("Twitter status: \"{0}\", image {1}", status, pathToImage));
         PluginCallbacks.Post(SocialNetworkingManager.RaiseTwitterPost);
     }

@@ -1,8 +1,6 @@
 // Stand-in for Sprite and SpriteManager, the sprite batcher of the Unify community wiki (Brady
-// Wright). A manager keeps its sprites and their data (client, size, UVs, colour, draw layer,
-// hidden, where the client was at the last transform request); nothing is drawn.
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
+// Wright). A sprite keeps the data the game reads back (client, manager, UV, colour, hidden);
+// nothing is drawn.
 using UnityEngine;
 
 public class Sprite
@@ -14,46 +12,23 @@ public class Sprite
 
     public SpriteManager manager;
 
-    public bool billboarded;
-
     public bool hidden;
 
     public Color color = Color.white;
-
-    public int drawLayer;
 
     /// <summary>
     /// UV of the lower-left corner of the sprite's image in the manager's texture.
     /// </summary>
     public Vector2 lowerLeftUV;
 
-    /// <summary>
-    /// UV width and height of the image.
-    /// </summary>
-    public Vector2 uvDimensions;
-
-    public float width;
-
-    public float height;
-
-    /// <summary>
-    /// The client's world position and rotation at the last RequestTransform.
-    /// </summary>
-    public Vector3 position;
-
-    public Quaternion rotation;
-
-    internal Sprite(SpriteManager manager, GameObject client, bool billboarded)
+    internal Sprite(SpriteManager manager, GameObject client)
     {
         this.manager = manager;
         this.client = client;
-        this.billboarded = billboarded;
     }
 
     public void SetSizeXY(float width, float height)
     {
-        this.width = width;
-        this.height = height;
     }
 
     public void SetColor(Color color)
@@ -63,16 +38,10 @@ public class Sprite
 
     public void SetDrawLayer(int drawLayer)
     {
-        this.drawLayer = drawLayer;
     }
 
-    /// <summary>
-    /// Takes the client's current position and rotation for the sprite.
-    /// </summary>
     public void RequestTransform()
     {
-        position = client.transform.position;
-        rotation = client.transform.rotation;
     }
 
     /// <summary>
@@ -81,14 +50,9 @@ public class Sprite
     public void Clear()
     {
         client = null;
-        billboarded = false;
         hidden = false;
         color = Color.white;
-        drawLayer = 0;
         lowerLeftUV = Vector2.zero;
-        uvDimensions = Vector2.zero;
-        width = 0f;
-        height = 0f;
     }
 }
 
@@ -99,34 +63,19 @@ public class SpriteManager : MonoBehaviour
     /// </summary>
     public Material material;
 
-    private readonly List<Sprite> _sprites = new List<Sprite>();
-
-    /// <summary>
-    /// The sprites added and not removed.
-    /// </summary>
-    public ReadOnlyCollection<Sprite> ActiveSprites
-    {
-        get { return _sprites.AsReadOnly(); }
-    }
-
     /// <summary>
     /// Adds a sprite of width x height following client, showing the texture's pixel rectangle
     /// whose left edge is leftPixelX and lower edge bottomPixelY (rows counted from the top).
     /// </summary>
     public Sprite AddSprite(GameObject client, float width, float height, int leftPixelX, int bottomPixelY, int pixelWidth, int pixelHeight, bool billboarded)
     {
-        Sprite sprite = new Sprite(this, client, billboarded);
+        Sprite sprite = new Sprite(this, client);
         sprite.lowerLeftUV = PixelCoordToUVCoord(leftPixelX, bottomPixelY);
-        sprite.uvDimensions = PixelSpaceToUVSpace(pixelWidth, pixelHeight);
-        sprite.SetSizeXY(width, height);
-        sprite.RequestTransform();
-        _sprites.Add(sprite);
         return sprite;
     }
 
     public void RemoveSprite(Sprite sprite)
     {
-        _sprites.Remove(sprite);
     }
 
     /// <summary>

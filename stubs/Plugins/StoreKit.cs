@@ -1,7 +1,7 @@
 // Stand-in for StoreKitBinding, StoreKitManager, StoreKitProduct and StoreKitTransaction of the
 // Prime31 StoreKit (iOS in-app purchase) plug-in. The store is reachable but takes no payment:
-// product data comes from the store's price list (ProductPrices), every purchase fails, there
-// are no saved or restorable transactions. Nothing here can report a purchase as successful.
+// product data lists no product, every purchase fails, there are no saved or restorable
+// transactions. Nothing here can report a purchase as successful.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -20,12 +20,6 @@ public class StoreKitTransaction
 public class StoreKitBinding
 {
     /// <summary>
-    /// The store's products: identifier to price text ("4.99"), filled by the host. An identifier
-    /// that is not listed is not sold, and product data leaves it out, as the store does.
-    /// </summary>
-    public static readonly Dictionary<string, string> ProductPrices = new Dictionary<string, string>();
-
-    /// <summary>
     /// Payments are allowed on this device; the store still takes none.
     /// </summary>
     public static bool canMakePayments()
@@ -34,24 +28,12 @@ public class StoreKitBinding
     }
 
     /// <summary>
-    /// productListReceived follows in the next Update with the listed products among those
-    /// asked for.
+    /// productListReceived follows in the next Update with no product.
     /// </summary>
     public static void requestProductData(string[] productIdentifiers)
     {
         Debug.Log("StoreKitBinding.requestProductData: " + string.Join(", ", productIdentifiers));
         List<StoreKitProduct> products = new List<StoreKitProduct>();
-        foreach (string identifier in productIdentifiers)
-        {
-            string price;
-            if (ProductPrices.TryGetValue(identifier, out price))
-            {
-                StoreKitProduct product = new StoreKitProduct();
-                product.productIdentifier = identifier;
-                product.price = price;
-                products.Add(product);
-            }
-        }
         PluginCallbacks.Post(delegate { StoreKitManager.RaiseProductListReceived(products); });
     }
 

@@ -46,12 +46,6 @@ namespace UnityEngine
             return (T)ConvertResult(Invoke(methodName, false, args, typeof(T)), typeof(T));
         }
 
-        /// <summary>Calls the static method of the class, discarding any result.</summary>
-        public void CallStatic(string methodName, params object[] args)
-        {
-            Invoke(methodName, true, args, typeof(void));
-        }
-
         /// <summary>Calls the static method of the class and returns its result as T.</summary>
         public T CallStatic<T>(string methodName, params object[] args)
         {

@@ -54,11 +54,6 @@ namespace UnityEngine
             return Owner.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return Owner.GetComponent(type);
-        }
-
         public T GetComponentInChildren<T>() where T : Component
         {
             return Owner.GetComponentInChildren<T>();

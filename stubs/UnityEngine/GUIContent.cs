@@ -6,11 +6,6 @@ namespace UnityEngine
         /// <summary>Shows nothing.</summary>
         public static GUIContent none = new GUIContent(string.Empty);
 
-        public GUIContent()
-            : this(string.Empty)
-        {
-        }
-
         public GUIContent(string text)
         {
             this.text = text;

@@ -19,11 +19,6 @@ namespace UnityEngine
 
         private readonly Transform _transform;
 
-        public GameObject()
-            : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -81,12 +76,6 @@ namespace UnityEngine
         }
 
         #region Active state
-
-        public void SetActive(bool value)
-        {
-            ActiveSelfFlag = value;
-            Host.Refresh(this);
-        }
 
         /// <summary>Sets the active flag of this object and of every object under it.</summary>
         public void SetActiveRecursively(bool state)

@@ -63,6 +63,12 @@ namespace UnityEngine
             set { _deviceModel = value; }
         }
 
+        /// <summary>SystemInfo.processorCount: the device's processors, 2 unless set.</summary>
+        public static int ProcessorCount { get; set; } = 2;
+
+        /// <summary>SystemInfo.systemMemorySize: the device's memory in megabytes, 1024 unless set.</summary>
+        public static int SystemMemorySize { get; set; } = 1024;
+
         #endregion
 
         #region What the code did (cleared by Reset)
@@ -103,12 +109,6 @@ namespace UnityEngine
         public static void ReloadPlayerPrefs()
         {
             PlayerPrefs.Reload();
-        }
-
-        /// <summary>Removes every PlayerPrefs value and its file (under the current persistentDataPath).</summary>
-        public static void DeletePlayerPrefs()
-        {
-            PlayerPrefs.DeleteAll();
         }
 
         #endregion

@@ -128,23 +128,6 @@ namespace UnityEngine
         /// <summary>Raised with each line Debug.Log/LogWarning/LogError writes.</summary>
         public static event Action<string> Logged;
 
-        /// <summary>The live GameObjects (scene objects, not prefabs, not destroyed), in creation order.</summary>
-        public static GameObject[] LiveObjects
-        {
-            get
-            {
-                List<GameObject> live = new List<GameObject>();
-                foreach (GameObject go in AllObjects)
-                {
-                    if (go.IsLive)
-                    {
-                        live.Add(go);
-                    }
-                }
-                return live.ToArray();
-            }
-        }
-
         #endregion
 
         #region World building
@@ -205,7 +188,7 @@ namespace UnityEngine
                     LoadPendingLevel();
                 }
                 Time.Advance(deltaTime);
-                Input.BeginFrame(deltaTime);
+                Input.BeginFrame();
                 ServicesFrameStart();
 
                 CurrentPhase = Phase.Updating;
@@ -262,31 +245,9 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The app goes to (true) or comes back from (false) the background: OnApplicationPause.</summary>
-        public static void Pause(bool paused)
-        {
-            SendToRunning("OnApplicationPause", true, paused, false);
-        }
-
-        /// <summary>The app loses (false) or gains (true) focus: OnApplicationFocus.</summary>
-        public static void Focus(bool focused)
-        {
-            SendToRunning("OnApplicationFocus", true, focused, false);
-        }
-
         #endregion
 
         #region Input
-
-        /// <summary>
-        /// A touch of finger 0 at the screen point (pixels, origin bottom left). Each injected touch
-        /// takes one frame: the first goes to the next frame's Input.touches, the next to the frame
-        /// after, and so on. While the finger is down and nothing is injected it reads Stationary.
-        /// </summary>
-        public static void Touch(Vector2 position, TouchPhase phase)
-        {
-            Input.Enqueue(position, phase);
-        }
 
         /// <summary>A tap at the screen point: Began in the next frame, Ended in the one after.</summary>
         public static void Tap(float x, float y)
@@ -659,14 +620,8 @@ namespace UnityEngine
             AllComponents.RemoveAll(c => c.IsDestroyed);
         }
 
-        internal static Object FindObjectOfType(Type type)
-        {
-            List<Object> found = FindObjectsOfType(type, true);
-            return found.Count > 0 ? found[0] : null;
-        }
-
         /// <summary>The live objects on active GameObjects that are of the type, in creation order.</summary>
-        internal static List<Object> FindObjectsOfType(Type type, bool firstOnly)
+        internal static List<Object> FindObjectsOfType(Type type)
         {
             List<Object> found = new List<Object>();
             if (type == typeof(GameObject))
@@ -676,10 +631,6 @@ namespace UnityEngine
                     if (!go.IsDestroyed && go.IsLive && go.activeInHierarchy)
                     {
                         found.Add(go);
-                        if (firstOnly)
-                        {
-                            break;
-                        }
                     }
                 }
                 return found;
@@ -689,10 +640,6 @@ namespace UnityEngine
                 if (type.IsInstanceOfType(component) && !component.IsDestroyed && component.Owner.IsLive && component.Owner.activeInHierarchy)
                 {
                     found.Add(component);
-                    if (firstOnly)
-                    {
-                        break;
-                    }
                 }
             }
             return found;

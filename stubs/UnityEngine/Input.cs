@@ -75,7 +75,7 @@ namespace UnityEngine
         }
 
         /// <summary>Takes the next injected touch (or a Stationary one while the finger stays down) and the pressed keys.</summary>
-        internal static void BeginFrame(float deltaTime)
+        internal static void BeginFrame()
         {
             _keysThisFrame = _keysNextFrame;
             _keysNextFrame = new HashSet<KeyCode>();
@@ -83,13 +83,13 @@ namespace UnityEngine
             {
                 Injected injected = Queue.Dequeue();
                 Vector2 delta = injected.Phase == TouchPhase.Began ? Vector2.zero : injected.Position - _lastPosition;
-                _touches = new Touch[] { new Touch(0, injected.Position, delta, deltaTime, 1, injected.Phase) };
+                _touches = new Touch[] { new Touch(0, injected.Position, delta, injected.Phase) };
                 _lastPosition = injected.Position;
                 _fingerDown = injected.Phase != TouchPhase.Ended && injected.Phase != TouchPhase.Canceled;
             }
             else if (_fingerDown)
             {
-                _touches = new Touch[] { new Touch(0, _lastPosition, Vector2.zero, deltaTime, 1, TouchPhase.Stationary) };
+                _touches = new Touch[] { new Touch(0, _lastPosition, Vector2.zero, TouchPhase.Stationary) };
             }
             else
             {

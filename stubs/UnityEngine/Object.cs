@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Object (Unity 4): base of everything the engine owns. Gives Unity's
 // "fake null" (a destroyed object compares == null and converts to false), deferred Destroy,
-// DontDestroyOnLoad, FindObjectOfType and Instantiate, which clones a whole hierarchy the way
+// DontDestroyOnLoad, FindObjectsOfType and Instantiate, which clones a whole hierarchy the way
 // Unity's serializer does.
 using System;
 using System.Collections;
@@ -67,21 +67,10 @@ namespace UnityEngine
             go.transform.root.gameObject.KeptOnLoad = true;
         }
 
-        /// <summary>The first live, active object of the type (a component type or GameObject), or null.</summary>
-        public static Object FindObjectOfType(Type type)
-        {
-            return Host.FindObjectOfType(type);
-        }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return (T)Host.FindObjectOfType(typeof(T));
-        }
-
         /// <summary>Every live, active object of the type (a component type or GameObject), in creation order.</summary>
         public static Object[] FindObjectsOfType(Type type)
         {
-            return Host.FindObjectsOfType(type, false).ToArray();
+            return Host.FindObjectsOfType(type).ToArray();
         }
 
         #endregion

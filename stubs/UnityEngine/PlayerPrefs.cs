@@ -71,16 +71,6 @@ namespace UnityEngine
             _loadedFile = null;
         }
 
-        /// <summary>Removes every value and the file.</summary>
-        internal static void DeleteAll()
-        {
-            Values.Clear();
-            if (File.Exists(_loadedFile))
-            {
-                File.Delete(_loadedFile);
-            }
-        }
-
         private static string CurrentFile
         {
             get { return Path.Combine(Application.persistentDataPath ?? string.Empty, FileName); }

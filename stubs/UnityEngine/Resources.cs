@@ -11,12 +11,6 @@ namespace UnityEngine
         private static readonly string[] TextExtensions = { ".xml", ".txt", ".bytes" };
         private static readonly string[] ImageExtensions = { ".png", ".jpg", ".jpeg" };
 
-        /// <summary>Loads the asset at the path (relative to Resources, without extension); null when there is none.</summary>
-        public static Object Load(string path)
-        {
-            return Load(path, typeof(Object));
-        }
-
         /// <summary>
         /// Loads the asset at the path (relative to Resources, without extension) that is of the
         /// given type; null when there is none.

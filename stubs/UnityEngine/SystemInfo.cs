@@ -1,6 +1,6 @@
-// Stand-in for UnityEngine.SystemInfo: the machine this runs on (OS, processor count, memory), and
-// the device model and id that the host sets (Host.DeviceModel, Host.DeviceId).
-using System;
+// Stand-in for UnityEngine.SystemInfo: the machine this runs on (OS), and the device's model, id,
+// processor count and memory that the host sets (Host.DeviceModel, DeviceId, ProcessorCount,
+// SystemMemorySize).
 using System.Runtime.InteropServices;
 
 namespace UnityEngine
@@ -25,15 +25,16 @@ namespace UnityEngine
             get { return RuntimeInformation.OSDescription; }
         }
 
+        /// <summary>The device's processor count (Host.ProcessorCount).</summary>
         public static int processorCount
         {
-            get { return Environment.ProcessorCount; }
+            get { return Host.ProcessorCount; }
         }
 
-        /// <summary>The memory available to the program, in megabytes.</summary>
+        /// <summary>The device's memory in megabytes (Host.SystemMemorySize).</summary>
         public static int systemMemorySize
         {
-            get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); }
+            get { return Host.SystemMemorySize; }
         }
     }
 }

@@ -20,12 +20,6 @@ namespace UnityEngine
             get { return DecodeText(_bytes); }
         }
 
-        /// <summary>The raw bytes of the file.</summary>
-        public byte[] bytes
-        {
-            get { return _bytes; }
-        }
-
         /// <summary>Returns the text, as Unity's TextAsset does.</summary>
         public override string ToString()
         {

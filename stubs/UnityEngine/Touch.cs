@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Touch: one finger's state in a frame, as Input.touches reports it.
-// The host injects touches (Host.Touch, Host.Tap).
+// The host injects touches (Host.Tap).
 namespace UnityEngine
 {
     public struct Touch
@@ -7,17 +7,13 @@ namespace UnityEngine
         private int _fingerId;
         private Vector2 _position;
         private Vector2 _deltaPosition;
-        private float _deltaTime;
-        private int _tapCount;
         private TouchPhase _phase;
 
-        internal Touch(int fingerId, Vector2 position, Vector2 deltaPosition, float deltaTime, int tapCount, TouchPhase phase)
+        internal Touch(int fingerId, Vector2 position, Vector2 deltaPosition, TouchPhase phase)
         {
             _fingerId = fingerId;
             _position = position;
             _deltaPosition = deltaPosition;
-            _deltaTime = deltaTime;
-            _tapCount = tapCount;
             _phase = phase;
         }
 
@@ -36,16 +32,6 @@ namespace UnityEngine
         public Vector2 deltaPosition
         {
             get { return _deltaPosition; }
-        }
-
-        public float deltaTime
-        {
-            get { return _deltaTime; }
-        }
-
-        public int tapCount
-        {
-            get { return _tapCount; }
         }
 
         public TouchPhase phase

@@ -28,12 +28,6 @@ namespace UnityEngine
             Task.Run(Download).Wait();
         }
 
-        /// <summary>The URL fetched (after WWW_HOST_OVERRIDE).</summary>
-        public string url
-        {
-            get { return _url; }
-        }
-
         /// <summary>Whether the download has ended, with success or error.</summary>
         public bool isDone
         {

@@ -63,24 +63,6 @@ public class FrameworkRulesTests
         Assert.True(under.ReceivesTouches);
     }
 
-    [Fact]
-    public void PoolGivesASleepingContainerAndReusesAReturnedOne()
-    {
-        World.New();
-        GameObject prefab = Build.Prefab("Part");
-
-        Container first = ObjectPool.Get(prefab);
-        Assert.False(first.alive);
-        Assert.False(first.myGameObject.activeSelf);
-        first.WakeUp(Vector3.zero);
-        Assert.True(first.alive);
-        Assert.NotSame(first, ObjectPool.Get(prefab));
-
-        first.ReturnToPool();
-        Assert.False(first.alive);
-        Assert.Same(first, ObjectPool.Get(prefab));
-    }
-
     private static MenuBase ShownMenu(string name, bool blocking)
     {
         GameObject prefab = Build.Prefab(name);

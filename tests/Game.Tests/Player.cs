@@ -12,8 +12,11 @@ public sealed class Player : IDisposable
 {
     public readonly string DataPath = Path.Combine(Path.GetTempPath(), "td-tests", Guid.NewGuid().ToString("N"));
 
-    /// <summary>Environment variables of the program (e.g. WWW_HOST_OVERRIDE).</summary>
-    public readonly Dictionary<string, string> Environment = new Dictionary<string, string>();
+    /// <summary>The fixed hosts a start asks: Main's connection check and BunnyManager's promo server.</summary>
+    private static readonly string[] FixedHosts = { "http://google.com", "http://www.promo-banners.example" };
+
+    /// <summary>Where every start finds the fixed hosts (WWW_HOST_OVERRIDE): a closed port on this machine unless a test points them at its server.</summary>
+    private string _fixedHostsAddress = "http://127.0.0.1:9";
 
     /// <summary>Commands that bring a new user from the start to the green planet's first mission.</summary>
     public static readonly string[] ToFirstMission = { "frames 40", "tap 112 60", "tap 512 384", "tap 912 60", "frames 30" };
@@ -33,10 +36,7 @@ public sealed class Player : IDisposable
             RedirectStandardOutput = true,
             UseShellExecute = false,
         };
-        foreach (var setting in Environment)
-        {
-            start.Environment[setting.Key] = setting.Value;
-        }
+        start.Environment["WWW_HOST_OVERRIDE"] = string.Join(";", FixedHosts.Select(host => host + "=" + _fixedHostsAddress));
         using (Process process = Process.Start(start))
         {
             var output = process.StandardOutput.ReadToEndAsync();
@@ -52,6 +52,11 @@ public sealed class Player : IDisposable
             }
             return output.Result;
         }
+    }
+
+    public void PointFixedHostsAt(string address)
+    {
+        _fixedHostsAddress = address;
     }
 
     public string Play(params string[] commands)

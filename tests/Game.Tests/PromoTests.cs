@@ -14,7 +14,7 @@ public class PromoTests
                 + "/banner.png</source><url>http://promo.example/game</url><x>-1</x><y>-1</y></bunner>");
             // A 200x80 image: the PNG signature and header.
             server.Files["/banner.png"] = new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A, 0, 0, 0, 13, 0x49, 0x48, 0x44, 0x52, 0, 0, 0, 200, 0, 0, 0, 80, 8, 2, 0, 0, 0 };
-            player.Environment["WWW_HOST_OVERRIDE"] = "http://www.promo-banners.example=" + server.Address;
+            player.PointFixedHostsAt(server.Address);
 
             // The banner shows the next time the main menu is shown (Play, then Back), after its delay.
             string output = player.Play("frames 40", "tap 112 60", "tap 112 60", "frames 100", "screen", "tap 184 260");

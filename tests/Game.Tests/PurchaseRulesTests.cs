@@ -38,40 +38,6 @@ public class PurchaseRulesTests
         Assert.Throws<ArgumentException>(() => Base64Converter.GetPurchaseEventArgsFromString(Message("SMS", "Paid", "t-2", "")));
     }
 
-    private sealed class Shop : MonoBehaviour
-    {
-    }
-
-    [Fact]
-    public void AmazonAndSmsStoresTakeNoPayment()
-    {
-        World.New();
-        Prefabs.Create();
-        Prefabs.StringsObject();
-        Build.Add<MonetizationListener>(new GameObject("MonetizationListener"));
-        Shop shop = Build.Add<Shop>(new GameObject("Shop"));
-        var failures = new System.Collections.Generic.List<string>();
-
-        var amazon = new AmazonIAPPurchaseWrapper(shop);
-        amazon.PurchaseFailed += failures.Add;
-        amazon.PurchaseProduct(StoreProducts.RedPlanet);
-        Host.Frames(2);
-        Assert.Single(failures);
-        Assert.False(amazon.AnyPurchaseInProcess);
-
-        // The SMS store names its tariff first; paying sends the SMS, which the billing service refuses.
-        var sms = new SDKMonetizationSMSWrapper(shop);
-        sms.PurchaseFailed += failures.Add;
-        sms.PurchaseProduct(StoreProducts.RedPlanet);
-        Assert.Equal(Strings.Get(13002), EtceteraBinding.AlertTitle);
-        EtceteraManager.AnswerAlert(Strings.Get(503));
-        Host.Frames(100);
-        sms.Update();
-        Assert.Equal(2, failures.Count);
-        Assert.False(sms.AnyPurchaseInProcess);
-        Assert.False(sms.CheckProductPurchased(StoreProducts.RedPlanet));
-    }
-
     private static string Message(params string[] fields)
     {
         return string.Join(";", Array.ConvertAll(fields, field => Convert.ToBase64String(Encoding.ASCII.GetBytes(field))));

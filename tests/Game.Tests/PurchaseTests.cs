@@ -33,7 +33,7 @@ public class PurchaseTests
         using (var player = new Player())
         {
             // The game checks its connection on a fixed host: a local server answers for it.
-            player.Environment["WWW_HOST_OVERRIDE"] = "http://google.com=" + server.Address;
+            player.PointFixedHostsAt(server.Address);
 
             // Buy all planets on the main menu, then Free on the red planet's card.
             string output = player.Play("frames 40", "tap 172 420", "tap 200 275", "screen", "alert Ok", "screen");

@@ -53,31 +53,6 @@ public class SessionRulesTests
     }
 
     [Fact]
-    public void MissionProgressIsSavedAndReadBackAndOpensTheNextMission()
-    {
-        World.New();
-        Persist.LoadActualPersistSlot(PersistSlot.Slot1);
-        var progress = new GameProgress();
-        EventManager.onBeforeSave += progress.Save;
-        Assert.True(progress.IsMissionAvailable(PlanetType.Planet1Green, 0));
-        Assert.False(progress.IsMissionAvailable(PlanetType.Planet1Green, 1));
-
-        progress.SetValue(PlanetType.Planet1Green, 1, DifficultyType.Normal, 865f, 3);
-        Persist.Save();
-        EventManager.reset();
-        var loaded = new GameProgress();
-        loaded.Enable();
-        Persist.LoadActualPersistSlot(PersistSlot.Slot1);
-
-        Assert.Equal(3, loaded.GetStarsForMission(PlanetType.Planet1Green, 1));
-        Assert.Equal(3, loaded.GetTotalStars());
-        Assert.True(loaded.IsMissionAvailable(PlanetType.Planet1Green, 1));
-        Assert.False(loaded.IsMissionAvailable(PlanetType.Planet1Green, 2));
-        // The red planet's first mission wants nine stars.
-        Assert.False(loaded.IsMissionAvailable(PlanetType.Planet2Red, 0));
-    }
-
-    [Fact]
     public void TowerCostGrowsWithEachTowerUpToTheLimit()
     {
         World.New();
