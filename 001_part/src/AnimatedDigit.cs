@@ -98,7 +98,7 @@ public class AnimatedDigit : ImageObject
 		
 		if (RandomizeFrameSequence)
 		{
-			curFrame = Random.Range(intermediateFramesThreshold-1, FramesCount-1);
+			curFrame = Random.Range(intermediateFramesThreshold-1, FramesCount);
 		}
 		else
 		{

@@ -70,9 +70,10 @@ public class Animator
     public void PlayStop()
     {
 		Debug.Log("Stopping animation");
-        // Move is stopped before the check, so IsPlaying(animationMove) is tested after the stop.
+        // Whether move was playing is read before move is stopped.
+        bool moving = anim.IsPlaying(animationMove);
         anim.Stop(animationMove);
-        if (anim.IsPlaying(animationMove) && !anim.IsPlaying(animationDamageKinetic) && !anim.IsPlaying(animationDamageExplosive))
+        if (moving && !anim.IsPlaying(animationDamageKinetic) && !anim.IsPlaying(animationDamageExplosive))
         {
             anim.Play(animationStop);
         }

@@ -139,7 +139,8 @@ public class BuildMenuButtonScreen : ButtonBase
 
         showLoadingMessage();
 
-        string path = Application.persistentDataPath + "/" + filename;
+        // The editor writes the file under its bare name, as updateScreenshot expects.
+        string path = Application.platform == RuntimePlatform.WindowsEditor ? filename : Application.persistentDataPath + "/" + filename;
 
         int frame = 0;
 

@@ -58,11 +58,15 @@ public class BunnyContainerComponent : FadeableContainerComponent
 
     public override void Hibernate_DontCallMeManually()
     {
-        // Only the image goes back to the pool here; _button is never returned.
         if (_bunnyImage != null)
         {
             _bunnyImage.ReturnToPool();
             _bunnyImage = null;
+        }
+        if (_button != null)
+        {
+            _button.ReturnToPool();
+            _button = null;
         }
     }
 }

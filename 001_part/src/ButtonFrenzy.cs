@@ -70,9 +70,12 @@ public class ButtonFrenzy : ButtonBase
         }
     }
     
+    /// <summary>
+    /// With no points the press does nothing: frenzy starts only with points to drain.
+    /// </summary>
     protected override void Action()
     {
-        if(!this._activated)
+        if(!this._activated && this._points > 0.0f)
         {
             this.Activate();
         }

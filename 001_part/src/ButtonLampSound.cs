@@ -62,14 +62,14 @@ public class ButtonLampSound : ButtonTriggerBase
         switch (soundBlockType)
         {
             case SoundType.FX:
-                // Volume is Index over the lamp count, mute lamp included: with 11 lamps, index 5
-                // gives about 0.45.
-                SoundManager.instance.fx.SetVolume((float)Index / btnLampSoundList.Count);
-                SoundManager.instance.stackedFx.SetVolume((float)Index / btnLampSoundList.Count);
-                SoundManager.instance.speech.SetVolume((float)Index / btnLampSoundList.Count);
+                // Volume is Index over the numbered lamps, the mute lamp left out: with 11 lamps,
+                // index 5 gives 0.5 and index 10 gives 1.
+                SoundManager.instance.fx.SetVolume((float)Index / (btnLampSoundList.Count - 1));
+                SoundManager.instance.stackedFx.SetVolume((float)Index / (btnLampSoundList.Count - 1));
+                SoundManager.instance.speech.SetVolume((float)Index / (btnLampSoundList.Count - 1));
                 break;
             case SoundType.Music:
-                SoundManager.instance.background.SetVolume((float)Index / btnLampSoundList.Count);
+                SoundManager.instance.background.SetVolume((float)Index / (btnLampSoundList.Count - 1));
                 break;
         }
 
@@ -95,8 +95,7 @@ public class ButtonLampSound : ButtonTriggerBase
             return;
         }
 
-        // The label shows Index * 10, so lamp 5 reads "50 %" even though the set volume is about
-        // 0.45.
+        // The label shows Index * 10, so lamp 5 reads "50 %".
         textBox.Text = Index > 0 ? string.Format("{0} %", (Index * 10)) : Strings.Get(MutedStringId);
         textBox.UpdateText();
     }

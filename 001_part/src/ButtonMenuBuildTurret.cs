@@ -99,9 +99,8 @@ public class ButtonMenuBuildTurret : ButtonBase
         foreach (var towerType in _towerTypes)
         {
             int towerCost = (int) TowerCost.GetTowerBuildCostByType(towerType);
-            // Strictly less than money, so exact money for a tower still counts as unaffordable
-            // here.
-            if (towerCost < GamePlay.Money)
+            // Exact money for a tower is enough, as when it is built.
+            if (towerCost <= GamePlay.Money)
             {
                 return true;
             }

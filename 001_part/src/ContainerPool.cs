@@ -59,13 +59,11 @@ public class ContainerPool
             {
                 containers[foundEmpty] = new Container(obj, this, foundEmpty);
                 TotalCreations++;
-                // A fresh container is pushed as free and then fetched by the recursive Get, so it
-                // takes the same path as reused ones.
+                // A fresh container is pushed as free and then popped at once, so it takes the same
+                // path as reused ones without a second getInterval check.
                 Store(foundEmpty);
 
-                // The recursive Get re-checks getInterval; lastGetTime was just updated in this
-                // call, so a positive interval makes this return null.
-                return Get();
+                return containers[unusedContainers.getValue()];
             }
             else if (canGrow)
             {

@@ -46,9 +46,10 @@ public class Fader
         {
             _fadeState = ImageFadeState.Fading;
 
-            // Fading starts from the target's current alpha. The elapsed time is not reset, so a
-            // fade started during another fade continues that fade's timer.
+            // Fading starts from the target's current alpha, with its own timer, also when it
+            // replaces a fade in progress.
             _startAlpha = _target.CurrentAlpha;
+            _currentFadeTime = 0f;
             _isInverse = _targetAlpha <= _startAlpha;
         }
     }

@@ -71,9 +71,11 @@ public class Gate : HP
 	protected override void AdditionalUpdate()
 	{
 		base.AdditionalUpdate();
-		// Dividing by timeScale turns this into roughly real seconds. At a timeScale of 0 the
-		// division gives infinity or NaN.
-		this._currentDamageSpeechAlertTimer += Time.deltaTime / Time.timeScale;
+		// Dividing by timeScale turns this into roughly real seconds; a paused frame adds nothing.
+		if (Time.timeScale > 0f)
+		{
+			this._currentDamageSpeechAlertTimer += Time.deltaTime / Time.timeScale;
+		}
 		if (this.doHeal)
 		{
 			if (this.HealTimer >= 0.5f)
@@ -101,8 +103,6 @@ public class Gate : HP
 		{
 			Map.Tiles[this.myCell].Unit = this.parentContainer;
 		}
-		// Cleared every frame, so healing runs only during frames after StartHealing sets it.
-		this.doHeal = false;
 	}
 
 	private void ShowPopUpHealedHP(float healedhp)
@@ -169,6 +169,9 @@ public class Gate : HP
 		Map.Tiles[this.myCell].Unit = null;
 		Pathing.refreshWaveMaps();
 		Gate.Instance = null;
+		EventManager.RallyPointPressed -= new VoidEventHandler(this.StartHealing);
+		EventManager.RallyPointReleased -= new VoidEventHandler(this.EndHealing);
+		this.doHeal = false;
 	}
 
 	public override void receiveDamage(CastableEffectType Type, float damage)
@@ -210,6 +213,7 @@ public class Gate : HP
 
 	public void EndHealing()
 	{
+		this.doHeal = false;
 		SoundManager.instance.fx.Stop(SoundTrack.gate_restore);
 	}
 

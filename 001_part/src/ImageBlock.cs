@@ -85,6 +85,10 @@ public sealed class ImageBlock : ImageBase
 
     public override void Hibernate_DontCallMeManually()
     {
+        if (_spritesImage == null)
+        {
+            return;
+        }
         foreach (var sprite in _spritesImage)
         {
             sprite.hidden = true;
@@ -105,7 +109,7 @@ public sealed class ImageBlock : ImageBase
                 (int)frameUVCoords[i].width, (int)frameUVCoords[i].height,
                 true);
             sprites[i].SetDrawLayer((int)ImageLayer);
-            sprites[i].hidden = true;
+            sprites[i].hidden = !parentContainer.alive;
         }
 
         SetImagePartsLocalPosition(sprites, imageSizes);
@@ -213,6 +217,7 @@ public sealed class ImageBlock : ImageBase
             foreach (var sprite in _spritesImage)
             {
                 sprite.manager.RemoveSprite(sprite);
+                Destroy(sprite.client);
                 sprite.Clear();
             }
             _spritesImage = null;

@@ -89,6 +89,8 @@ public class ImageObject : ImageBase
         UvCoordinates.y = y;
         UvCoordinates.width = theWidth;
         UvCoordinates.height = theHeight;
+        sprite.lowerLeftUV = sprite.manager.PixelCoordToUVCoord((int)x, (int)y);
+        sprite.uvDimensions = sprite.manager.PixelSpaceToUVSpace((int)theWidth, (int)theHeight);
         sprite.RequestTransform();
     }
 

@@ -58,11 +58,17 @@ public class MailBlock : ContainerComponent {
             textBox.StringID = textBoxThemeId;
             textBoxTheme = ObjectPool.Get(TextBoxTheme);
         }
+
+        if (TextBoxMessage != null) {
+            TextBox textBox = TextBoxMessage.transform.GetComponent<TextBox>();
+            textBox.StringID = textBoxMessageId;
+            textBoxMessage = ObjectPool.Get(TextBoxMessage);
+        }
     }
 
     /// <summary>
     /// Requires that Init ran with the send button, background, mail and theme prefabs all
-    /// assigned. Positions are local to this block's transform.
+    /// assigned; the message prefab is optional. Positions are local to this block's transform.
     /// </summary>
     override public void WakeUp_DontCallMeManually() {
         buttonSend.WakeUp(myTransform, buttonSendPosition);
@@ -71,6 +77,9 @@ public class MailBlock : ContainerComponent {
 
         textBoxMail.WakeUp(myTransform, textBoxMailPosition);
         textBoxTheme.WakeUp(myTransform, textBoxThemePosition);
+        if (textBoxMessage != null) {
+            textBoxMessage.WakeUp(myTransform, textBoxMessagPosition);
+        }
     }
 
     /// <summary>
@@ -92,6 +101,10 @@ public class MailBlock : ContainerComponent {
 
         if (textBoxTheme != null) {
             textBoxTheme.Disable();
+        }
+
+        if (textBoxMessage != null) {
+            textBoxMessage.Disable();
         }
     }
 }

@@ -249,8 +249,8 @@ public class Main : MonoBehaviour
 			PlayerPrefs.SetInt(SavedParam.IsIPadLayout.ToString(), diag >= 7.9f ? 1 : 0);
 			
 			isFirstTime = isFirstTime || 
-				IsLightweightVersion != (PlayerPrefs.GetInt(SavedParam.IsLightVersion.ToString(), 0) == 0);
-			IsLightweightVersion = PlayerPrefs.GetInt(SavedParam.IsLightVersion.ToString(), 0) == 0;
+				IsIphoneVersion != (PlayerPrefs.GetInt(SavedParam.IsIPadLayout.ToString(), 0) == 0);
+			IsIphoneVersion = PlayerPrefs.GetInt(SavedParam.IsIPadLayout.ToString(), 0) == 0;
 		}
 		
 		if (!PlayerPrefs.HasKey(SavedParam.IsLightVersion.ToString()))
@@ -263,8 +263,8 @@ public class Main : MonoBehaviour
 			PlayerPrefs.SetInt(SavedParam.IsLightVersion.ToString(), isLight ? 1 : 0);
 			
 			isFirstTime = isFirstTime || 
-				IsIphoneVersion != (PlayerPrefs.GetInt(SavedParam.IsIPadLayout.ToString(), 0) == 0);
-			IsIphoneVersion = PlayerPrefs.GetInt(SavedParam.IsIPadLayout.ToString(), 0) == 0;
+				IsLightweightVersion != (PlayerPrefs.GetInt(SavedParam.IsLightVersion.ToString(), 0) == 0);
+			IsLightweightVersion = PlayerPrefs.GetInt(SavedParam.IsLightVersion.ToString(), 0) == 0;
 		}
 		
 		if (isFirstTime)
@@ -353,6 +353,7 @@ public class Main : MonoBehaviour
 			ThereIsConnection = true;
 		}
 		
+		www.Dispose();
 		CoroutineWorking = false;
 	}
 	

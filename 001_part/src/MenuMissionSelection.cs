@@ -132,9 +132,9 @@ public class MenuMissionSelection : MainSceneSlidingMenu
         WakeUpMissionDetails();
         FadeOutPreviews();
         StartCoroutine(FadeInPreviewsCoroutine());
-        CheckStartButton();
         CurrentPlanetMissionIndex = info.Mission;
         SetCurrentPlanetMissionIndex(PlanetType, info.Mission);
+        CheckStartButton();
         ShowMission();
     }
 

@@ -19,7 +19,6 @@ public class MenuPurchaseButtonUnlockAll : ButtonBase {
         }
 
         GlobalStats.Log(FlurryEvents.AllPlanetsTry2Buy, new[] { "placeToShow", MenuPurchase.CurrentPreceeder.ToString() });
-        GlobalStats.Log(FlurryEvents.AllPlanetsTry2Buy, new[] { "placeToShow", MenuPurchase.CurrentPreceeder.ToString() });
 
         // Handlers are attached per attempt and each outcome detaches both, so a repeated press
         // after a result does not stack subscriptions.
@@ -31,7 +30,8 @@ public class MenuPurchaseButtonUnlockAll : ButtonBase {
         PurchaseManager.PurchasePlanetSucceeded -= OnPurchaseSucceeded;
         PurchaseManager.PurchasePlanetRejected -= OnPurchaseRejected;
         GlobalStats.Log(FlurryEvents.AllPlanetsPurchased, new[] { "placeToShow", MenuPurchase.CurrentPreceeder.ToString() });
-        // After buying everything the player returns to where the overview was opened from.
+        // After buying everything the player returns to where the overview was opened from; for
+        // mission selection the background fade is reset too, as on Back.
         switch (MenuPurchase.CurrentPreceeder) {
             case MenuPurchase.Preceeder.MainMenu:
                 myGUI.HideMenu("MenuPurchase");
@@ -40,10 +40,12 @@ public class MenuPurchaseButtonUnlockAll : ButtonBase {
             case MenuPurchase.Preceeder.MenuMissionSelectionOnFirstSeen:
                 myGUI.HideMenu("MenuPurchase");
                 myGUI.ShowMenu("MenuMissions");
+                myGUI.FadeBackground(0f, 0.8f);
                 break;
             case MenuPurchase.Preceeder.MenuMissionSelectionOnTryPlay:
                 myGUI.HideMenu("MenuPurchase");
                 myGUI.ShowMenu("MenuMissions");
+                myGUI.FadeBackground(0f, 0.8f);
                 break;
         }
     }

@@ -108,9 +108,10 @@ public class MenuPurchasePopup : MenuBase {
     /// purchase is pending.
     /// </summary>
     private void OnPurchaseButtonTrigger(object sender, EventArgs e) {
-        // This line expects a free button, which ShowPlanetImage removes for the all-planets
-        // product.
-        _freeButton.Button.State = ButtonState.Locked;
+        // ShowPlanetImage removes the free button for the all-planets product.
+        if (_freeButton != null) {
+            _freeButton.Button.State = ButtonState.Locked;
+        }
         _unlockInProcess = true;
         PurchaseManager.PurchasePlanetSucceeded += OnPurchaseCompleted;
         PurchaseManager.PurchasePlanetRejected += OnPurchaseRejected;
@@ -138,7 +139,9 @@ public class MenuPurchasePopup : MenuBase {
     private void OnPurchaseCompleted() {
         PurchaseManager.PurchasePlanetSucceeded -= OnPurchaseCompleted;
         PurchaseManager.PurchasePlanetRejected -= OnPurchaseRejected;
-        _freeButton.Button.State = ButtonState.Up;
+        if (_freeButton != null) {
+            _freeButton.Button.State = ButtonState.Up;
+        }
         _unlockInProcess = false;
 
         switch (_planetType) {
@@ -163,7 +166,9 @@ public class MenuPurchasePopup : MenuBase {
     private void OnPurchaseRejected() {
         PurchaseManager.PurchasePlanetSucceeded -= OnPurchaseCompleted;
         PurchaseManager.PurchasePlanetRejected -= OnPurchaseRejected;
-        _freeButton.Button.State = ButtonState.Up;
+        if (_freeButton != null) {
+            _freeButton.Button.State = ButtonState.Up;
+        }
         _unlockInProcess = false;
     }
 
@@ -252,9 +257,14 @@ public class MenuPurchasePopup : MenuBase {
 
     /// <summary>
     /// Handlers are detached before the buttons go back to the pool, so a reused button does not
-    /// call into this popup; the free button may already be gone.
+    /// call into this popup; the free button may already be gone. A pending purchase or offer no
+    /// longer reaches the closed popup either.
     /// </summary>
     protected override void PostHibernate() {
+        PurchaseManager.PurchasePlanetSucceeded -= OnPurchaseCompleted;
+        PurchaseManager.PurchasePlanetRejected -= OnPurchaseRejected;
+        PurchaseManager.OfferSucceeded -= OnFreeUnlockCompleted;
+        PurchaseManager.OfferFailed -= OnFreeUnlockRejected;
         _purchaseButton.myGameObject.GetComponent<TriggerButton>().Trigger -= OnPurchaseButtonTrigger;
         if (_freeButton != null) {
             _freeButton.myGameObject.GetComponent<TriggerButton>().Trigger -= OnFreeButtonTrigger;

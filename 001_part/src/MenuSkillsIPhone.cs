@@ -14,8 +14,14 @@ public class MenuSkillsIPhone:MenuBase
     protected override void OnMenuShow ()
     {
         base.OnMenuShow();
+        // Content is taken from the pool on every show and returned one second after hide, or
+        // here, if the menu is shown again before then.
+        StopAllCoroutines();
+        if (_menuSkillsContent != null)
+        {
+            _menuSkillsContent.ReturnToPool();
+        }
         _menuSkillsContent = ObjectPool.Get(_menuSkillsContentPrefab);
-        // Content is taken from the pool on every show and returned one second after hide.
         _menuSkillsContent.WakeUp(myTransform, new Vector3(695f, 525f));
         FadeableContainerComponent helpFadeComponent = _menuSkillsContent.myGameObject.GetComponent<FadeableContainerComponent>();
 

@@ -114,9 +114,9 @@ public class OrbitRotator : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The entry angle is shifted by 360 when more than 180 below the current angle, so the
-	/// distance is measured across the 0/360 seam. Example: current 350, entry 10 gives 370,
-	/// distance 20. It returns null for an empty list.
+	/// The entry angle is shifted by 360 when more than 180 below the current angle, and back by
+	/// 360 when more than 180 above it, so the distance is measured across the 0/360 seam.
+	/// Example: current 350, entry 10 gives 370, distance 20. It returns null for an empty list.
 	/// </summary>
 	private float FindClosestInterpolateAngle(float curAngle, out OrbitRotator.OrbitEntry interpolationOrbitEntry)
 	{
@@ -132,6 +132,10 @@ public class OrbitRotator : MonoBehaviour
 			if (curAngle-180> gaPossible)
 			{
 				gaPossible += 360;
+			}
+			else if (curAngle+180 < gaPossible)
+			{
+				gaPossible -= 360;
 			}
 			
 			float curAngleDist = Mathf.Abs(curAngle - gaPossible);

@@ -41,8 +41,8 @@ public static class Persist
     public static bool LoadedAtLeastOneTime { get; set; }
 
     /// <summary>
-    /// Picks save files by base name and extension; the result is the write time of the first file
-    /// in directory listing order, not a sorted minimum, and the current time when there are none.
+    /// Picks save files by base name and extension; the result is the earliest write time among
+    /// them, and the current time when there are none.
     /// </summary>
     public static DateTime OldestSavedFileCreationDate
     {
@@ -56,6 +56,7 @@ public static class Persist
             {
                 times.Add(File.GetLastWriteTime(file));
             }
+            times.Sort();
             return times.Count > 0 ? times[0] : DateTime.Now;
         }
     }
@@ -83,6 +84,7 @@ public static class Persist
     public static void LoadActualPersistSlot(PersistSlot? persistSlot)
     {
         PersistHashtable.Clear();
+        FileExists = false;
         if (EventManager.onBeforeLoad != null)
         {
             EventManager.onBeforeLoad();
@@ -101,8 +103,9 @@ public static class Persist
 
         _actualFileName = GetActualFileName();
 
-        // Falls back to the backup copy when the primary file fails to read; a failing backup is
-        // ignored, leaving the table partly filled or empty.
+        // Falls back to the backup copy, from an empty table, when the primary file fails to read.
+        // When only the backup is there, a failing backup is ignored, leaving the table partly
+        // filled or empty.
         if (File.Exists(_actualFileName))
         {
             try
@@ -111,10 +114,10 @@ public static class Persist
             }
             catch
             {
+                PersistHashtable.Clear();
                 LoadFromBackup();
             }
 
-            // FileExists is only ever set to true here, never reset when a slot has no file.
             FileExists = true;
         }
         else if (File.Exists(_actualFileName + BackupPostfix))
@@ -380,15 +383,15 @@ public static class Persist
     }
 
     /// <summary>
-    /// With no save files at all, slot 1 is forced. With a chosen slot, its file name is used.
-    /// Otherwise the most recently written file wins.
+    /// With a chosen slot, its file name is used. With none and no save files at all, slot 1 is
+    /// used. Otherwise the most recently written file wins.
     /// </summary>
     private static string GetActualFileName()
     {
         var files = new List<string>(Directory.GetFiles(Path.GetDirectoryName(DefaultFileName))).FindAll(x => x.Contains(Path.GetFileNameWithoutExtension(DefaultFileName)) 
             && x.EndsWith(Path.GetExtension(DefaultFileName)));
 
-        if (files.Count < 1)
+        if (files.Count < 1 && ActualPersistSlot == null)
         {
             ActualPersistSlot = PersistSlot.Slot1;
             return GetRealFileName(ActualPersistSlot.Value);
@@ -429,6 +432,12 @@ public static class Persist
 
         while (keys.MoveNext())
         {
+            // A null value is not written; it reads back as missing, which gives the same default.
+            if (keys.Value == null)
+            {
+                continue;
+            }
+
             // add parameters seperator in front of all items but not the first one
             var element = EscapeNonSeperators(keys.Key.ToString()) + kevValueSeperatorWrappedWithSpaces + EscapeNonSeperators(keys.Value.ToString()) + kevValueSeperatorWrappedWithSpaces + keys.Value.GetType();
 

@@ -249,11 +249,17 @@ public class RobotHandContentHolderPart : ContainerComponent, IRobotSlider, ISoc
             StartSliding(_bottomNearImage.myGameObject, target, _slideTime, "OnSlidedOut");
             
             // Anchor must be a RobotHandMovingPart here; any other anchor makes the cast null and
-            // throws. Gears turn opposite ways, by the full height offset.
-            ZImageRotator.RotateAdd((Anchor as RobotHandMovingPart).TopGear, _slideTime,  new Vector3(0, 0, -targetOffset.y * _gearRotationSpeed));
-            ZImageRotator.RotateAdd((Anchor as RobotHandMovingPart).BottomGearGear, _slideTime,  new Vector3(0, 0, targetOffset.y * _gearRotationSpeed));
+            // throws. Gears turn opposite ways, by the distance each near image moves, which the
+            // slide-in turns back.
+            ZImageRotator.RotateAdd((Anchor as RobotHandMovingPart).TopGear, _slideTime,  new Vector3(0, 0, -Mathf.Floor(targetOffset.y / 2) * _gearRotationSpeed));
+            ZImageRotator.RotateAdd((Anchor as RobotHandMovingPart).BottomGearGear, _slideTime,  new Vector3(0, 0, Mathf.Floor(targetOffset.y / 2) * _gearRotationSpeed));
         }
         
+        // With nothing to move no tween reports the end, so the slide ends here.
+        if (targetOffset.x <= 0 && targetOffset.y <= 0)
+        {
+            OnSlidedOut();
+        }
     }
     
     void BeginSlideInAnimation()
@@ -353,7 +359,7 @@ public class RobotHandContentHolderPart : ContainerComponent, IRobotSlider, ISoc
     {
         float offset = Mathf.Abs(nearImage.myTransform.localPosition.y);
         verticalResizable.Image.SetImageSize(new Vector2(_resizableLength, offset));
-        if (!_isLeft) 
+        if (_isLeft) 
         {
             verticalResizable.myTransform.localEulerAngles = new Vector3(0, 0, 180);
         }

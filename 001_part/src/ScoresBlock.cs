@@ -102,10 +102,18 @@ public class ScoresBlock : ContainerComponent {
     }
 
     private void hide() {
-        background.ReturnToPool();
-        caption.ReturnToPool();
-        key.ReturnToPool();
-        value.ReturnToPool();
+        if (background != null) {
+            background.ReturnToPool();
+        }
+        if (caption != null) {
+            caption.ReturnToPool();
+        }
+        if (key != null) {
+            key.ReturnToPool();
+        }
+        if (value != null) {
+            value.ReturnToPool();
+        }
     }
 
 }

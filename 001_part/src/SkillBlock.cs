@@ -106,17 +106,17 @@ public class SkillBlock: ContainerComponent
         new SkillImageCoordinates(SkillTarget.Explosive, SkillType.RadiusExplosion, 96, 384, _rocketColor),
 
         new SkillImageCoordinates(SkillTarget.Energy, SkillType.Damage, 192, 96, _dispulsColor),
-        new SkillImageCoordinates(SkillTarget.Energy, SkillType.Combo, 192, 196, _dispulsColor),
+        new SkillImageCoordinates(SkillTarget.Energy, SkillType.Combo, 192, 192, _dispulsColor),
         new SkillImageCoordinates(SkillTarget.Energy, SkillType.Radius, 192, 288, _dispulsColor),
         new SkillImageCoordinates(SkillTarget.Energy, SkillType.Vulnerability, 192, 384, _dispulsColor),
 
         new SkillImageCoordinates(SkillTarget.Radar, SkillType.BonusMoney, 288, 96, _radarColor),
-        new SkillImageCoordinates(SkillTarget.Radar, SkillType.BonusTech, 288, 196, _radarColor),
+        new SkillImageCoordinates(SkillTarget.Radar, SkillType.BonusTech, 288, 192, _radarColor),
         new SkillImageCoordinates(SkillTarget.Radar, SkillType.Radius, 288, 288, _radarColor),
         new SkillImageCoordinates(SkillTarget.Radar, SkillType.BuffRadar, 288, 384, _radarColor),
 
         new SkillImageCoordinates(SkillTarget.Base, SkillType.Radius, 384, 96, _baseColor),
-        new SkillImageCoordinates(SkillTarget.Base, SkillType.HealBase, 384, 196, _baseColor),
+        new SkillImageCoordinates(SkillTarget.Base, SkillType.HealBase, 384, 192, _baseColor),
         new SkillImageCoordinates(SkillTarget.Base, SkillType.BuffBase, 384, 288, _baseColor),
         new SkillImageCoordinates(SkillTarget.Base, SkillType.Frenzy, 384, 384, _baseColor)
     };
@@ -125,7 +125,7 @@ public class SkillBlock: ContainerComponent
     {
         new SkillImageCoordinates(SkillTarget.Kinetic, SkillType.Combo, 0, 192, _kineticColor),
         new SkillImageCoordinates(SkillTarget.Explosive, SkillType.Combo, 96, 192, _rocketColor),
-        new SkillImageCoordinates(SkillTarget.Energy, SkillType.Combo, 192, 196, _dispulsColor),
+        new SkillImageCoordinates(SkillTarget.Energy, SkillType.Combo, 192, 192, _dispulsColor),
     };
 
     /// <summary>
@@ -199,8 +199,8 @@ public class SkillBlock: ContainerComponent
                 _comboCounter++;
                 _comboCounter%=_comboSkillImages.Count;
             }
-                // UV is written onto the prefab itself before pooling, so the fetched instance
-                // picks it up.
+                // UV is written onto the prefab itself before pooling, so a new instance picks it
+                // up; an instance the pool hands back again is given it as well.
                 ImageObject image = ImagePrefab.GetComponent<ImageObject>();
                 
                 image.UvCoordinates.x = res.X;
@@ -208,6 +208,7 @@ public class SkillBlock: ContainerComponent
                 image.UvCoordinates.width = 96f;
                 image.UvCoordinates.height = 96f;
                 _image = ObjectPool.Get(ImagePrefab);
+                _image.ImageObject.SetSpriteParameters(res.X, res.Y, 96f, 96f);
                 _image.ImageObject.SetImageSize(new Vector2(72f, 72f));
                 _image.WakeUp(myTransform, _imageOffset);
             
@@ -293,8 +294,8 @@ public class SkillBlock: ContainerComponent
     }
     
     /// <summary>
-    /// Pooled parts are only disabled and kept for the next wake-up; blink goes back to the pool
-    /// and is fetched again.
+    /// Pooled parts are only disabled and kept for the next wake-up; the image, blink and arrow go
+    /// back to the pool and are fetched again.
     /// </summary>
     public override void Hibernate_DontCallMeManually ()
     {
@@ -306,6 +307,11 @@ public class SkillBlock: ContainerComponent
             _buttonLampSkillsList.ForEach(x=>x.Disable());
         if(_background!=null)
             _background.Disable();
+        if(_image!=null)
+        {
+            _image.ReturnToPool();
+            _image = null;
+        }
         if(_blink!=null)
         {
             _blink.ReturnToPool();
@@ -313,7 +319,7 @@ public class SkillBlock: ContainerComponent
         }
         if(_arrow!=null)
         {
-            _arrow.Disable();
+            _arrow.ReturnToPool();
             _arrow = null;
         }
     }

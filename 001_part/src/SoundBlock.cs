@@ -270,13 +270,13 @@ public class SoundBlock : ContainerComponent
 
         if (BlockType == SoundType.FX)
         {
-            // Volume times lamp count is truncated: 0.5 * 11 = 5.5 selects lamp 5. A volume of 1.0
-            // gives 11, one past the last index.
-            soundIndex = (int)(SoundManager.instance.fx.GetVolume() * _buttonLampSoundList.Count);
+            // Volume times the ten numbered lamps (the mute lamp left out) is truncated: 0.5 * 10
+            // selects lamp 5, and a volume of 1.0 the last lamp, 10.
+            soundIndex = (int)(SoundManager.instance.fx.GetVolume() * (_buttonLampSoundList.Count - 1));
         }
         else
         {
-            soundIndex = (int)(SoundManager.instance.background.GetVolume() * _buttonLampSoundList.Count);
+            soundIndex = (int)(SoundManager.instance.background.GetVolume() * (_buttonLampSoundList.Count - 1));
         }
         
         // Pressing the matching lamp brings the lit lamps and the label in line with the current

@@ -162,7 +162,9 @@ public class StatisticsBlock : ContainerComponent {
     /// check.
     /// </summary>
     private void hide() {
-        caption.ReturnToPool();
+        if (caption != null) {
+            caption.ReturnToPool();
+        }
         if (background != null) {
             background.ReturnToPool();
             background = null;
@@ -176,9 +178,11 @@ public class StatisticsBlock : ContainerComponent {
         moneyEarnedValue.ReturnToPool();
         if (favoriteTowerKey != null) {
             favoriteTowerKey.ReturnToPool();
+            favoriteTowerKey = null;
         }
         if (favoriteTowerValue != null) {
             favoriteTowerValue.ReturnToPool();
+            favoriteTowerValue = null;
         }
         if (starIcons != null) {
             foreach (Container item in starIcons) {

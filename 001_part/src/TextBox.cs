@@ -88,7 +88,7 @@ public class TextBox : ContainerComponent, IBlinkable, IFadeable, IAlphaChangabl
         TextParamList.Clear();
         if (textParams != null && textParams.Length > 0)
         {
-            TextParamList.AddRange(textParams.Cast<string>());
+            TextParamList.AddRange(textParams.Select(x => System.Convert.ToString(x)));
         }
     }
     
@@ -109,7 +109,7 @@ public class TextBox : ContainerComponent, IBlinkable, IFadeable, IAlphaChangabl
         TextParamList.Clear();
         if (textParams != null && textParams.Length > 0)
         {
-            TextParamList.AddRange(textParams.Cast<string>());
+            TextParamList.AddRange(textParams.Select(x => System.Convert.ToString(x)));
         }
     }
 

@@ -370,12 +370,12 @@ public abstract class iMove : ContainerComponent
     {
         if (bonus > 0.0f && duration > 0.0f)
         {
-            parentContainer.HP.isVulnerable = true;
-
             this.timePerCellBonus = bonus;
             this.timePerCellBonusTimer = duration;
 
             this.resetSpeed();
+            // Set after resetSpeed, which clears it.
+            parentContainer.HP.isVulnerable = true;
         }
     }
 

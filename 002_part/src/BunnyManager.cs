@@ -256,7 +256,8 @@ public sealed class BunnyManager : MonoBehaviour
 
             Texture2D tex = www.texture;
 
-            if (tex != null)
+            // A failed download gives no banner, not the error texture.
+            if (www.error == null && tex != null)
             {
                 createTexture(tex);
             }

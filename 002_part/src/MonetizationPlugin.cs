@@ -13,10 +13,13 @@ public class MonetizationPlugin
     
     /// <summary>
     /// Runs once, on first use of any member. The singleton must be initialized before any payment
-    /// or query call reaches it.
+    /// or query call reaches it; off Android there is none, and the members return their fallbacks.
     /// </summary>
     static MonetizationPlugin()
     {
+        if (Application.platform != RuntimePlatform.Android) {
+            return;
+        }
         using (var pluginClass = new AndroidJavaClass("com.Dranera.Monetize.MonetizationPlugin")) {
             monetizationPlugin   = pluginClass.CallStatic<AndroidJavaObject>("GetInstance");
         }

@@ -79,9 +79,6 @@ public sealed class SocialManager : MonoBehaviour
 
     private bool _initIsDone;
 
-    private bool _clearFBevent;
-    private bool _clearTWevent;
-
     private string _imageName = string.Empty;
     private string _someText = string.Empty;
     private string _pathToImage = string.Empty;
@@ -145,16 +142,13 @@ public sealed class SocialManager : MonoBehaviour
 
         if (!FacebookBinding.isLoggedIn())
         {
-            // The post handler waits for login and then removes itself. _clearFBevent tells it to
-            // do so. All Facebook actions share this one flag.
+            // The post handler waits for login and then removes itself, so it runs once.
             SocialNetworkingManager.facebookLogin += PostScreenshotToFacebook;
             FacebookBinding.login();
-            _clearFBevent = true;
         }
         else
         {
-            // When already logged in, the handler runs directly. The flag stays false, so no
-            // unsubscribe is tried.
+            // When already logged in, the handler runs directly; its unsubscribe finds nothing.
             this.PostScreenshotToFacebook();
         }
     }
@@ -168,7 +162,6 @@ public sealed class SocialManager : MonoBehaviour
         {
             SocialNetworkingManager.facebookLogin += PostTextToFacebook;
             FacebookBinding.login();
-            _clearFBevent = true;
         }
         else
         {
@@ -179,21 +172,13 @@ public sealed class SocialManager : MonoBehaviour
     private void PostTextToFacebook()
     {
         FacebookBinding.postMessage(_someText);
-        if (_clearFBevent)
-        {
-            SocialNetworkingManager.facebookLogin -= PostTextToFacebook;
-            _clearFBevent = false;
-        }
+        SocialNetworkingManager.facebookLogin -= PostTextToFacebook;
     }
 
     private void PostScreenshotToFacebook()
     {
         FacebookBinding.postImage(_pathToImage, _someText);
-        if (_clearFBevent)
-        {
-            SocialNetworkingManager.facebookLogin -= PostScreenshotToFacebook;
-            _clearFBevent = false;
-        }
+        SocialNetworkingManager.facebookLogin -= PostScreenshotToFacebook;
     }
 
 	private void FaceBookLikeButtonPush(string lang)
@@ -204,7 +189,6 @@ public sealed class SocialManager : MonoBehaviour
         {
             SocialNetworkingManager.facebookLogin += LikeThisFacebook;
             FacebookBinding.login();
-            _clearFBevent = true;
         }
         else
         {
@@ -216,11 +200,7 @@ public sealed class SocialManager : MonoBehaviour
     {
 		string url = string.Format("http://www.studio.example/userpages/facebook_like.php?lang={0}", _currentLang);
 		EtceteraBinding.showWebPage("Like us!", url, false);
-        if (_clearFBevent)
-        {
-            SocialNetworkingManager.facebookLogin -= LikeThisFacebook;
-            _clearFBevent = false;
-        }
+        SocialNetworkingManager.facebookLogin -= LikeThisFacebook;
     }
 
 	private void FacebookPostMessageWithImageLinkAndMessage(string link, string linkName, string linkToImage, string caption){
@@ -228,17 +208,17 @@ public sealed class SocialManager : MonoBehaviour
 		_link = link;
 		_linkName = linkName;
 		// Here _pathToImage holds the image link exactly as given, not a persistentDataPath file.
-		// _thanksMessage is not set, so any success alert uses the one stored by an earlier call.
+		// No thanks message comes with this post, so its success shows no alert.
+		_thanksMessage = string.Empty;
 		_pathToImage = linkToImage;
 		_caption = caption;
 
         if (!FacebookBinding.isLoggedIn())
         {
             SocialNetworkingManager.facebookLogin += PostMessageWithImageLinkAndMessageToFacebook;
-            // This handler removes itself after the first login, whatever the flag says.
+            // This handler, too, removes itself after the first login.
             SocialNetworkingManager.facebookLogin += ShowLoginInDebug;
             FacebookBinding.login();
-            _clearFBevent = true;
         }
         else
         {
@@ -257,11 +237,7 @@ public sealed class SocialManager : MonoBehaviour
 
 	private void PostMessageWithImageLinkAndMessageToFacebook(){
 		FacebookBinding.showPostMessageDialogWithOptions(_link, _linkName, _pathToImage, _caption);
-		if (_clearFBevent)
-		{
-			SocialNetworkingManager.facebookLogin -= PostMessageWithImageLinkAndMessageToFacebook;
-			_clearFBevent = false;
-		}
+		SocialNetworkingManager.facebookLogin -= PostMessageWithImageLinkAndMessageToFacebook;
 	}
 
     private void TwitterSendFollowUsRequest(string thanksMessage)
@@ -273,11 +249,9 @@ public sealed class SocialManager : MonoBehaviour
 
         if (!TwitterBinding.isLoggedIn())
         {
-            // Same rule as Facebook, but with its own flag, _clearTWevent, kept on the Twitter
-            // login event.
+            // Same rule as Facebook, on the Twitter login event.
             SocialNetworkingManager.twitterLogin += SendFollowUsRequest;
             TwitterBinding.showOauthLoginDialog();
-            _clearTWevent = true;
         }
         else
         {
@@ -295,11 +269,7 @@ public sealed class SocialManager : MonoBehaviour
         };
 
         TwitterBinding.performRequest("POST", "/friendships/create.json", parameters);
-        if (_clearTWevent)
-        {
-            SocialNetworkingManager.twitterLogin -= SendFollowUsRequest;
-            _clearTWevent = false;
-        }
+        SocialNetworkingManager.twitterLogin -= SendFollowUsRequest;
     }
 
     private void TwitterPostMessage(string someText, string thanksMessage)
@@ -314,7 +284,6 @@ public sealed class SocialManager : MonoBehaviour
         {
             SocialNetworkingManager.twitterLogin += PostTextTweet;
             TwitterBinding.showOauthLoginDialog();
-            _clearTWevent = true;
         }
         else
         {
@@ -325,11 +294,7 @@ public sealed class SocialManager : MonoBehaviour
     private void PostTextTweet()
     {
         TwitterBinding.postStatusUpdate(_someText);
-        if (_clearTWevent)
-        {
-            SocialNetworkingManager.twitterLogin -= PostTextTweet;
-            _clearTWevent = false;
-        }
+        SocialNetworkingManager.twitterLogin -= PostTextTweet;
     }
 
     private void TwitterPostImage(string someText, string imageName, string thanksMessage)
@@ -345,7 +310,6 @@ public sealed class SocialManager : MonoBehaviour
         {
             SocialNetworkingManager.twitterLogin += PostImageTweet;
             TwitterBinding.showOauthLoginDialog();
-            _clearTWevent = true;
         }
         else
         {
@@ -359,11 +323,7 @@ public sealed class SocialManager : MonoBehaviour
         // after login.
         _pathToImage = Application.persistentDataPath + "/" + _imageName;
         TwitterBinding.postStatusUpdate(_someText, _pathToImage);
-        if (_clearTWevent)
-        {
-            SocialNetworkingManager.twitterLogin -= PostImageTweet;
-            _clearTWevent = false;
-        }
+        SocialNetworkingManager.twitterLogin -= PostImageTweet;
     }
 
     /// <summary>

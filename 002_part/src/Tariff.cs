@@ -28,8 +28,9 @@ public class Tariff : IDisposable
             return -1;
         }
         // getAmount returns a Java number object, which is unwrapped through intValue.
-        AndroidJavaObject number = tariffJavaObject.Call<AndroidJavaObject>("getAmount");
-        return number.Call<int>("intValue");
+        using (AndroidJavaObject number = tariffJavaObject.Call<AndroidJavaObject>("getAmount")) {
+            return number.Call<int>("intValue");
+        }
     }
 
     public string GetServiceNumber() {
@@ -48,6 +49,8 @@ public class Tariff : IDisposable
     }
 
     public void Dispose() {
-        tariffJavaObject.Dispose();
+        if (tariffJavaObject != null) {
+            tariffJavaObject.Dispose();
+        }
     }
 }

@@ -21,6 +21,11 @@ public class Sprite
     /// </summary>
     public Vector2 lowerLeftUV;
 
+    /// <summary>
+    /// UV size of the sprite's image in the manager's texture.
+    /// </summary>
+    public Vector2 uvDimensions;
+
     internal Sprite(SpriteManager manager, GameObject client)
     {
         this.manager = manager;
@@ -71,6 +76,7 @@ public class SpriteManager : MonoBehaviour
     {
         Sprite sprite = new Sprite(this, client);
         sprite.lowerLeftUV = PixelCoordToUVCoord(leftPixelX, bottomPixelY);
+        sprite.uvDimensions = PixelSpaceToUVSpace(pixelWidth, pixelHeight);
         return sprite;
     }
 
@@ -92,7 +98,7 @@ public class SpriteManager : MonoBehaviour
     /// <summary>
     /// Pixel sizes to UV sizes: x / width, y / height of the texture.
     /// </summary>
-    private Vector2 PixelSpaceToUVSpace(int x, int y)
+    public Vector2 PixelSpaceToUVSpace(int x, int y)
     {
         Texture texture = material.mainTexture;
         return new Vector2(x / (float)texture.width, y / (float)texture.height);

@@ -63,6 +63,20 @@ public class FrameworkRulesTests
         Assert.True(under.ReceivesTouches);
     }
 
+    [Fact]
+    public void LimitedPoolHandsOutANewContainerAtOnceAndThenKeepsItsInterval()
+    {
+        World.New();
+        GameObject prefab = Build.Prefab("Puff");
+        Build.Add<ObjectPoolLimiter>(prefab, "_limitIPad1", 2, "_limitIPad2", 2, "TimeInterval", 0.5f);
+        Host.Frames(30);
+
+        Assert.NotNull(ObjectPool.Get(prefab));
+        Assert.Null(ObjectPool.Get(prefab));
+        Host.Frames(30);
+        Assert.NotNull(ObjectPool.Get(prefab));
+    }
+
     private static MenuBase ShownMenu(string name, bool blocking)
     {
         GameObject prefab = Build.Prefab(name);

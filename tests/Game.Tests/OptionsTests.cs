@@ -15,6 +15,12 @@ public class OptionsTests
             string restarted = player.Play("frames 40", "tap 312 60", "tap 242 509", "screen");
             Assert.Contains("text \"70 %\" at (409, 429)", Player.LastScreen(restarted));
             Assert.Contains("text \"50 %\" at (409, 229)", Player.LastScreen(restarted));
+
+            // Up to the top lamp: full volume, shown again when the sound options reopen.
+            string loudest = player.Play("frames 40", "tap 312 60", "tap 242 509", "tap 642 494", "tap 642 494", "tap 642 494", "tap 372 194", "frames 60",
+                "tap 312 60", "tap 242 509", "screen");
+            Assert.Contains("text \"100 %\" at (409, 429)", Player.LastScreen(loudest));
+            Assert.Contains("FxVolume : 1 : System.Single", System.IO.File.ReadAllText(System.IO.Path.Combine(player.DataPath, "Persist_1.dat")));
         }
     }
 

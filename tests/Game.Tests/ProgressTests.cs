@@ -62,6 +62,38 @@ public class ProgressTests
     }
 
     [Fact]
+    public void BrokenSaveFallsBackToItsBackupAndAChosenSlotWithoutFilesIsSavedInto()
+    {
+        using (var player = new Player())
+        {
+            // The slot file breaks off after its first entry; its backup holds two missions' stars.
+            Directory.CreateDirectory(player.DataPath);
+            File.WriteAllText(Path.Combine(player.DataPath, "Persist_1.dat"),
+                "Progress_Planet1Green_1_Stars : 3 : System.Int32 ; SkillPoints : x : System.Int32\n");
+            File.WriteAllText(Path.Combine(player.DataPath, "Persist_1.dat.BAK"),
+                "Progress_Planet1Green_1_Stars : 3 : System.Int32 ; Progress_Planet1Green_2_Stars : 3 : System.Int32\n");
+
+            string output = player.Play("frames 40", "tap 112 60", "screen");
+
+            Assert.Contains("text \"6/66\"", Player.LastScreen(output));
+            Assert.DoesNotContain("Exception", output);
+        }
+        using (var player = new Player())
+        {
+            // The device remembers slot 2, and there is no save file yet.
+            Directory.CreateDirectory(player.DataPath);
+            File.WriteAllText(Path.Combine(player.DataPath, "PlayerPrefs.xml"),
+                "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<PlayerPrefs>\n  <pref name=\"Slot\" type=\"int\">2</pref>\n</PlayerPrefs>\n");
+
+            // Play, the green planet, Back: leaving the missions saves.
+            player.Play("frames 40", "tap 112 60", "tap 512 384", "tap 112 60");
+
+            Assert.True(File.Exists(Path.Combine(player.DataPath, "Persist_2.dat")));
+            Assert.False(File.Exists(Path.Combine(player.DataPath, "Persist_1.dat")));
+        }
+    }
+
+    [Fact]
     public void WonMissionOffersTheNextOneAndALostOneSavesNoProgress()
     {
         using (var player = new Player())

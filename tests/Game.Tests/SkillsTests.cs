@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>Job 9: spending skill points.</summary>
@@ -25,6 +26,20 @@ public class SkillsTests
             string restarted = player.Play("frames 40", "tap 112 60", "tap 312 60", "screen");
             Assert.Contains("menu MenuSkills", Player.LastScreen(restarted));
             Assert.Contains("button SkillLamp at (71, 518) size 20x16 Down", Player.LastScreen(restarted));
+        }
+    }
+
+    [Fact]
+    public void IPhoneSkillsShownAgainRightAfterBackShowTheirContentOnce()
+    {
+        using (var player = new Player())
+        {
+            // Play, Skills, Android's back, and Skills again before the hidden content goes back.
+            string output = player.PlayWith("--device 960x640@326", "frames 40", "tap 93 50", "tap 260 50", "key escape", "frames 5", "tap 260 50", "screen");
+
+            string screen = Player.LastScreen(output);
+            Assert.Contains("menu MenuSkills\n", screen);
+            Assert.Single(Regex.Matches(screen, "button SkillsDone "));
         }
     }
 }
