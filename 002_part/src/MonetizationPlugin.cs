@@ -112,8 +112,7 @@ public class MonetizationPlugin
         // Empty segments are dropped, so "A;B;" gives two names. An unknown name makes Enum.Parse
         // throw.
         var methodNames = methodString.Split(new char[]{';'}, StringSplitOptions.RemoveEmptyEntries);
-        var methods = methodNames.Select(m => (PaymentMethod) Enum.Parse(typeof(PaymentMethod), m)).ToArray();
-        return methods;
+        return methodNames.Select(m => (PaymentMethod) Enum.Parse(typeof(PaymentMethod), m)).ToArray();
     }
 
     public static bool CheckTransaction(string transactionId) {
@@ -123,26 +122,26 @@ public class MonetizationPlugin
         return monetizationPlugin.Call<bool>("checkTransaction", transactionId);
     }
 
-    public static bool CheckTransactionByMetaInfo(string arg) {
+    public static bool CheckTransactionByMetaInfo(string metaInfo) {
         if (Application.platform != RuntimePlatform.Android) {
             return false;
         }
         // Calls the same Java method as CheckTransaction.
-        return monetizationPlugin.Call<bool>("checkTransaction", arg);
+        return monetizationPlugin.Call<bool>("checkTransaction", metaInfo);
     }
 
-    public static bool CheckTransactionLocallyByMetaInfo(string arg) {
+    public static bool CheckTransactionLocallyByMetaInfo(string metaInfo) {
         if (Application.platform != RuntimePlatform.Android) {
             return false;
         }
-        return monetizationPlugin.Call<bool>("checkTransactionLocallyByMetaInfo", arg);
+        return monetizationPlugin.Call<bool>("checkTransactionLocallyByMetaInfo", metaInfo);
     }
 
-    public static bool IsSmsPaidByGuid(string arg) {
+    public static bool IsSmsPaidByGuid(string guid) {
         if (Application.platform != RuntimePlatform.Android) {
             return false;
         }
-        return monetizationPlugin.Call<bool>("isSmsPaidByGuid", arg);
+        return monetizationPlugin.Call<bool>("isSmsPaidByGuid", guid);
     }
 
     public static List<string> GetAllTransactions() {
