@@ -15,9 +15,9 @@ public class Animator
 
     private Animation anim;
 
-    public Animator(GameObject obj, GameObject objPrefab)
+    public Animator(GameObject instance, GameObject objPrefab)
     {
-        anim = obj.animation;
+        anim = instance.animation;
 
         animationDamageKinetic = objPrefab.name + "DamageKinetic";
         animationDamageExplosive = objPrefab.name + "DamageExplosive";

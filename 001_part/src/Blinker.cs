@@ -3,7 +3,7 @@ using UnityEngine;
 public class Blinker
 {
     private float _blinkInterval;
-    private float _blinkStartGameTime;
+    private float _blinkStartRealTime;
     private float _fullBlinkInterval;
     private BlinkState _state = BlinkState.Static;
 
@@ -87,7 +87,7 @@ public class Blinker
             // 0.5 give 2.5 s.
             _fullBlinkInterval = _blinkDuration * 2 + _blinkInterval;
 
-            _blinkStartGameTime = blinkTimeStart;
+            _blinkStartRealTime = blinkTimeStart;
         }
     }
 
@@ -110,19 +110,19 @@ public class Blinker
         }
 
         // Uses real time, so blinking ignores the time scale.
-        if (Time.realtimeSinceStartup < _blinkStartGameTime)
+        if (Time.realtimeSinceStartup < _blinkStartRealTime)
         {
             return;
         }
 
         // A non-looped blink stops after one cycle, leaving alpha at its last set value.
-        if (!_isBlinkLooped && Time.realtimeSinceStartup - _blinkStartGameTime > _fullBlinkInterval)
+        if (!_isBlinkLooped && Time.realtimeSinceStartup - _blinkStartRealTime > _fullBlinkInterval)
         {
             _state = BlinkState.Static;
             return;
         }
 
-        var currentBlinkProcessTime = (Time.realtimeSinceStartup - _blinkStartGameTime) % _fullBlinkInterval;
+        var currentBlinkProcessTime = (Time.realtimeSinceStartup - _blinkStartRealTime) % _fullBlinkInterval;
 
         if (currentBlinkProcessTime < _blinkDuration)
         {

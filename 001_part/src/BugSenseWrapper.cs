@@ -11,13 +11,13 @@ public class BugSenseWrapper : MonoBehaviour
 		if (Application.platform == RuntimePlatform.Android)
 		{
 			AndroidJavaObject currentActivity;
-			using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+			using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
       {
-        currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+        currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
       }
-      using(AndroidJavaClass jc1 = new AndroidJavaClass("com.bugsense.trace.BugSenseHandler"))
+      using(AndroidJavaClass bugSenseHandler = new AndroidJavaClass("com.bugsense.trace.BugSenseHandler"))
       {
-        jc1.CallStatic<bool>("setup", currentActivity,  "YOUR_BUGSENSE_API_KEY");
+        bugSenseHandler.CallStatic<bool>("setup", currentActivity,  "YOUR_BUGSENSE_API_KEY");
       }
 		}
 	}

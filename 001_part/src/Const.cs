@@ -43,8 +43,7 @@ public class Const
     {
         get
         {
-            var result = (ScreenWidthNormalized - (Main.IsIphoneVersion ? iPhoneNormalizedWidth : ScreenWidth))/2;
-            return result;
+            return (ScreenWidthNormalized - (Main.IsIphoneVersion ? iPhoneNormalizedWidth : ScreenWidth))/2;
         }
     }
 
@@ -53,8 +52,7 @@ public class Const
     {
         get
         {
-            var result = (ScreenWidthNormalized - ScreenWidth) / 2;
-            return result;
+            return (ScreenWidthNormalized - ScreenWidth) / 2;
         }
     }
 

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public sealed class Container
 {
-    private GameObject obj;
+    private GameObject instance;
     public GameObject Prefab { get { return prefab; } }
 
     public Transform myTransform { get { return containerTransform; } }
@@ -25,7 +25,7 @@ public sealed class Container
     public Animator animation { get { return anim; } }
     public ImageBase Image { get { return ImageScript; } }
     public ImageObject ImageObject { get { return ImageObjectScript; } }
-	public GameObject myGameObject {get {return obj;}}
+	public GameObject myGameObject {get {return instance;}}
     public TextBox TextBox { get { return TextBoxScript; } }
     public FadeoutSpriteController FadeOutSprite { get { return FadeOutSpriteScript; } }
     public ClickedObject Clickable { get { return ClickedObjectScript; } }
@@ -48,7 +48,7 @@ public sealed class Container
 	private bool isAlive;
 	private FriendlyStatuses friendlyFlag;
 
-    private int property;
+    private int flags;
 
 
     #region All pooled script classes
@@ -76,35 +76,35 @@ public sealed class Container
     {
         if (objPrefab == null)
         {
-            // A null prefab leaves every field unset; any later call that touches obj or
+            // A null prefab leaves every field unset; any later call that touches instance or
             // myTransform will throw.
             return;
         }
-        obj = Object.Instantiate(objPrefab, Vector3.zero, Quaternion.identity) as GameObject;
-        containerTransform = obj.transform;
+        instance = Object.Instantiate(objPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+        containerTransform = instance.transform;
         myPool = parentContainerPool;
         indexInPool = _indexInPool;
         prefab = objPrefab;
 
         // GetComponentsInChildren includes inactive children only if asked, but the instance is
         // still active here, so every ContainerComponent in the hierarchy is collected.
-        Component[] allComponents = obj.GetComponentsInChildren<MonoBehaviour>();
-        int forInt = 0;
+        Component[] allComponents = instance.GetComponentsInChildren<MonoBehaviour>();
+        int scriptCount = 0;
         foreach (MonoBehaviour comp in allComponents)
         {
             // First pass counts the components so the array is allocated once at the exact size.
-            if (comp is ContainerComponent) { forInt++; }
+            if (comp is ContainerComponent) { scriptCount++; }
         }
-        if (forInt > 0)
+        if (scriptCount > 0)
         {
-            Scripts = new ContainerComponent[forInt];
-            forInt = 0;
+            Scripts = new ContainerComponent[scriptCount];
+            scriptCount = 0;
             foreach (MonoBehaviour comp in allComponents)
             {
                 if (comp is ContainerComponent)
                 {
-                    Scripts[forInt] = (ContainerComponent)comp;
-                    Scripts[forInt++].SetParentContainer_DontCallMeManually(this);
+                    Scripts[scriptCount] = (ContainerComponent)comp;
+                    Scripts[scriptCount++].SetParentContainer_DontCallMeManually(this);
 
                     #region Script Stuff
                     // If several components match one type, the last one found in hierarchy order
@@ -135,9 +135,9 @@ public sealed class Container
         // All idle instances sit under the ObjectPool transform; ReturnToPool puts them back here.
         defaultTransformParent = ObjectPool.myTransform;
         myTransform.parent = defaultTransformParent;
-        if (obj.animation != null)
+        if (instance.animation != null)
         {
-            anim = new Animator(obj, objPrefab);
+            anim = new Animator(instance, objPrefab);
         }
 		// Init runs each component's setup and then deactivates the object, so a fresh container
 		// starts asleep.
@@ -152,7 +152,7 @@ public sealed class Container
                 Scripts[i].Init_DontCallMeManually();
             }
         }
-        obj.SetActiveRecursively(false);
+        instance.SetActiveRecursively(false);
 	}
 
     public void WakeUp(Transform _parent)
@@ -192,7 +192,7 @@ public sealed class Container
         isAlive = true;
         // The object is activated before components wake so their WakeUp code runs on an active
         // hierarchy.
-        obj.SetActiveRecursively(true);
+        instance.SetActiveRecursively(true);
 
         if (Scripts != null)
         {
@@ -217,7 +217,7 @@ public sealed class Container
                 Scripts[i].Hibernate_DontCallMeManually();
             }
         }
-        obj.SetActiveRecursively(false);
+        instance.SetActiveRecursively(false);
     }
 
     public void ReturnToPool()
@@ -243,19 +243,19 @@ public sealed class Container
     {
         // True only when all bits of the flag are set; flags are never cleared, so they accumulate
         // across wake-ups.
-        int number = (int)_flag;
-        return ((property & number) == number);
+        int mask = (int)_flag;
+        return ((flags & mask) == mask);
     }
 
     public void SetFlag(ContainerFlags _flag)
     {
-        property = property | (int)_flag;
+        flags = flags | (int)_flag;
     }
 
     public bool HasSameFlagsAs(Container anotherContainer)
     {
         // Compares the whole flag word, so both containers must have exactly the same set bits.
-        return anotherContainer.property == this.property;
+        return anotherContainer.flags == this.flags;
     }
 
 }

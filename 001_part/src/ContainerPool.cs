@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class ContainerPool
 {
-    private GameObject obj;
+    private GameObject prefab;
 
     private UnsafeFixedStack unusedContainers;
 
@@ -25,9 +25,9 @@ public class ContainerPool
     /// <summary>
     /// Slots start empty; containers are instantiated lazily by Get as they are needed.
     /// </summary>
-    public ContainerPool(GameObject _obj, int _poolSize, bool _canGrow, float _getInterval)
+    public ContainerPool(GameObject _prefab, int _poolSize, bool _canGrow, float _getInterval)
     {
-        obj = _obj;
+        prefab = _prefab;
         canGrow = _canGrow;
         containers = new Container[_poolSize];
         unusedContainers = new UnsafeFixedStack(_poolSize);
@@ -40,8 +40,8 @@ public class ContainerPool
         {
             // With a positive interval, calls closer together than getInterval in real time return
             // null, and only successful passes move lastGetTime.
-            float willBePassed = Time.realtimeSinceStartup - lastGetTime;
-            if (willBePassed < getInterval) { return null; }
+            float elapsed = Time.realtimeSinceStartup - lastGetTime;
+            if (elapsed < getInterval) { return null; }
             else { lastGetTime = Time.realtimeSinceStartup; }
         }
 
@@ -57,7 +57,7 @@ public class ContainerPool
             }
             if (foundEmpty >= 0)
             {
-                containers[foundEmpty] = new Container(obj, this, foundEmpty);
+                containers[foundEmpty] = new Container(prefab, this, foundEmpty);
                 TotalCreations++;
                 // A fresh container is pushed as free and then popped at once, so it takes the same
                 // path as reused ones without a second getInterval check.

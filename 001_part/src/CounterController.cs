@@ -11,10 +11,10 @@ public class CounterController : ContainerComponent
 
     public override void Init_DontCallMeManually()
     {
-        foreach (GameObject obj in DigitsAnimatedGameObjects)
+        foreach (GameObject digitPrefab in DigitsAnimatedGameObjects)
         {
             // Digit containers are taken from the pool once and kept for the life of this counter.
-            Container container = ObjectPool.Get(obj);
+            Container container = ObjectPool.Get(digitPrefab);
             digitsAnimatedContainers.Add(container);
             animatedDigits.Add(container.myTransform.GetComponent<AnimatedDigit>());
         }
