@@ -226,11 +226,11 @@ public class GamePlay : MonoBehaviour
 			{
 				return;
 			}
-			int obj = value - GamePlay._money;
+			int delta = value - GamePlay._money;
 			GamePlay._money = value;
 			if (EventManager.onMoneyChange != null)
 			{
-				EventManager.onMoneyChange(obj);
+				EventManager.onMoneyChange(delta);
 			}
 		}
 	}
@@ -251,11 +251,11 @@ public class GamePlay : MonoBehaviour
 			{
 				return;
 			}
-			int obj = value - GamePlay._tech;
+			int delta = value - GamePlay._tech;
 			GamePlay._tech = value;
 			if (EventManager.onTechChange != null)
 			{
-				EventManager.onTechChange(obj);
+				EventManager.onTechChange(delta);
 			}
 		}
 	}
@@ -309,8 +309,7 @@ public class GamePlay : MonoBehaviour
 		{
 			return;
 		}
-		FileInfo fileInfo = new FileInfo(fileName);
-		fileInfo.Delete();
+		new FileInfo(fileName).Delete();
 	}
 
 	/// <summary>
@@ -343,12 +342,12 @@ public class GamePlay : MonoBehaviour
 		{
 			EventManager.onWin();
 		}
-		int num = GamePlay.CalculateStars();
+		int stars = GamePlay.CalculateStars();
 		if (!GamePlay.GameProgress.IsMissionCompleted(GamePlay.PlanetType, GamePlay.MissionIndex))
 		{
 			GamePlay.SkillManager.SkillPoints += Const.SkillpointsPerMision;
 		}
-		GamePlay.GameProgress.SetValue(GamePlay.PlanetType, GamePlay.MissionIndex, GamePlay.SelectedDifficult, GamePlay.GameScores.getTotalScores(), num);
+		GamePlay.GameProgress.SetValue(GamePlay.PlanetType, GamePlay.MissionIndex, GamePlay.SelectedDifficult, GamePlay.GameScores.getTotalScores(), stars);
 		GamePlay.CheckAchievements();
 		SoundManager.instance.background.StopAll();
 		SoundManager.instance.background.Play(SoundTrack.BackgroundMainMenu);
@@ -368,10 +367,10 @@ public class GamePlay : MonoBehaviour
 	private static void GlobalStatsLogWin()
 	{
 		string missionKey = GamePlay.GetMissionKey();
-		int num = 0;
+		int restarts = 0;
 		if (PlayerPrefs.HasKey(missionKey))
 		{
-			num = PlayerPrefs.GetInt(missionKey);
+			restarts = PlayerPrefs.GetInt(missionKey);
 		}
 		PlayerPrefs.SetInt(missionKey, 0);
 		GlobalStats.Log(FlurryEvents.Campaign, new string[]
@@ -381,14 +380,14 @@ public class GamePlay : MonoBehaviour
 			"stars",
 			GamePlay.CalculateStars().ToString(),
 			"restarts",
-			num.ToString(),
+			restarts.ToString(),
 			"time",
 			((int)(GamePlay.GameTime / 60f)).ToString(),
 			"difficulty",
 			GamePlay.SelectedDifficult.ToString()
 		});
 		// 3 to 5 restarts report as a hard level; 6 or more report as a nightmare level.
-		if (num >= 3 && num < 6)
+		if (restarts >= 3 && restarts < 6)
 		{
 			GlobalStats.Log(FlurryEvents.HardLevels, new string[]
 			{
@@ -399,7 +398,7 @@ public class GamePlay : MonoBehaviour
 			});
 			return;
 		}
-		if (num >= 6)
+		if (restarts >= 6)
 		{
 			GlobalStats.Log(FlurryEvents.NightmareLevels, new string[]
 			{
@@ -677,16 +676,16 @@ public class GamePlay : MonoBehaviour
 	/// </summary>
 	public static int CalculateStars()
 	{
-		int num = 1;
+		int stars = 1;
 		if (!GamePlay.IsGateDestroyed)
 		{
-			num = 3;
+			stars = 3;
 		}
 		else if ((float)GamePlay._lives / (float)GameSettings.settings.system.starting_lives >= 0.5f)
 		{
-			num = 2;
+			stars = 2;
 		}
-		return num;
+		return stars;
 	}
 
 	/// <summary>
@@ -732,7 +731,7 @@ public class GamePlay : MonoBehaviour
 
 	public static void OnAfterLoad()
 	{
-		GamePlay.Slot = (PersistSlot)PlayerPrefs.GetInt(SavedParam.Slot.ToString(), 1);
+		GamePlay.Slot = (PersistSlot)PlayerPrefs.GetInt(SavedParam.Slot.ToString(), (int)PersistSlot.Slot1);
 		if (GamePlay.SkillManager != null)
 		{
 			GamePlay.SkillManager.SkillPoints = Persist.GetValue<int>(SavedParam.SkillPoints.ToString());
@@ -852,12 +851,12 @@ public class GamePlay : MonoBehaviour
 		}
 		GamePlay._time = 0f;
 		string missionKey = GamePlay.GetMissionKey();
-		int num = 0;
+		int restarts = 0;
 		if (PlayerPrefs.HasKey(missionKey))
 		{
-			num = PlayerPrefs.GetInt(missionKey) + 1;
+			restarts = PlayerPrefs.GetInt(missionKey) + 1;
 		}
-		PlayerPrefs.SetInt(missionKey, num);
+		PlayerPrefs.SetInt(missionKey, restarts);
 		if (GamePlay.MissionIndex == 1)
 		{
 			GlobalStats.Log(FlurryEvents.Planet, new string[]
@@ -900,15 +899,15 @@ public class GamePlay : MonoBehaviour
 	private void Update()
 	{
 		GamePlay._time += Time.deltaTime;
-		float num = Time.realtimeSinceStartup - GamePlay._tickTimestamp;
-		if (num < TickInterval)
+		float elapsed = Time.realtimeSinceStartup - GamePlay._tickTimestamp;
+		if (elapsed < TickInterval)
 		{
 			return;
 		}
 		GamePlay._tickTimestamp = Time.realtimeSinceStartup;
 		if (EventManager.onGameTick != null)
 		{
-			EventManager.onGameTick(num);
+			EventManager.onGameTick(elapsed);
 		}
 	}
 }

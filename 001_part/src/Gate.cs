@@ -78,14 +78,14 @@ public class Gate : HP
 		}
 		if (this.doHeal)
 		{
-			if (this.HealTimer >= 0.5f)
+			if (this.HealTimer >= healInterval)
 			{
 				// Tech cost per heal tick is healSpeed divided by the HP per tech point. For
 				// example, 1000 HP gives healSpeed 10, and with hpForOneOT 2 each tick costs 5
 				// tech.
-				int num = (int)(this.healSpeed / this.hpForOneOT);
+				int techCost = (int)(this.healSpeed / this.hpForOneOT);
 				// Heals only a living, damaged gate, and only when the tech can be paid in full.
-				if (this.hpForOneOT > 0f && this.hp < this.InitialHp && this.hp > 0f && GamePlay.WithdrawTech(num))
+				if (this.hpForOneOT > 0f && this.hp < this.InitialHp && this.hp > 0f && GamePlay.WithdrawTech(techCost))
 				{
 					this.hp += this.healSpeed;
 					this.hp = ((this.hp <= this.InitialHp) ? this.hp : this.InitialHp);
@@ -108,20 +108,19 @@ public class Gate : HP
 	private void ShowPopUpHealedHP(float healedhp)
 	{
 		Vector2 floatingSpeed = new Vector2(0f, 30f);
-		ToolkitTextComponent str = null;
+		ToolkitTextComponent text = null;
 		Color strClr = Const.green;
 		int offset = 49;
 		Gate.DelegateVoidType showString = delegate(string val)
 		{
-			str = Strings.Create(val, base.transform, new Vector2(-5f, (float)offset), HorizontalAlign.Left, VerticalAlign.Center, FontType.Small, 1f, new object[0]);
-			str.MoveSpeed = floatingSpeed;
-			str.LifeTime = 1.7f;
-			str.Mesh.color = strClr;
-			str.FadeTime = 0.3f;
+			text = Strings.Create(val, base.transform, new Vector2(-5f, (float)offset), HorizontalAlign.Left, VerticalAlign.Center, FontType.Small, 1f, new object[0]);
+			text.MoveSpeed = floatingSpeed;
+			text.LifeTime = 1.7f;
+			text.Mesh.color = strClr;
+			text.FadeTime = 0.3f;
 		};
-		string val2 = "+" + ((int)healedhp).ToString(CultureInfo.InvariantCulture) + "hp";
-		showString(val2);
-		str.ScaleJump = true;
+		showString("+" + ((int)healedhp).ToString(CultureInfo.InvariantCulture) + "hp");
+		text.ScaleJump = true;
 	}
 
 	public override void WakeUp_DontCallMeManually()
@@ -176,17 +175,17 @@ public class Gate : HP
 
 	public override void receiveDamage(CastableEffectType Type, float damage)
 	{
-		float num = this.hp;
+		float oldHp = this.hp;
 		this.hp -= damage;
 		GamePlay.GameTutorial.ShowTutorial(TutorialEvents.FirstEnemyUnitAttack, this.parentContainer, Vector3.zero, 0f);
 		// Integer percentages before and after the hit, so each voice threshold fires only when
 		// this hit crosses it.
-		int num2 = (int)(this.hp / this.InitialHp * 100f);
-		int oldPercentage = (int)(num / this.InitialHp * 100f);
-		this.playAlertSound(num2);
-		this.CheckPercentageAndPlaySound(num2, oldPercentage, 10, SoundTrack.Base_Under10);
-		this.CheckPercentageAndPlaySound(num2, oldPercentage, 25, SoundTrack.Base_Under25);
-		this.CheckPercentageAndPlaySound(num2, oldPercentage, 50, SoundTrack.Base_Under50);
+		int percentage = (int)(this.hp / this.InitialHp * 100f);
+		int oldPercentage = (int)(oldHp / this.InitialHp * 100f);
+		this.playAlertSound(percentage);
+		this.CheckPercentageAndPlaySound(percentage, oldPercentage, 10, SoundTrack.Base_Under10);
+		this.CheckPercentageAndPlaySound(percentage, oldPercentage, 25, SoundTrack.Base_Under25);
+		this.CheckPercentageAndPlaySound(percentage, oldPercentage, 50, SoundTrack.Base_Under50);
 		if (this.hp > 0f)
 		{
 			this.ShowHpBar();
@@ -283,7 +282,7 @@ public class Gate : HP
 	private void playAlertSound(int percentage)
 	{
 		// The attack sound effect plays at most once every 15 real seconds.
-		if (Time.realtimeSinceStartup - this.alertSoundTimestamp > 15f)
+		if (Time.realtimeSinceStartup - this.alertSoundTimestamp > alertSoundInterval)
 		{
 			SoundManager.instance.fx.Play(SoundTrack.gate_attacked);
 			this.alertSoundTimestamp = Time.realtimeSinceStartup;

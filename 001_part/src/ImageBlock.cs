@@ -139,17 +139,17 @@ public sealed class ImageBlock : ImageBase
         float leftPosition = (-imageSizes[4].x - imageSizes[0].x) / 2f;
         float rightPosition = (imageSizes[4].x + imageSizes[2].x) / 2f;
         float topPosition = _imageSize.y / 2f - imageSizes[0].y / 2f;
-        float bottomPosition = -_imageSize.y / 2f + imageSizes[6].y + imageSizes[3].y / 2f;
-        float blPosition = -_imageSize.y / 2f + imageSizes[6].y / 2f;
+        float middlePosition = -_imageSize.y / 2f + imageSizes[6].y + imageSizes[3].y / 2f;
+        float bottomPosition = -_imageSize.y / 2f + imageSizes[6].y / 2f;
         sprites[0].client.transform.localPosition = new Vector3(leftPosition, topPosition, 0);
         sprites[1].client.transform.localPosition = new Vector3(0, topPosition, 0);
         sprites[2].client.transform.localPosition = new Vector3(rightPosition, topPosition, 0);
-        sprites[3].client.transform.localPosition = new Vector3(leftPosition, bottomPosition, 0);
-        sprites[4].client.transform.localPosition = new Vector3(0, bottomPosition, 0);
-        sprites[5].client.transform.localPosition = new Vector3(rightPosition, bottomPosition, 0);
-        sprites[6].client.transform.localPosition = new Vector3(leftPosition, blPosition, 0);
-        sprites[7].client.transform.localPosition = new Vector3(0, blPosition, 0);
-        sprites[8].client.transform.localPosition = new Vector3(rightPosition, blPosition, 0);
+        sprites[3].client.transform.localPosition = new Vector3(leftPosition, middlePosition, 0);
+        sprites[4].client.transform.localPosition = new Vector3(0, middlePosition, 0);
+        sprites[5].client.transform.localPosition = new Vector3(rightPosition, middlePosition, 0);
+        sprites[6].client.transform.localPosition = new Vector3(leftPosition, bottomPosition, 0);
+        sprites[7].client.transform.localPosition = new Vector3(0, bottomPosition, 0);
+        sprites[8].client.transform.localPosition = new Vector3(rightPosition, bottomPosition, 0);
     }
 
     void Update()

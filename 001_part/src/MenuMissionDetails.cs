@@ -224,15 +224,15 @@ public class MenuMissionDetails : FadeableContainerComponent
         int stars = GamePlay.GameProgress.GetStarsForMission(xmlMission.planet, xmlMission.code);
         var scores = GamePlay.GameProgress.GetScores(xmlMission.planet, xmlMission.code);
         DifficultyType diff = GamePlay.GameProgress.GetMaxDifficulty(xmlMission.planet, xmlMission.code);
-        int diffId = Const.StringIdUnknownDifficulty;
+        int difficultyTextId = Const.StringIdUnknownDifficulty;
         // Difficulties at or above INCOGNITA keep the "unknown difficulty" string. First throws if
         // no difficulty entry matches diff.
         if (diff < DifficultyType.INCOGNITA)
-            diffId = GameSettings.settings.difficulty_list.First(x=>x.value == diff).title_string_id;
+            difficultyTextId = GameSettings.settings.difficulty_list.First(x=>x.value == diff).title_string_id;
         
         missionTtx.SetMisionInfo(stars,
             Mathf.Ceil(scores),
-            diffId);
+            difficultyTextId);
         
         
         MenuMissionLockerBox lockerBox = LockerBox.GetComponent<MenuMissionLockerBox>();
