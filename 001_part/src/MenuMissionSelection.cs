@@ -81,8 +81,7 @@ public class MenuMissionSelection : MainSceneSlidingMenu
         {
             // This resolves the card by its generated name "<Planet>Mission<index>". FindChild
             // returns null if that card was never created, and .gameObject then throws.
-            GameObject go = myTransform.FindChild(GetRealName(GetSourcePlanetMissionName(PlanetType, GetCurrentPlanetMissionIndex(PlanetType)))).gameObject;
-            return go.GetComponent<MenuMissionDetails>();
+            return myTransform.FindChild(GetRealName(GetSourcePlanetMissionName(PlanetType, GetCurrentPlanetMissionIndex(PlanetType)))).gameObject.GetComponent<MenuMissionDetails>();
         }
     }
 
@@ -198,16 +197,16 @@ public class MenuMissionSelection : MainSceneSlidingMenu
    
     public override void Command(Hashtable args)
     {
-        object val = args["PlanetType"];
+        object planetTypeArg = args["PlanetType"];
 		// This marks the current touch as dirty, so the touch that opened this menu does not also
 		// count as a swipe.
 		_isTouchDirty = true;
 		
-		if(val == null)
-            val = GamePlay.LastVisitedPlanet;
+		if(planetTypeArg == null)
+            planetTypeArg = GamePlay.LastVisitedPlanet;
         // A missing "PlanetType" argument falls back to the last visited planet. Through the
         // double cast, the value must be a boxed int or the enum itself.
-        PlanetType = (PlanetType) (int) val;
+        PlanetType = (PlanetType) (int) planetTypeArg;
         GamePlay.PlanetType = PlanetType;
         myGUI.SetActiveMenu("MenuPlanets", false);
        

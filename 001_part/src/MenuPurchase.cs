@@ -60,9 +60,9 @@ public sealed class MenuPurchase : MenuBase {
 
     private void CreateControls() {
         _planetStatuses = new List<Container>();
-        foreach(var pi in PlanetStatuses) {
-            var newstatus = ObjectPool.Get(pi.PlanetStatusPrefab);
-            newstatus.WakeUp(myTransform, pi.Position);
+        foreach(var statusObject in PlanetStatuses) {
+            var newstatus = ObjectPool.Get(statusObject.PlanetStatusPrefab);
+            newstatus.WakeUp(myTransform, statusObject.Position);
             _planetStatuses.Add(newstatus);
         }
 
@@ -122,7 +122,7 @@ public sealed class MenuPurchase : MenuBase {
     /// Leaves the overview for the menu recorded in CurrentPreceeder; both mission-selection cases
     /// also fade the background out.
     /// </summary>
-    private static void BlablablaMrFreeman() {
+    private static void ReturnToPreceeder() {
         myGUI.HideMenu("MenuPurchase");
         // A preceeder value outside these cases hides the overview and shows nothing.
         switch (CurrentPreceeder) {
@@ -141,7 +141,7 @@ public sealed class MenuPurchase : MenuBase {
     /// </summary>
     private void Update() {
         if(Input.GetKeyDown(KeyCode.Escape)) {
-            BlablablaMrFreeman();
+            ReturnToPreceeder();
         }
     }
     public override void Command(Hashtable args) {

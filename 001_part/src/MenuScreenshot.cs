@@ -48,8 +48,7 @@ public class MenuScreenshot : MenuBase
     {
         _callIndex++;
         
-        Vector3 newPos = new Vector3(Const.ScreenWidth / 2.0f, Const.ScreenHeight / 2.0f, 0.0f);
-        myTransform.position = newPos;
+        myTransform.position = new Vector3(Const.ScreenWidth / 2.0f, Const.ScreenHeight / 2.0f, 0.0f);
         
         // Вот это все можно и для попапов сделать, я так думаю.
         instantiatePrefabs(commonPrefabs, commonPositions, out commonInstances);

@@ -9,7 +9,7 @@ public class MenuSkillsIPhone:MenuBase
     [SerializeField]
     float _contentFadeTime = 2f;
     [SerializeField]
-    float _scale = 0.77f;
+    float _scale = Const.DefaultIPhoneScale;
 
     protected override void OnMenuShow ()
     {
@@ -23,7 +23,7 @@ public class MenuSkillsIPhone:MenuBase
         }
         _menuSkillsContent = ObjectPool.Get(_menuSkillsContentPrefab);
         _menuSkillsContent.WakeUp(myTransform, new Vector3(695f, 525f));
-        FadeableContainerComponent helpFadeComponent = _menuSkillsContent.myGameObject.GetComponent<FadeableContainerComponent>();
+        FadeableContainerComponent contentFadeComponent = _menuSkillsContent.myGameObject.GetComponent<FadeableContainerComponent>();
 
         myTransform.localScale = Vector3.one*_scale;
 
@@ -31,21 +31,21 @@ public class MenuSkillsIPhone:MenuBase
         Const.ScaleChildren(1f, myTransform, myTransform);
 
         // Fade to zero instantly first so the fade-in always starts invisible.
-        helpFadeComponent.Fade(0f, 0f);
-        helpFadeComponent.Fade(1f, _contentFadeTime);
+        contentFadeComponent.Fade(0f, 0f);
+        contentFadeComponent.Fade(1f, _contentFadeTime);
 
     }
 
     protected override void OnMenuHide ()
     {
-        FadeableContainerComponent helpFadeComponent = _menuSkillsContent.myGameObject.GetComponent<FadeableContainerComponent>();
-        helpFadeComponent.Fade(0f, 1f);
+        FadeableContainerComponent contentFadeComponent = _menuSkillsContent.myGameObject.GetComponent<FadeableContainerComponent>();
+        contentFadeComponent.Fade(0f, 1f);
         // Delay matches the one-second fade-out so content isn't pulled back to the pool mid-fade.
-        StartCoroutine(Hide(1f));
+        StartCoroutine(ReturnContentToPoolAfter(1f));
         base.OnMenuHide();
     }
 
-    IEnumerator Hide(float delay)
+    IEnumerator ReturnContentToPoolAfter(float delay)
     {
         yield return new WaitForSeconds(delay);
 

@@ -93,11 +93,11 @@ public class OrbitRotator : MonoBehaviour
 		
 		
 		// Set needed planet as the current
-		OrbitRotator.OrbitEntry missionPlanetType = this.m_RotateGradations.FirstOrDefault(x => x.PlanetType == GamePlay.LastVisitedPlanet) ?? new OrbitRotator.OrbitEntry();
-		m_CurrentPlanetEntry = missionPlanetType;
-        Vector3 n = Vector3.zero;
-        n.y = missionPlanetType.Angle;
-        m_Transform.localEulerAngles = n;
+		OrbitRotator.OrbitEntry lastVisitedEntry = this.m_RotateGradations.FirstOrDefault(x => x.PlanetType == GamePlay.LastVisitedPlanet) ?? new OrbitRotator.OrbitEntry();
+		m_CurrentPlanetEntry = lastVisitedEntry;
+        Vector3 angles = Vector3.zero;
+        angles.y = lastVisitedEntry.Angle;
+        m_Transform.localEulerAngles = angles;
 	}
 	
 	public void ShowPlanet(PlanetType planetType)
@@ -108,9 +108,9 @@ public class OrbitRotator : MonoBehaviour
 		m_Interpolating = false;
 		m_InterpolationEasingMultiplier = 0.0f;
 
-        Vector3 n = Vector3.zero;
-        n.y = planetInfo.Angle;
-        m_Transform.localEulerAngles = n;
+        Vector3 angles = Vector3.zero;
+        angles.y = planetInfo.Angle;
+        m_Transform.localEulerAngles = angles;
 	}
 	
 	/// <summary>
@@ -126,24 +126,22 @@ public class OrbitRotator : MonoBehaviour
 		float minAngleDist = float.MaxValue;
 		foreach (var rotateGradation in m_RotateGradations)
 		{
-			float ga = rotateGradation.Angle;
-			
-			float gaPossible = ga;
-			if (curAngle-180> gaPossible)
+			float entryAngle = rotateGradation.Angle;
+			if (curAngle-180> entryAngle)
 			{
-				gaPossible += 360;
+				entryAngle += 360;
 			}
-			else if (curAngle+180 < gaPossible)
+			else if (curAngle+180 < entryAngle)
 			{
-				gaPossible -= 360;
+				entryAngle -= 360;
 			}
 			
-			float curAngleDist = Mathf.Abs(curAngle - gaPossible);
+			float curAngleDist = Mathf.Abs(curAngle - entryAngle);
 			
 			if (curAngleDist < minAngleDist)
 			{
 				minAngleDist = curAngleDist;
-				closestAngle = gaPossible;
+				closestAngle = entryAngle;
 				interpolationOrbitEntry = rotateGradation;
 			}
 		}

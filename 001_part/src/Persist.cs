@@ -272,9 +272,7 @@ public static class Persist
             return;
         }
 
-        var backupFile = _actualFileName + BackupPostfix;
-        
-        File.Copy(_actualFileName, backupFile, true);
+        File.Copy(_actualFileName, _actualFileName + BackupPostfix, true);
     }
 
     public static void Save()
@@ -408,11 +406,11 @@ public static class Persist
         return fileInfos[fileInfos.Count - 1].FullName;
     }
 
-    private static string GetRealFileName(PersistSlot persistType)
+    private static string GetRealFileName(PersistSlot slot)
     {
         var directory = Path.GetDirectoryName(DefaultFileName);
         // For example slot 2 gives "<dir>/Persist_2.dat".
-        return string.Format("{0}/{1}_{2}{3}", directory, Path.GetFileNameWithoutExtension(DefaultFileName), (int)persistType, Path.GetExtension(DefaultFileName));
+        return string.Format("{0}/{1}_{2}{3}", directory, Path.GetFileNameWithoutExtension(DefaultFileName), (int)slot, Path.GetExtension(DefaultFileName));
     }
 
     /// <summary>
@@ -422,7 +420,7 @@ public static class Persist
     {
         // Each entry is written as "key : value : type", and entries are joined with " ; ". For
         // example "Coins : 10 : System.Int32 ; Name : Bob : System.String".
-        var keys = PersistHashtable.GetEnumerator();
+        var entries = PersistHashtable.GetEnumerator();
 
         var strBuilder = new StringBuilder();
         var firstParamFlag = true;
@@ -430,16 +428,16 @@ public static class Persist
         var seperatorWrappedWithSpaces = string.Format(" {0} ", PARAMETERS_SEPERATOR);
         var kevValueSeperatorWrappedWithSpaces = string.Format(" {0} ", KEY_VALUE_SEPERATOR);
 
-        while (keys.MoveNext())
+        while (entries.MoveNext())
         {
             // A null value is not written; it reads back as missing, which gives the same default.
-            if (keys.Value == null)
+            if (entries.Value == null)
             {
                 continue;
             }
 
             // add parameters seperator in front of all items but not the first one
-            var element = EscapeNonSeperators(keys.Key.ToString()) + kevValueSeperatorWrappedWithSpaces + EscapeNonSeperators(keys.Value.ToString()) + kevValueSeperatorWrappedWithSpaces + keys.Value.GetType();
+            var element = EscapeNonSeperators(entries.Key.ToString()) + kevValueSeperatorWrappedWithSpaces + EscapeNonSeperators(entries.Value.ToString()) + kevValueSeperatorWrappedWithSpaces + entries.Value.GetType();
 
             if (firstParamFlag)
             {

@@ -88,8 +88,7 @@ public class PersistXMLSerializer
             using (var textReader = new StreamReader(fileName, false))
             using (var xmlReader = XmlReader.Create(textReader, new XmlReaderSettings { XmlResolver = null }))
             {
-                var obj = (T)serializer.Deserialize(xmlReader);
-                return obj;
+                return (T)serializer.Deserialize(xmlReader);
             }
         }
         catch (Exception)
@@ -104,13 +103,13 @@ public class PersistXMLSerializer
         return Application.persistentDataPath + "/" + _localFolder;
     }
 
-    private static string GenerateFileName(string typeObject, int index)
+    private static string GenerateFileName(string typeName, int index)
     {
-        return typeObject + index.ToString(CultureInfo.InvariantCulture) + ".xml";
+        return typeName + index.ToString(CultureInfo.InvariantCulture) + ".xml";
     }
     
-    private static string GenerateBackupFileName(string typeObject, int index)
+    private static string GenerateBackupFileName(string typeName, int index)
     {
-        return typeObject + index.ToString(CultureInfo.InvariantCulture) + _postFixBackup + ".xml";
+        return typeName + index.ToString(CultureInfo.InvariantCulture) + _postFixBackup + ".xml";
     }
 }
