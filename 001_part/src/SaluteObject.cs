@@ -163,10 +163,10 @@ public class SaluteObject : MonoBehaviour
     private void SetRandomPosition(bool isInit)
     {
         // Horizontal viewport position from 0.15 to 0.84, since the integer Range excludes 70.
-        var rangeWidth = 0.15f + UnityEngine.Random.Range(0, 70) / 100f;
+        var viewportX = 0.15f + UnityEngine.Random.Range(0, 70) / 100f;
         // Depth 20 in front of the GUI camera.
         gameObject.transform.position = _cameraGUI.ViewportToWorldPoint(new Vector3(
-            rangeWidth,
+            viewportX,
             -(isInit ? 0.7f : 0f),
             20));
     }

@@ -48,7 +48,7 @@ public class ScoresBlock : ContainerComponent {
         }
 
         if (keyPrefab != null && valuePrefab != null) {
-            float unit = 0;
+            float score = 0;
             float total = 0;
 
             // Multiplier is 1 + score_multiplier of the selected difficulty. First throws
@@ -64,24 +64,24 @@ public class ScoresBlock : ContainerComponent {
 
             string textValue = string.Empty;
             // Each line shows a truncated int, but the total adds the untruncated floats.
-            unit = GamePlay.GameScores.getUnitScores();
-            total += unit;
-            textValue += ((int)unit).ToString(CultureInfo.InvariantCulture);
+            score = GamePlay.GameScores.getUnitScores();
+            total += score;
+            textValue += ((int)score).ToString(CultureInfo.InvariantCulture);
             textValue += "\n";
 
-            unit = GamePlay.GameScores.getMoneyScores();
-            total += unit;
-            textValue += ((int)unit).ToString(CultureInfo.InvariantCulture);
+            score = GamePlay.GameScores.getMoneyScores();
+            total += score;
+            textValue += ((int)score).ToString(CultureInfo.InvariantCulture);
             textValue += "\n";
 
-            unit = GamePlay.GameScores.getTechScores();
-            total += unit;
-            textValue += ((int)unit).ToString(CultureInfo.InvariantCulture);
+            score = GamePlay.GameScores.getTechScores();
+            total += score;
+            textValue += ((int)score).ToString(CultureInfo.InvariantCulture);
             textValue += "\n";
 
-            unit = GamePlay.GameScores.getRankScores();
-            total += unit;
-            textValue += ((int)unit).ToString(CultureInfo.InvariantCulture);
+            score = GamePlay.GameScores.getRankScores();
+            total += score;
+            textValue += ((int)score).ToString(CultureInfo.InvariantCulture);
             textValue += "\n";
 
             // Uses the current culture, unlike the invariant integer lines. The multiplier is

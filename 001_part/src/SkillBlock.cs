@@ -187,15 +187,15 @@ public class SkillBlock: ContainerComponent
         }
         
         // A multi-target block matches only on its first target.
-        var res = _skillImageCoordinates.FirstOrDefault(x => x.Type == _skillType && x.Target == SkillTargets.First());
+        var imageCoordinates = _skillImageCoordinates.FirstOrDefault(x => x.Type == _skillType && x.Target == SkillTargets.First());
         
-        if(res!=null)
+        if(imageCoordinates!=null)
         {
-            if(res.Type == SkillType.Combo)
+            if(imageCoordinates.Type == SkillType.Combo)
             {
                 // The combo image is taken from the rotation, not the matched entry, so the three
                 // tiles of a combo row show different weapons.
-                res = _comboSkillImages[_comboCounter];
+                imageCoordinates = _comboSkillImages[_comboCounter];
                 _comboCounter++;
                 _comboCounter%=_comboSkillImages.Count;
             }
@@ -203,12 +203,12 @@ public class SkillBlock: ContainerComponent
                 // up; an instance the pool hands back again is given it as well.
                 ImageObject image = ImagePrefab.GetComponent<ImageObject>();
                 
-                image.UvCoordinates.x = res.X;
-                image.UvCoordinates.y = res.Y;
+                image.UvCoordinates.x = imageCoordinates.X;
+                image.UvCoordinates.y = imageCoordinates.Y;
                 image.UvCoordinates.width = 96f;
                 image.UvCoordinates.height = 96f;
                 _image = ObjectPool.Get(ImagePrefab);
-                _image.ImageObject.SetSpriteParameters(res.X, res.Y, 96f, 96f);
+                _image.ImageObject.SetSpriteParameters(imageCoordinates.X, imageCoordinates.Y, 96f, 96f);
                 _image.ImageObject.SetImageSize(new Vector2(72f, 72f));
                 _image.WakeUp(myTransform, _imageOffset);
             
@@ -220,8 +220,8 @@ public class SkillBlock: ContainerComponent
             _blink.WakeUp(myTransform, _imageOffset);
             _blink.Image.Blinker.BlinkDuration = BlinkDuration;
             _blink.Image.Blinker.Looped = false;
-            // Uses res without a null check, so a blink prefab needs a matching image entry.
-            _blink.ImageObject.SetColor(res.BlinkColor);
+            // Uses imageCoordinates without a null check, so a blink prefab needs a matching image entry.
+            _blink.ImageObject.SetColor(imageCoordinates.BlinkColor);
             // Blink overlay starts visible and fades out after 0.1 s.
             StartCoroutine(ResetSkillColor());
         }
@@ -234,7 +234,7 @@ public class SkillBlock: ContainerComponent
             _buttonSkillDown.WakeUp(myTransform, _buttonSkillDownPosition);
             if(_background!=null)
             {
-                if(res.Type == SkillType.Combo)
+                if(imageCoordinates.Type == SkillType.Combo)
                 {
                     // One background spans three tiles plus two gaps, e.g. 181*3 + 5*2 = 553 wide
                     // with default sizes.

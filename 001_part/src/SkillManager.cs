@@ -25,7 +25,7 @@ public class SkillManager
             Skill skill = new Skill
             {
                 cost = Const.skillCost,
-                level = (SkillLevel)0,
+                level = SkillLevel.None,
                 priority = (SkillPriority)xmlSkill.row,
                 targets = xmlSkill.target_list.Select(x => (SkillTarget)Enum.Parse(typeof(SkillTarget), x)).ToList(),
                 type = (SkillType)Enum.Parse(typeof(SkillType), xmlSkill.type),
@@ -79,13 +79,13 @@ public class SkillManager
     public SkillLevel GetSkillLevel(SkillTitle title)
     {
         Skill skill = _skills.FirstOrDefault(x => x.title == title);
-        return skill != null ? skill.level : (SkillLevel)0;
+        return skill != null ? skill.level : SkillLevel.None;
     }
 
     public SkillLevel GetSkillLevel(SkillPriority priority, List<SkillTarget> targets)
     {
         Skill skill = Find(priority, targets);
-        return skill != null ? skill.level : (SkillLevel)0;
+        return skill != null ? skill.level : SkillLevel.None;
     }
 
     public SkillType GetSkillType(SkillPriority priority, List<SkillTarget> targets)

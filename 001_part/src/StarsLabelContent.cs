@@ -27,8 +27,7 @@ public class StarsLabelContent : FadeableContainerComponent
         {
             _textBox = ObjectPool.Get(_textBoxPrefab);
             // The text is set before wake-up, so its value is fixed until the next wake.
-            var text = string.Format("{0}/{1}", GamePlay.GameProgress.GetTotalStars(), GamePlay.GameProgress.GetMaxStars());
-            _textBox.TextBox.Text = text;
+            _textBox.TextBox.Text = string.Format("{0}/{1}", GamePlay.GameProgress.GetTotalStars(), GamePlay.GameProgress.GetMaxStars());
             _textBox.WakeUp(myTransform, _textBoxOffset);
         }
 

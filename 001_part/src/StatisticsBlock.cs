@@ -120,14 +120,14 @@ public class StatisticsBlock : ContainerComponent {
 
             starIcons = new Container[3];
             // Icons are spaced with a margin of 6 around StarsInitialPosition.
-            List<Vector3> initialPosition = CalculateIconsPositions(StarsInitialPosition,6);
+            List<Vector3> iconPositions = CalculateIconsPositions(StarsInitialPosition,6);
             for (int i = 0; i < 3; i++) {
                 if (winStars > i) {
                     starIcons[i] = ObjectPool.Get(starsIconPrefab);
-                    starIcons[i].WakeUp(myTransform, initialPosition[i]);
+                    starIcons[i].WakeUp(myTransform, iconPositions[i]);
                 } else {
                     starIcons[i] = ObjectPool.Get(starsFadedIconPrefab);
-                    starIcons[i].WakeUp(myTransform, initialPosition[i]);
+                    starIcons[i].WakeUp(myTransform, iconPositions[i]);
                 }
             }
 

@@ -71,7 +71,7 @@ public class Strings : MonoBehaviour
     public static ToolkitTextComponent Create(string str, Transform anchor, Vector3 anchorOffset, HorizontalAlign horizontalAlign, VerticalAlign verticalAlign,
                                               FontType fontType, float scale, params object[] textParams)
     {
-        var text = (ToolkitTextComponent)GetTextFromPool(fontType, anchor);
+        var text = GetTextFromPool(fontType, anchor);
         text.SetTextProperties(str, anchor, anchorOffset, horizontalAlign, verticalAlign, scale, textParams);
         return text;
     }
@@ -80,7 +80,7 @@ public class Strings : MonoBehaviour
                                               FontType fontType, float scale, params object[] textParams)
     {
         var str = _stringList[StrID];
-        var text = (ToolkitTextComponent)GetTextFromPool(fontType, anchor);
+        var text = GetTextFromPool(fontType, anchor);
         text.SetTextProperties(str, anchor, anchorOffset, horizontalAlign, verticalAlign, scale, textParams);
         return text;
     }

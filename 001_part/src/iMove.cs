@@ -174,9 +174,9 @@ public abstract class iMove : ContainerComponent
 
     #region Move sorces
 
-    protected float moveSpeedRoad = -1.0f;
-    protected float moveSpeedPlato = -1.0f;
-    protected float moveSpeedWater = -1.0f;
+    protected float timePerCellRoad = -1.0f;
+    protected float timePerCellPlato = -1.0f;
+    protected float timePerCellWater = -1.0f;
 
     /// <summary>
     /// kit indexes parsed_kit_list for this unit type; all three terrain times are replaced
@@ -184,9 +184,9 @@ public abstract class iMove : ContainerComponent
     /// </summary>
     public void SetTimePerCell(int kit)
     {
-        this.moveSpeedRoad = GameSettings.settings.parsed_unit_list[this.XmlTagUnitType].parsed_kit_list[kit].speed.road;
-        this.moveSpeedPlato = GameSettings.settings.parsed_unit_list[this.XmlTagUnitType].parsed_kit_list[kit].speed.plato;
-        this.moveSpeedWater = GameSettings.settings.parsed_unit_list[this.XmlTagUnitType].parsed_kit_list[kit].speed.water;
+        this.timePerCellRoad = GameSettings.settings.parsed_unit_list[this.XmlTagUnitType].parsed_kit_list[kit].speed.road;
+        this.timePerCellPlato = GameSettings.settings.parsed_unit_list[this.XmlTagUnitType].parsed_kit_list[kit].speed.plato;
+        this.timePerCellWater = GameSettings.settings.parsed_unit_list[this.XmlTagUnitType].parsed_kit_list[kit].speed.water;
     }
 
     #region Update
@@ -230,13 +230,13 @@ public abstract class iMove : ContainerComponent
             case TerrainType.Spawn:
             case TerrainType.Shore:
             case TerrainType.Bridge:
-                return this.moveSpeedRoad;
+                return this.timePerCellRoad;
 
             case TerrainType.Plato:
-                return this.moveSpeedPlato;
+                return this.timePerCellPlato;
 
             case TerrainType.Water:
-                return this.moveSpeedWater;
+                return this.timePerCellWater;
             default:
                 return -1.0f;
         }
@@ -288,9 +288,9 @@ public abstract class iMove : ContainerComponent
         {
             curMoveDirection = nextTile.Center - myTransform.position;
             curMoveDirection.y = 0;
-            Vector3 rot = myTransform.forward;
-            rot.y = 0;
-            float angle = Vector3.Angle(rot, curMoveDirection);
+            Vector3 forward = myTransform.forward;
+            forward.y = 0;
+            float angle = Vector3.Angle(forward, curMoveDirection);
 
             if (Mathf.Abs(angle) > 40)
             {
